@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace com.ZenleTo.CalriVio
+{
+    public class TwoDayGrandChampion
+    {
+        public int Place { get; set; }
+        public string ShortName { get; set; }
+        public double TotalScore { get; set; }
+        public double TotalRaw { get; set; }
+    }
+}

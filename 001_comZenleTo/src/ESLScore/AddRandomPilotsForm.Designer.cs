@@ -1,0 +1,159 @@
+namespace com.ZenleTo.ESLScore
+{
+    partial class AddRandomPilotsForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.button3 = new System.Windows.Forms.Button();
+            this.button2 = new System.Windows.Forms.Button();
+            this.novicesTrackBar = new System.Windows.Forms.TrackBar();
+            this.novicesLabel = new System.Windows.Forms.Label();
+            this.sportsmenLabel = new System.Windows.Forms.Label();
+            this.sportsmenTrackBar = new System.Windows.Forms.TrackBar();
+            this.expertsLabel = new System.Windows.Forms.Label();
+            this.expertsTrackBar = new System.Windows.Forms.TrackBar();
+            this.label1 = new System.Windows.Forms.Label();
+            ((System.ComponentModel.ISupportInitialize)(this.novicesTrackBar)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sportsmenTrackBar)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.expertsTrackBar)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // button3
+            // 
+            this.button3.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.button3.Location = new System.Drawing.Point(225, 227);
+            this.button3.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.button3.Name = "button3";
+            this.button3.Size = new System.Drawing.Size(150, 44);
+            this.button3.TabIndex = 12;
+            this.button3.Text = "Cancel";
+            this.button3.UseVisualStyleBackColor = true;
+            this.button3.Click += new System.EventHandler(this.button3_Click);
+            // 
+            // button2
+            // 
+            this.button2.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.button2.Location = new System.Drawing.Point(25, 227);
+            this.button2.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.button2.Name = "button2";
+            this.button2.Size = new System.Drawing.Size(150, 44);
+            this.button2.TabIndex = 11;
+            this.button2.Text = "OK";
+            this.button2.UseVisualStyleBackColor = true;
+            this.button2.Click += new System.EventHandler(this.button2_Click);
+            // 
+            // novicesTrackBar
+            // 
+            this.novicesTrackBar.Location = new System.Drawing.Point(166, 72);
+            this.novicesTrackBar.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.novicesTrackBar.Name = "novicesTrackBar";
+            this.novicesTrackBar.Size = new System.Drawing.Size(156, 45);
+            this.novicesTrackBar.TabIndex = 13;
+            this.novicesTrackBar.Scroll += new System.EventHandler(this.novicesTrackBar_Scroll);
+            // 
+            // novicesLabel
+            // 
+            this.novicesLabel.AutoSize = true;
+            this.novicesLabel.Location = new System.Drawing.Point(43, 72);
+            this.novicesLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.novicesLabel.Name = "novicesLabel";
+            this.novicesLabel.Size = new System.Drawing.Size(56, 20);
+            this.novicesLabel.TabIndex = 14;
+            this.novicesLabel.Text = "Novice";
+            // 
+            // sportsmenLabel
+            // 
+            this.sportsmenLabel.AutoSize = true;
+            this.sportsmenLabel.Location = new System.Drawing.Point(43, 117);
+            this.sportsmenLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.sportsmenLabel.Name = "sportsmenLabel";
+            this.sportsmenLabel.Size = new System.Drawing.Size(87, 20);
+            this.sportsmenLabel.TabIndex = 16;
+            this.sportsmenLabel.Text = "Sportsman";
+            // 
+            // sportsmenTrackBar
+            // 
+            this.sportsmenTrackBar.Location = new System.Drawing.Point(166, 117);
+            this.sportsmenTrackBar.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.sportsmenTrackBar.Name = "sportsmenTrackBar";
+            this.sportsmenTrackBar.Size = new System.Drawing.Size(156, 45);
+            this.sportsmenTrackBar.TabIndex = 15;
+            this.sportsmenTrackBar.Scroll += new System.EventHandler(this.sportsmenTrackBar_Scroll);
+            // 
+            // expertsLabel
+            // 
+            this.expertsLabel.AutoSize = true;
+            this.expertsLabel.Location = new System.Drawing.Point(43, 172);
+            this.expertsLabel.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
+            this.expertsLabel.Name = "expertsLabel";
+            this.expertsLabel.Size = new System.Drawing.Size(55, 20);
+            this.expertsLabel.TabIndex = 18;
+            this.expertsLabel.Text = "Expert";
+            // 
+            // expertsTrackBar
+            // 
+            this.expertsTrackBar.Location = new System.Drawing.Point(166, 172);
+            this.expertsTrackBar.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.expertsTrackBar.Name = "expertsTrackBar";
+            this.expertsTrackBar.Size = new System.Drawing.Size(156, 45);
+            this.expertsTrackBar.TabIndex = 17;
+            this.expertsTrackBar.Scroll += new System.EventHandler(this.expertsTrackBar_Scroll);
+            // 
+            // label1
+            // 
+            this.label1.Location = new System.Drawing.Point(5, 22);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(394, 31);
+            this.label1.TabIndex = 19;
+            this.label1.Text = "Select # of pilots to add by class";
+            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // AddRandomPilotsForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(9F, 20F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(404, 321);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.expertsLabel);
+            this.Controls.Add(this.expertsTrackBar);
+            this.Controls.Add(this.sportsmenLabel);
+            this.Controls.Add(this.sportsmenTrackBar);
+            this.Controls.Add(this.novicesLabel);
+            this.Controls.Add(this.novicesTrackBar);
+            this.Controls.Add(this.button3);
+            this.Controls.Add(this.button2);
+            this.Font = new System.Drawing.Font("Microsoft Sans Serif", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
+            this.Name = "AddRandomPilotsForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "Add Random Pilots";
+            this.Load += new System.EventHandler(this.AddRandomPilotsForm_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.novicesTrackBar)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.sportsmenTrackBar)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.expertsTrackBar)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Button button3;
+        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.TrackBar novicesTrackBar;
+        private System.Windows.Forms.Label novicesLabel;
+        private System.Windows.Forms.Label sportsmenLabel;
+        private System.Windows.Forms.TrackBar sportsmenTrackBar;
+        private System.Windows.Forms.Label expertsLabel;
+        private System.Windows.Forms.TrackBar expertsTrackBar;
+        private System.Windows.Forms.Label label1;
+    }
+}

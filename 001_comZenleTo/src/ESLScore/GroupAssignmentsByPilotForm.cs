@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Reporting.WinForms;
+
+namespace com.ZenleTo.ESLScore
+{
+    /// <summary>
+    /// Shows group assignments sorted by pilot. Depending on the print setting, it previews, asks,
+    /// or prints straight away.
+    /// </summary>
+    public class GroupAssignmentsByPilotForm : Form
+    {
+        private ESLScoreForm eslScoreForm;
+        private List<GroupAssignmentReportData> groupAssignments;
+
+        private System.ComponentModel.IContainer components = null;
+        private ReportViewer rv;
+
+        public GroupAssignmentsByPilotForm()
+        {
+            InitializeComponent();
+        }
+
+        public GroupAssignmentsByPilotForm(ESLScoreForm eslScoreForm, List<GroupAssignmentReportData> groupAssignments)
+        {
+            InitializeComponent();
+            this.eslScoreForm = eslScoreForm;
+            this.groupAssignments = groupAssignments;
+        }
+
+        /// <summary>
+        /// Hooked to the viewer's Load, not the form's. Reset drops the designer's Remote mode, so
+        /// Local has to be set after it.
+        /// </summary>
+        private void GroupAssignmentsByPilotForm_Load(object sender, EventArgs e)
+        {
+            this.rv.Reset();
+            this.rv.ProcessingMode = ProcessingMode.Local;
+
+            // The resource name must match namespace, folder and file name exactly. Otherwise the
+            // stream is null and the report cannot load.
+            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.GroupAssignmentsByPilot.rdl");
+            this.rv.LocalReport.LoadReportDefinition(stream);
+            List<ReportParameter> parameters = new List<ReportParameter>();
+            // Parameter names must match those declared in the loaded definition, so they are set
+            // only after loading it.
+            parameters.Add(new ReportParameter("Contest", eslScoreForm.currentContest.getName()));
+            parameters.Add(new ReportParameter("Date", eslScoreForm.currentContest.getDate()));
+            this.rv.LocalReport.SetParameters(parameters);
+            rv.LocalReport.DisplayName = "Group Assignments By Pilot";
+            // "GroupAssignments" must match the dataset name inside the report definition.
+            ReportDataSource rds = new ReportDataSource("GroupAssignments", groupAssignments);
+            this.rv.LocalReport.DataSources.Add(rds);
+            this.rv.SetDisplayMode(DisplayMode.PrintLayout);
+            this.rv.RefreshReport();
+
+            int copies = Properties.Settings.Default.GroupAssignmentCopies;
+            // Answering No to the preview prompt prints and closes, and AUTO_PRINT prints without
+            // asking. Any other setting leaves the viewer open.
+            switch (Properties.Settings.Default.PrintPreviewOption)
+            {
+                case (int)ESLScore.PrintPreviewOption.PREVIEW:
+                    if (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No)
+                    {
+                        new LocalReportPrinter().PrintIt(rv.LocalReport, copies);
+                        this.Close();
+                    }
+                    break;
+                case (int)ESLScore.PrintPreviewOption.AUTO_PRINT:
+                    new LocalReportPrinter().PrintIt(rv.LocalReport, copies);
+                    this.Close();
+                    break;
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.rv = new ReportViewer();
+            this.SuspendLayout();
+            // 
+            // rv
+            // 
+            this.rv.Dock = DockStyle.Fill;
+            this.rv.Location = new Point(0, 0);
+            this.rv.Name = "rv";
+            this.rv.ProcessingMode = ProcessingMode.Remote;
+            this.rv.Size = new Size(1028, 560);
+            this.rv.TabIndex = 0;
+            this.rv.Load += new EventHandler(this.GroupAssignmentsByPilotForm_Load);
+            // 
+            // GroupAssignmentsByPilotForm
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(1028, 560);
+            this.Controls.Add(this.rv);
+            this.Name = "GroupAssignmentsByPilotForm";
+            this.Text = "Group Assignments By Pilot";
+            this.ResumeLayout(false);
+        }
+    }
+}

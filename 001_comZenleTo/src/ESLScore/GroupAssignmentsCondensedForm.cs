@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using com.ZenleTo.ESLScore.Properties;
+using Microsoft.Reporting.WinForms;
+
+namespace com.ZenleTo.ESLScore
+{
+    /// <summary>
+    /// Shows the assignments by group straight from the given list, then prints or previews
+    /// according to the saved setting.
+    /// </summary>
+    public class GroupAssignmentsCondensedForm : Form
+    {
+        private ESLScoreForm eslScoreForm;
+        List<GroupAssignmentReportData> groupAssignments;
+        private IContainer components = null;
+        private ReportViewer rv;
+
+        /// <summary>
+        /// Leaves the contest form and assignment list unset, and Load reads both, so only the
+        /// other constructor gives a form that can load.
+        /// </summary>
+        public GroupAssignmentsCondensedForm() {
+            InitializeComponent();
+        }
+
+        public GroupAssignmentsCondensedForm(ESLScoreForm eslScoreForm, List<GroupAssignmentReportData> groupAssignments) {
+            InitializeComponent();
+            this.eslScoreForm = eslScoreForm;
+            this.groupAssignments = groupAssignments;
+        }
+
+        private void GroupAssignmentsCondensedForm_Load(object sender, EventArgs e) {
+            // Reset clears the viewer before Local mode is chosen, so LocalReport can take an
+            // embedded definition.
+            rv.Reset();
+            rv.ProcessingMode = ProcessingMode.Local;
+            var report = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream
+                  ("com.ZenleTo.ESLScore.Reports.GroupAssignmentsCondensed.rdl");
+            rv.LocalReport.LoadReportDefinition(report);
+
+            var reportParameters = new List<ReportParameter>();
+            reportParameters.Add(new ReportParameter("Contest", eslScoreForm.currentContest.getName()));
+            reportParameters.Add(new ReportParameter("Date", eslScoreForm.currentContest.getDate()));
+            // The parameters are declared in the report definition, so they can only be set after
+            // LoadReportDefinition.
+            rv.LocalReport.SetParameters(reportParameters);
+
+            rv.LocalReport.DisplayName = "Group Assignments By Group";
+            // The list is bound unchanged. The name must match the dataset name in the report
+            // definition.
+            var groupAssignmentsDataSource = new ReportDataSource("GroupAssignments", groupAssignments);
+            rv.LocalReport.DataSources.Add(groupAssignmentsDataSource);
+
+            rv.SetDisplayMode(DisplayMode.PrintLayout);
+            rv.RefreshReport();
+
+            // 0 prints at once, 1 only previews, and 2 asks first. Any other value matches no case
+            // and leaves the preview open.
+            var copies = Settings.Default.GroupAssignmentCopies;
+            switch(Settings.Default.PrintPreviewOption) {
+                case 0: {
+                        LocalReportPrinter printer = new LocalReportPrinter();
+                        printer.PrintIt(rv.LocalReport, copies);
+                        Close();
+                        break;
+                    }
+                case 1: {
+                        // do nothing, report is currently displayed
+                        break;
+                    }
+                case 2: {
+                        // Only a No answer prints. Yes leaves the report on screen.
+                        if(MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No) {
+                            LocalReportPrinter printer = new LocalReportPrinter();
+                            printer.PrintIt(rv.LocalReport, copies);
+                            Close();
+                        }
+                        break;
+                    }
+            }
+        }
+
+        protected override void Dispose(bool disposing) {
+            if (disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent() {
+            this.rv = new ReportViewer();
+            this.SuspendLayout();
+            // 
+            // rv
+            // 
+            this.rv.Dock = DockStyle.Fill;
+            this.rv.Location = new Point(0, 0);
+            this.rv.Name = "rv";
+            this.rv.Size = new Size(1028, 560);
+            this.rv.TabIndex = 0;
+            // 
+            // GroupAssignmentsCondensedForm
+            // 
+            this.AutoScaleDimensions = new SizeF(6F, 13F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(1028, 560);
+            this.Controls.Add(this.rv);
+            this.Name = "GroupAssignmentsCondensedForm";
+            this.Text = "GroupAssignmentsCondensedForm";
+            this.Load += new EventHandler(this.GroupAssignmentsCondensedForm_Load);
+            this.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Microsoft.Reporting.WinForms;
+
+#nullable enable
+namespace com.ZenleTo.ESLScore
+{
+    public partial class StandingsWithRoundHistoryForm : Form
+    {
+        private ESLScoreForm? eslScoreForm;
+        private int selectedRound = 0;
+
+        public StandingsWithRoundHistoryForm()
+        {
+            InitializeComponent();
+        }
+
+        public StandingsWithRoundHistoryForm(int selectedRound, ESLScoreForm eslScoreForm)
+        {
+            InitializeComponent();
+            this.eslScoreForm  = eslScoreForm;
+            this.selectedRound = selectedRound;
+        }
+
+        /// <summary>
+        /// Runs on the viewer's Load event, not the form's.
+        /// </summary>
+        private void StandingsWithRoundHistoryForm_Load(object sender, EventArgs e)
+        {
+            List<ScoringDetail>? report;
+            try
+            {
+                // 8 is the number of past rounds shown. The class and prior-round options come
+                // from the settings saved by the selection dialog.
+                report = Standings.getScoringDetails(eslScoreForm!.currentContest!, this.selectedRound, 8,
+                                                     Properties.Settings.Default.StandingsReportCombinedOption,
+                                                     Properties.Settings.Default.StandingsReportSeparateOption,
+                                                     Properties.Settings.Default.StandingsIncludePrior);
+            }
+            catch
+            {
+                // Any exception lands here, and the window stays open with an empty viewer.
+                MessageBox.Show("Unscored flights exist - correct and retry", "Cannot Print Scoring Detail Report",
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            rv!.Reset();  // also clears flights from previous, cancelled print requests
+
+            rv.ProcessingMode = ProcessingMode.Local;
+            // The resource name is namespace, folder and file, so renaming any of them makes this
+            // stream null.
+            System.IO.Stream? reportDefinition = System.Reflection.Assembly.GetExecutingAssembly().
+                                                 GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.StandingsWithRoundHistory.rdl");
+            rv.LocalReport.LoadReportDefinition(reportDefinition);
+            List<ReportParameter> paramList = new List<ReportParameter>();
+            // The parameter names and the "ScoringDetail" data source name must match those
+            // declared in the report definition.
+            paramList.Add(new ReportParameter("Contest", eslScoreForm!.currentContest!.getName()!));
+            paramList.Add(new ReportParameter("Date", eslScoreForm!.currentContest!.getDate()!));
+            rv.LocalReport.SetParameters(paramList);
+            rv.LocalReport.DisplayName = "Standings with Round History";
+            ReportDataSource scheduleDataSource = new ReportDataSource("ScoringDetail", report);
+            rv.LocalReport.DataSources.Add(scheduleDataSource);
+            rv.SetDisplayMode(DisplayMode.PrintLayout);
+            rv.RefreshReport();
+            int copies = Properties.Settings.Default.StandingsReportCopies;
+            // DontAsk prints and closes without a preview, and Never leaves the preview open. On
+            // AlwaysAsk, Yes previews and No prints. Any other value also leaves the preview open.
+            switch (Properties.Settings.Default.PrintPreviewOption)
+            {
+                case (int)EPrintPreviewOption.DontAsk:
+                    LocalReportPrinter localTwoDeepReportPrinter = new LocalReportPrinter();
+                    localTwoDeepReportPrinter.PrintIt(rv!.LocalReport, copies);
+                    Close();
+                    break;
+
+                case (int)EPrintPreviewOption.Never:
+                    break;
+
+                case (int)EPrintPreviewOption.AlwaysAsk:
+                    if (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No)
+                    {
+                        LocalReportPrinter localReportPrinter = new LocalReportPrinter();
+                        localReportPrinter.PrintIt(rv!.LocalReport, copies);
+                        Close();
+                    }
+                    break;
+            }
+        }
+    }
+}
