@@ -1,8 +1,4 @@
 using System;
-using DotNetNuke.Entities.Modules;
-using DotNetNuke.Common.Utilities;
-using DotNetNuke.Services.Exceptions;
-using DotNetNuke.Services.Search;
 using System.Xml.XPath;
 
 namespace com.Welnero.Modules.ALESHomeInstance

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace com.ZenleTo.CalriVio {
+namespace com.ZenleTo.ESLScore {
 	class CombinedExpertSportsmanRankingsReport {
-		private CalriVioForm calriVioForm;
+		private ESLScoreForm calriVioForm;
 		private ReportPrinter rp;
 		DataRow[] sortedRankings;
 		DataTable rankings = new DataTable("CombinedExpertSportsmanRankings");
@@ -14,7 +14,7 @@ namespace com.ZenleTo.CalriVio {
 		/// Builds, sorts and prints the combined table at construction. Any exception from scoring
 		/// or printing is reported as unscored flights.
 		/// </summary>
-		public CombinedExpertSportsmanRankingsReport(Contest expertContest, Contest sportsmanContest, CalriVioForm calriVioForm) {
+		public CombinedExpertSportsmanRankingsReport(Contest expertContest, Contest sportsmanContest, ESLScoreForm calriVioForm) {
 			this.calriVioForm = calriVioForm;
 			rp = new ReportPrinter(calriVioForm, "Lucida Console", 12, rankingOrientation: false, title: "Combined Rankings from Separate Contests");
 			int linesPerPage = rp.getLinesPerPage();
@@ -89,7 +89,7 @@ namespace com.ZenleTo.CalriVio {
 		}
 
 		private void addContestToTable(Contest contest, DataTable table, double sportsmanFactor) {
-			StandingsDetail standingsDetail = Standings.getStandingsDetail(contest, forClully: false, useRoundScore: -1, distinctPilotsOnly: true, useMaxScoreTieBreak: true);
+			StandingsDetail standingsDetail = Standings.getStandingsDetail(contest, allowUnscoredFlights: false, asOfRound: -1, includeExperts: true, includeNonExperts: true);
 			// Only the last round's cumulative values are used. An empty round dictionary makes
 			// Last throw.
 			KeyValuePair<int, List<StandingsFlight>> last = standingsDetail.roundDictionary.Last();
@@ -120,9 +120,9 @@ namespace com.ZenleTo.CalriVio {
 		}
 
 		private double getBestSumOfRawCombinedScore(Contest contest) {
-			// Takes the minimum cumulative raw score of the last round. Min throws on an empty
+			// Takes the best cumulative raw score of the last round. Max throws on an empty
 			// round.
-			double sumOfRawCombinedScoreA = Standings.getStandingsDetail(contest, forClully: false, useRoundScore: -1, distinctPilotsOnly: true, useMaxScoreTieBreak: true).roundDictionary.Last().Value.Min((StandingsFlight f) => (double)f.CumRawScore);
+			double sumOfRawCombinedScoreA = Standings.getStandingsDetail(contest, allowUnscoredFlights: false, asOfRound: -1, includeExperts: true, includeNonExperts: true).roundDictionary.Last().Value.Max((StandingsFlight f) => (double)f.CumRawScore);
 			return sumOfRawCombinedScoreA;
 		}
 	}

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     class FlightClassTranslator
     {

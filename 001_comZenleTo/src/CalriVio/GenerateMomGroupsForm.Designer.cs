@@ -1,4 +1,4 @@
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     partial class GenerateMomGroupsForm
     {

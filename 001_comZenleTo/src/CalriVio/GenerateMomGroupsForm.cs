@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using com.ZenleTo.CalriVio.Properties;
+using com.ZenleTo.ESLScore.Properties;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     public partial class GenerateMomGroupsForm : Form
     {
-        private com.ZenleTo.CalriVio.CalriVioDBTableAdapters.PilotTableAdapter pilotTableAdapter;
-        private com.ZenleTo.CalriVio.CalriVioDBTableAdapters.RoundTableAdapter roundTableAdapter;
-        private com.ZenleTo.CalriVio.CalriVioDBTableAdapters.FlightTableAdapter flightTableAdapter;
+        private com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.PilotTableAdapter pilotTableAdapter;
+        private com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.RoundTableAdapter roundTableAdapter;
+        private com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.FlightTableAdapter flightTableAdapter;
 
         private List<InMemoryRound> roundList = new List<InMemoryRound>();
 
@@ -58,7 +58,7 @@ namespace com.ZenleTo.CalriVio
             InitializeComponent();
         }
 
-        public GenerateMomGroupsForm(int startingRoundNumber, int maxGroupSize, String startingGroup, com.ZenleTo.CalriVio.CalriVioDBTableAdapters.PilotTableAdapter pilotTableAdapter, com.ZenleTo.CalriVio.CalriVioDBTableAdapters.RoundTableAdapter roundTableAdapter, com.ZenleTo.CalriVio.CalriVioDBTableAdapters.FlightTableAdapter flightTableAdapter)
+        public GenerateMomGroupsForm(int startingRoundNumber, int maxGroupSize, String startingGroup, com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.PilotTableAdapter pilotTableAdapter, com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.RoundTableAdapter roundTableAdapter, com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.FlightTableAdapter flightTableAdapter)
         {
             InitializeComponent();
 
@@ -114,7 +114,7 @@ namespace com.ZenleTo.CalriVio
         {
             Dictionary<MatchUp, int> retMatchUpDict = new Dictionary<MatchUp, int>(new MatchUpCompare());
 
-            CalriVioDB.FlightDataTable flightTable = flightTableAdapter.GetData();
+            ESLScoreDB.FlightDataTable flightTable = flightTableAdapter.GetData();
 
             // Distinct rows, so a repeated flight row for the same pilot, round and group is not
             // counted twice.

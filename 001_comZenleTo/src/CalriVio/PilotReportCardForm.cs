@@ -1,4 +1,4 @@
-using com.ZenleTo.CalriVio.CalriVioDBTableAdapters;
+using com.ZenleTo.ESLScore.ESLScoreDBTableAdapters;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;
@@ -8,20 +8,20 @@ using System.Reflection;
 using System.IO;
 using System.Data;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     public partial class PilotReportCardForm : Form
     {
         private Contest contest;
         private List<int> pilotIDList;
-        private CalriVioForm calriVioForm;
+        private ESLScoreForm calriVioForm;
 
         public PilotReportCardForm()
         {
             InitializeComponent();
         }
 
-        public PilotReportCardForm(Contest contest, List<int> pilotIDList, CalriVioForm calriVioForm)
+        public PilotReportCardForm(Contest contest, List<int> pilotIDList, ESLScoreForm calriVioForm)
         {
             InitializeComponent();
             this.contest = contest;
@@ -33,7 +33,7 @@ namespace com.ZenleTo.CalriVio
         {
             FlightsByRoundTableAdapter flightTableAdapter = new FlightsByRoundTableAdapter();
             flightTableAdapter.Connection = contest.getConnection();
-            var flightRows = flightTableAdapter.GetAllFlights().Cast<CalriVioDB.FlightsByRoundRow>();
+            var flightRows = flightTableAdapter.GetAllFlights().Cast<ESLScoreDB.FlightsByRoundRow>();
             // Any unscored flight in the contest blocks every card, not just the selected pilots'
             // flights, and the form closes without loading a report.
             if (flightRows.Where(flight => flight.FlightIsScored != 1).Count() > 0)
@@ -55,7 +55,7 @@ namespace com.ZenleTo.CalriVio
             this.rv.ProcessingMode = Microsoft.Reporting.WinForms.ProcessingMode.Local;
             // The resource name is the default namespace plus the folder path of the .rdl file.
             // Moving or renaming the file changes it, and a missing resource yields a null stream.
-            Stream rdlStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.CalriVio.Reports.PilotReportCard.rdl");
+            Stream rdlStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.PilotReportCard.rdl");
             this.rv.LocalReport.LoadReportDefinition(rdlStream);
 
             List<ReportParameter> parameters = new List<ReportParameter>();

@@ -3,21 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     public partial class PrintGroupAssignmentsForm : Form
     {
         private Contest currentContest;
         private Int32 currentRound;
-        private CalriVioDB.FlightsByRoundDataTable flightsByRound;
-        private CalriVioForm parent;
+        private ESLScoreDB.FlightsByRoundDataTable flightsByRound;
+        private ESLScoreForm parent;
 
         public PrintGroupAssignmentsForm()
         {
             InitializeComponent();
         }
 
-        public PrintGroupAssignmentsForm(Contest currentContest, Int32 currentRound, CalriVioDB.FlightsByRoundDataTable flightsByRound, CalriVioForm parent)
+        public PrintGroupAssignmentsForm(Contest currentContest, Int32 currentRound, ESLScoreDB.FlightsByRoundDataTable flightsByRound, ESLScoreForm parent)
         {
             InitializeComponent();
             this.currentContest = currentContest;
@@ -103,7 +103,7 @@ namespace com.ZenleTo.CalriVio
             // Rounds in Preview status are excluded, and sorting lets First and Last give the
             // lowest and highest round. With no such round, First throws
             // InvalidOperationException.
-            List<Int32> roundsList = parent.roundTableAdapter.GetData().Where(round => round.RoundStatus != "Preview").Cast<CalriVioDB.RoundRow>().OrderBy(row => row.RoundNumber).Select(row => row.RoundNumber).ToList();
+            List<Int32> roundsList = parent.roundTableAdapter.GetData().Where(round => round.RoundStatus != "Preview").Cast<ESLScoreDB.RoundRow>().OrderBy(row => row.RoundNumber).Select(row => row.RoundNumber).ToList();
             // Setting the limits clamps the current value into range.
             startingRoundUpDown.Minimum = roundsList.First();
             startingRoundUpDown.Maximum = roundsList.Last();

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     class Status
     {

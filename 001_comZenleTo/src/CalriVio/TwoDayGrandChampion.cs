@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     public class TwoDayGrandChampion
     {

@@ -3,17 +3,17 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     class TwoDayGrandChampionReport
     {
         // Grand Champion Report Data
-        CalriVioForm calriVioForm;
+        ESLScoreForm calriVioForm;
         ReportPrinter rp;
         DataRow[] sortedStandings;
         DataTable standings = new DataTable("TwoDayGrandChampion");
 
-        public TwoDayGrandChampionReport(Contest day1Contest, Contest day2Contest, CalriVioForm calriVioForm)
+        public TwoDayGrandChampionReport(Contest day1Contest, Contest day2Contest, ESLScoreForm calriVioForm)
         {
             this.calriVioForm = calriVioForm;
             rp = new ReportPrinter(this.calriVioForm, "Lucida Console", 12, false, "Two Day Grand Champion");
@@ -37,7 +37,7 @@ namespace com.ZenleTo.CalriVio
                 Report report = new Report();
                 string reportContents = report.GenerateReport(header, footer, detail, standings.Rows.Count, linesPerPage);
 
-                rp.PrintReport(reportContents, com.ZenleTo.CalriVio.Properties.Settings.Default.TwoDayGrandChampionCopies);
+                rp.PrintReport(reportContents, com.ZenleTo.ESLScore.Properties.Settings.Default.TwoDayGrandChampionCopies);
             }
             catch
             {

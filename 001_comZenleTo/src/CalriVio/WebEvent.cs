@@ -1,6 +1,6 @@
 using System;
 
-namespace com.ZenleTo.CalriVio {
+namespace com.ZenleTo.ESLScore {
 	/// <summary>
 	/// Event record holding an identifier, name, location and date range.
 	/// </summary>

@@ -6,12 +6,12 @@ using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 
-namespace com.ZenleTo.CalriVio
+namespace com.ZenleTo.ESLScore
 {
     // Provider to talk to the contest server
     class WebProviderELRALIX1 : IWebProvider
     {
-        public List<WebEvent> GetEventList(ELRALIXMasterDataSet.WebProviderRow provider, string password, out string resultMessage)
+        public List<WebEvent> GetEventList(ESLMasterDataSet.WebProviderRow provider, string password, out string resultMessage)
         {
             List<WebEvent> lwe = new List<WebEvent>();
             
@@ -66,7 +66,7 @@ namespace com.ZenleTo.CalriVio
             }
             return lwe;
         }
-        public List<string> GetSelectedContests(CreateContestFromInternetForm form, ELRALIXMasterDataSet.WebProviderRow provider, string password, String contestIds, out string resultMessage)
+        public List<string> GetSelectedContests(CreateContestFromInternetForm form, ESLMasterDataSet.WebProviderRow provider, string password, String contestIds, out string resultMessage)
         {
             List<string> contestNames = new List<string>(); // return value
             resultMessage = "";

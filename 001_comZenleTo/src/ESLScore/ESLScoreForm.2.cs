@@ -9,18 +9,12 @@ using System.IO;
 using System.Web;
 using com.ZenleTo.ESLScore.ESLScoreDBTableAdapters;
 
-using ESLScore;
-using ZenleTo.Modules.ALESAircraft;
-using ZenleTo.Modules.ALESHome;
-using ZenleTo.Modules.ALESLocation;
 using ZenleTo.Modules.ESLScoreInstance;
-using ZenleTo.Modules.URLResolver;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using System.Drawing;
 using com.ZenleTo.ESLScore;
-using ALESHomeInstance;
 
 namespace com.ZenleTo.ESLScore
 {
@@ -96,11 +90,11 @@ namespace com.ZenleTo.ESLScore
             printToolStripMenuItem.Enabled = true;
             exportStandingsToSpreadsheetToolStripMenuItem.Enabled = true;
 
-            // Aggregate contests start rounds and preview seeded rounds; MOM contests only
+            // Seeded MOM contests start rounds and preview seeded rounds; MOM contests only
             // generate random groups. Any other format leaves these menu items as they were.
             switch (currentContest.contestFormat)
             {
-                case Contest.Format.Aggregate:
+                case Contest.Format.SeededMOM:
                     startNewRoundToolStripMenuItem.Enabled = true;
                     previewSeededRoundToolStripMenuItem.Enabled = true;
                     generateRandomMOMGroupsToolStripMenuItem.Enabled = false;
@@ -279,7 +273,6 @@ namespace com.ZenleTo.ESLScore
             pilotStandingsDataGridView.InvalidateRow(pilotStandingsDataGridView.CurrentRow.Index);
         }
 
-        public int currentRoundNumber = 0;
 
         /// <summary>
         /// The parameter hides the field, so the field is set through this.currentRoundNumber.

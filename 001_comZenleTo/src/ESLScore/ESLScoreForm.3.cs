@@ -873,8 +873,6 @@ namespace com.ZenleTo.ESLScore
             }
         }
 
-        private int _lastRow;
-        private int _lastCol;
         private void flightsByRoundDataGridView_CellLeave(object sender, DataGridViewCellEventArgs e)
         {
             // The row and column of the cell just left are recorded here for use elsewhere in the

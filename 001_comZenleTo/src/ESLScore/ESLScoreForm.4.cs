@@ -9,7 +9,6 @@ using System.Web.Services.Description;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using FAIOnlineAccess;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Drawing;
@@ -17,10 +16,7 @@ using DocumentFormat.OpenXml.Spreadsheet;
 using DocumentFormat.OpenXml;
 using System.Data.SqlTypes;
 using System.Net.Http;
-using ESLSDCommonLib;
 using System.Net.Http.Headers;
-using ESLHomeUpload;
-using ESLHomeWebService;
 using com.ZenleTo.ESLScore.ESLScoreDBTableAdapters;
 
 namespace com.ZenleTo.ESLScore

@@ -11,9 +11,6 @@ using System.Drawing.Printing;
 using System.Threading;
 using com.ZenleTo.ESLScore.ESLMasterDataSetTableAdapters;
 using com.ZenleTo.ESLScore.ESLScoreDBTableAdapters;
-using com.ZenleTo.Util;
-using com.ZenleTo.WebAccess;
-using com.ZenleTo.WebAccess.URLClient;
 namespace com.ZenleTo.ESLScore
 {
         public partial class ESLScoreForm : System.Windows.Forms.Form
@@ -124,7 +121,6 @@ namespace com.ZenleTo.ESLScore
                 /// The round number the form currently treats as active.
                 /// </summary>
                 public int currentRoundNumber;
-                private int deletingPilotID;
                 public String remoteLinkUserId;
                 public String remoteLinkPassword;
                 public String remoteLinkUrlRoot;

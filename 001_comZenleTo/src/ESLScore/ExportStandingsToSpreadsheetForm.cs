@@ -11,7 +11,6 @@ using System.Globalization;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
-using ALESHomeInstance;
 
 namespace com.ZenleTo.ESLScore
 {
@@ -95,15 +94,15 @@ namespace com.ZenleTo.ESLScore
 
                 // There is no default case. Any other class leaves "Class" as DBNull, which
                 // ToString() in the ESL writers turns into an empty string.
-                switch (detail.pilotDictionary[row.PilotId].FlightClass)
+                switch ((FlightClass)detail.pilotDictionary[row.PilotId].FlightClass)
                 {
-                    case Pilot.FlightClass.Novice:
+                    case FlightClass.Novice:
                         dataRow["Class"] = "Novice";
                         break;
-                    case Pilot.FlightClass.Sportsman:
+                    case FlightClass.Sportsman:
                         dataRow["Class"] = "Sportsman";
                         break;
-                    case Pilot.FlightClass.Expert:
+                    case FlightClass.Expert:
                         dataRow["Class"] = "Expert";
                         break;
                 }

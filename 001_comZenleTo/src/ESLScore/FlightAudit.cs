@@ -3,7 +3,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading;
 using System.Windows.Forms;
-using ZenleTo.Modules.ALESHomeInstance;
 using ZenleTo.Modules.ESLScoreInstance;
 
 namespace com.ZenleTo.ESLScore
