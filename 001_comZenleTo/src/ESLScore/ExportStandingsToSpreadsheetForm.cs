@@ -488,22 +488,8 @@ namespace com.ZenleTo.ESLScore
             var documentProperties = document.AddCustomFilePropertiesPart();
             documentProperties.Properties = new DocumentFormat.OpenXml.CustomProperties.Properties();
 
-            //Get the relation id for the new worksheet.
-            //And then remove it as we want to use our own custom id
-            //Hope that someone can care to explain why.
-            String oldRelationId = workbookPart.GetIdOfPart(worksheetPart);
-            String relType = @"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet";
-            // Adds a relationship whose target has "/xl/" removed, making it relative to the
-            // workbook part. A part at /xl/worksheets/x.xml becomes worksheets/x.xml. The original
-            // relationship is then deleted.
-            document.Package.GetPart(workbookPart.Uri).CreateRelationship(new Uri(worksheetPart.Uri.OriginalString.Replace("/xl/", string.Empty).Trim(), UriKind.Relative), System.IO.Packaging.TargetMode.Internal, relType);  // !modified
-            document.Package.GetPart(workbookPart.Uri).DeleteRelationship(oldRelationId);
-
-            //now we can get his new generated relation id.
-            var relationId = document.Package.GetPart(workbookPart.Uri)
-                                    .GetRelationshipsByType(relType).Where( // !modified
-                                        f => f.TargetUri.OriginalString == worksheetPart.Uri.OriginalString.Replace("/xl/", string.Empty).Trim() // !modified
-                                        ).Single().Id;
+            // The sheet uses the relationship id the SDK gave the worksheet part.
+            var relationId = workbookPart.GetIdOfPart(worksheetPart);
 
             //Add Sheets to the Workbook.
             String sheetName = dataSet.Tables[0].TableName.Replace('-', '_');
