@@ -10,9 +10,6 @@ using System.Web;
 using com.ZenleTo.ESLScore.ESLScoreDBTableAdapters;
 
 using ZenleTo.Modules.ESLScoreInstance;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Wordprocessing;
 using System.Drawing;
 using com.ZenleTo.ESLScore;
 
@@ -89,6 +86,7 @@ namespace com.ZenleTo.ESLScore
             roundToolStripMenuItem.Enabled = true;
             printToolStripMenuItem.Enabled = true;
             exportStandingsToSpreadsheetToolStripMenuItem.Enabled = true;
+            SyncSplitButton.Enabled = true;
 
             // Seeded MOM contests start rounds and preview seeded rounds; MOM contests only
             // generate random groups. Any other format leaves these menu items as they were.
@@ -192,6 +190,8 @@ namespace com.ZenleTo.ESLScore
             contestToolStripMenuItem.Enabled = false;
             roundToolStripMenuItem.Enabled = false;
             printToolStripMenuItem.Enabled = false;
+            exportStandingsToSpreadsheetToolStripMenuItem.Enabled = false;
+            SyncSplitButton.Enabled = false;
 
             Status.Show("Message", "Use the File menu to create or open a contest");
         }
@@ -558,7 +558,7 @@ namespace com.ZenleTo.ESLScore
                 if (info.Type == DataGridViewHitTestType.Cell)
                 {
                     // remove items added on right click (keep first 5 items)
-                    for (int i = 5; i < pilotStandingsDataGridViewContextMenuStrip.Items.Count;i++ )
+                    for (int i = pilotStandingsDataGridViewContextMenuStrip.Items.Count - 1; i >= 5; i--)
                     {
                         pilotStandingsDataGridViewContextMenuStrip.Items.RemoveAt(i);
                     }
