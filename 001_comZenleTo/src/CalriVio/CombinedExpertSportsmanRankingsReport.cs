@@ -110,7 +110,7 @@ namespace com.ZenleTo.ESLScore {
 		}
 
 		/// <summary>
-		/// Ratio of the two contests' lowest last-round raw totals, for example 800 / 1000 = 0.8. A
+		/// Ratio of the two contests' best last-round raw totals, for example 800 / 1000 = 0.8. A
 		/// zero expert value gives Infinity or NaN, not an exception.
 		/// </summary>
 		private double getSportsmanFactor(Contest expertContest, Contest sportsmanContest) {

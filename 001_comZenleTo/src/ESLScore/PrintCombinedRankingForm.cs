@@ -142,6 +142,7 @@ namespace com.ZenleTo.ESLScore
         {
             // The report form is owned by parent, not by this dialog, so it stays open after this
             // dialog closes.
+            DialogResult = DialogResult.OK;
             Close();
             new CombinedRankingForm(expertContest, sportsmanContest, parent).Show(parent);
         }
