@@ -66,7 +66,7 @@ namespace com.ZenleTo.ESLScore
                 }
             }
 
-            Dictionary<string, double> averages = updateMasterPilots(pilots, masterConn);
+            Dictionary<string, DataRow> masterPilots = updateMasterPilots(pilots, masterConn);
 
             Contest created = new Contest(Settings.Default.DefaultFileDirectory, name, date, setting(settings, "Description", false) ?? "",
                 format, groupSize, landingFormat, startingGroup, maxLanding, minLanding, cDeltaMax, false,
@@ -79,10 +79,12 @@ namespace com.ZenleTo.ESLScore
 
             ESLScoreDBTableAdapters.PilotTableAdapter pilotTableAdapter = new ESLScoreDBTableAdapters.PilotTableAdapter();
             pilotTableAdapter.Connection.ConnectionString = contest.getConnectionString();
+            // Channel and average score come from the pilot's master row.
             foreach (Dictionary<string, string> pilot in pilots)
             {
-                pilotTableAdapter.Insert(pilot["FirstName"], pilot["LastName"], pilot["Channel"], false,
-                    int.Parse(pilot["FlightClass"]), averages[pilot["AMANumber"]], pilot["AMANumber"]);
+                DataRow masterPilot = masterPilots[pilot["AMANumber"]];
+                pilotTableAdapter.Insert(pilot["FirstName"], pilot["LastName"], (string)masterPilot["Channel"], false,
+                    int.Parse(pilot["FlightClass"]), Convert.ToDouble(masterPilot["AvgContestScore"]), pilot["AMANumber"]);
             }
 
             if (rounds != null)
@@ -100,7 +102,7 @@ namespace com.ZenleTo.ESLScore
 
                 // Pilots fly in the order of the sheet within their group; a blank group is the
                 // single group " " of an open-winch round.
-                foreach (var round in rounds.GroupBy(f => int.Parse(f["Round"])).OrderBy(r => r.Key))
+                foreach (var round in rounds.GroupBy(f => toInt(f["Round"], "Round")).OrderBy(r => r.Key))
                 {
                     roundTableAdapter.Insert(round.Key, Settings.Default.DefaultTaskMinutes, 0, "Ready");
                     foreach (var group in round.GroupBy(f => f["Group"].Length == 0 ? " " : f["Group"]))
@@ -130,17 +132,18 @@ namespace com.ZenleTo.ESLScore
         }
 
         /// <summary>
-        /// Writes the pilots into the master Pilot table and returns each one's average contest
-        /// score there (0 for a new pilot), keyed by AMA number.
+        /// Writes the pilots into the master Pilot table and returns their master rows, keyed by
+        /// AMA number. A blank channel keeps the pilot's channel, or gives a new pilot the default
+        /// channel "2.4G".
         /// </summary>
-        private static Dictionary<string, double> updateMasterPilots(List<Dictionary<string, string>> pilots, OleDbConnection masterConn)
+        private static Dictionary<string, DataRow> updateMasterPilots(List<Dictionary<string, string>> pilots, OleDbConnection masterConn)
         {
             ESLMasterDataSetTableAdapters.PilotTableAdapter adapter = new ESLMasterDataSetTableAdapters.PilotTableAdapter();
             adapter.Connection = masterConn;
             ESLMasterDataSet masterDataSet = new ESLMasterDataSet();
             adapter.Fill(masterDataSet.Pilot);
 
-            Dictionary<string, double> averages = new Dictionary<string, double>(StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, DataRow> masterPilots = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
             foreach (Dictionary<string, string> pilot in pilots)
             {
                 // AMANumber is the table's primary key.
@@ -148,7 +151,6 @@ namespace com.ZenleTo.ESLScore
                 if (row == null)
                 {
                     row = masterDataSet.Pilot.NewRow();
-                    row["PilotID"] = -1;
                     row["AMANumber"] = pilot["AMANumber"];
                     row["AvgContestScore"] = 0d;
                     masterDataSet.Pilot.Rows.Add(row);
@@ -156,16 +158,19 @@ namespace com.ZenleTo.ESLScore
                 row["FirstName"] = pilot["FirstName"];
                 row["LastName"] = pilot["LastName"];
                 row["FlightClass"] = int.Parse(pilot["FlightClass"]);
-                row["Channel"] = pilot["Channel"];
+                if (pilot["Channel"].Length > 0 || row["Channel"].ToString().Length == 0)
+                {
+                    row["Channel"] = pilot["Channel"].Length > 0 ? pilot["Channel"] : "2.4G";
+                }
                 adapter.Update(row);
-                averages[pilot["AMANumber"]] = Convert.ToDouble(row["AvgContestScore"]);
+                masterPilots[pilot["AMANumber"]] = row;
             }
-            return averages;
+            return masterPilots;
         }
 
         /// <summary>
         /// Reads the Pilots sheet. FlightClass may be Novice, Sportsman, Expert or 0-2 and is
-        /// returned as the number; a blank channel becomes the default channel "2.4G".
+        /// returned as the number.
         /// </summary>
         private static List<Dictionary<string, string>> readPilots(WorkbookPart workbookPart)
         {
@@ -185,9 +190,9 @@ namespace com.ZenleTo.ESLScore
                     throw new Exception("Pilots row " + pilot["#"] + ": FlightClass must be Novice, Sportsman or Expert.");
                 }
                 pilot["FlightClass"] = ((int)flightClass).ToString();
-                if (!pilot.ContainsKey("Channel") || pilot["Channel"].Length == 0)
+                if (!pilot.ContainsKey("Channel"))
                 {
-                    pilot["Channel"] = "2.4G";
+                    pilot["Channel"] = "";
                 }
             }
             if (pilots.Count == 0)
@@ -253,7 +258,7 @@ namespace com.ZenleTo.ESLScore
             Dictionary<int, string> header = rows.Count > 0 ? rows[0].Value : new Dictionary<int, string>();
             foreach (string column in columns)
             {
-                if (!header.ContainsValue(column))
+                if (!header.Values.Contains(column, StringComparer.OrdinalIgnoreCase))
                 {
                     throw new Exception("The " + sheetName + " sheet has no " + column + " column.");
                 }
