@@ -381,6 +381,9 @@ namespace com.ZenleTo.ESLScore
                     matchUpHistogram[kvp.Value] = 1;
                 }
             }
+            // Each pairing costs the square of its count, so the trial with fewer repeat pairings wins.
+            foreach (var bucket in matchUpHistogram)
+                matchUpWeight += bucket.Value * bucket.Key * bucket.Key;
 
             return matchUpWeight;
         }

@@ -131,17 +131,17 @@ namespace com.ZenleTo.ESLScore
 
         private void novicesTrackBar_Scroll(object sender, EventArgs e)
         {
-            novicesLabel.Text = "Novice: " + novicesTrackBar.Value.ToString();
+            novicesLabel.Text = "Novices: " + novicesTrackBar.Value.ToString();
         }
 
         private void sportsmenTrackBar_Scroll(object sender, EventArgs e)
         {
-            sportsmenLabel.Text = "Sportsman: " + sportsmenTrackBar.Value.ToString();
+            sportsmenLabel.Text = "Sportsmen: " + sportsmenTrackBar.Value.ToString();
         }
 
         private void expertsTrackBar_Scroll(object sender, EventArgs e)
         {
-            expertsLabel.Text = "Expert: " + expertsTrackBar.Value.ToString();
+            expertsLabel.Text = "Experts: " + expertsTrackBar.Value.ToString();
         }
     }
 }
