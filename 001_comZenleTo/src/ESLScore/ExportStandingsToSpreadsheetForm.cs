@@ -134,28 +134,44 @@ namespace com.ZenleTo.ESLScore
                 String eslSpreadsheet = spreadsheet.Replace(".xlsx", "-ESL.xlsx");
                 if (File.Exists(eslSpreadsheet)) File.Delete(eslSpreadsheet);
                 saveAsESLSpreadsheet3(dataSet, eslSpreadsheet);
-                // Opens the written file with the program Windows associates with .xlsx.
-                Process.Start(eslSpreadsheet);
+                // Opens the written file with the desktop's program for .xlsx.
+                openFile(eslSpreadsheet);
             }
             if (cbALES.Checked == true) 
             {
                 String alesSpreadsheet = spreadsheet.Replace(".xlsx", "-ALES.xlsx");
                 if (File.Exists(alesSpreadsheet)) File.Delete(alesSpreadsheet);
                 saveAsALESSpreadsheet(dataSet, alesSpreadsheet);
-                Process.Start(alesSpreadsheet);
+                openFile(alesSpreadsheet);
             }
             if (cbAMA.Checked == true) 
             {
                 String amaSpreadsheet = spreadsheet.Replace(".xlsx", "-AMA.xlsx");
                 if (File.Exists(amaSpreadsheet)) File.Delete(amaSpreadsheet);
                 saveAsAMASpreadsheet(dataSet, amaSpreadsheet);
-                Process.Start(amaSpreadsheet);
+                openFile(amaSpreadsheet);
             }
 
             Cursor.Current = Cursors.Default;
             // Setting DialogResult before Close lets the caller see OK.
             DialogResult = DialogResult.OK;
             this.Close();
+        }
+
+        /// <summary>
+        /// Mono cannot shell-execute a document ("Access denied"), so on Unix the file goes to
+        /// xdg-open, the desktop's opener there.
+        /// </summary>
+        private static void openFile(string path)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + path + "\"");
+            }
+            else
+            {
+                Process.Start(path);
+            }
         }
 
         private DataSet createExportDataset(Contest currentContest)
