@@ -558,7 +558,7 @@ namespace com.ZenleTo.ESLScore
                 if (info.Type == DataGridViewHitTestType.Cell)
                 {
                     // remove items added on right click (keep first 5 items)
-                    for (int i = pilotStandingsDataGridViewContextMenuStrip.Items.Count - 1; i >= 5; i--)
+                    for (int i = 5; i < pilotStandingsDataGridViewContextMenuStrip.Items.Count;i++ )
                     {
                         pilotStandingsDataGridViewContextMenuStrip.Items.RemoveAt(i);
                     }

@@ -21,20 +21,21 @@ namespace com.ZenleTo.ESLScore
             return item;
         }
 
-        private static T Column<T>(string name, string header, string property = null, bool readOnly = true, bool visible = true)
+        private static T Column<T>(string name, string header, string property = null, bool readOnly = true, bool visible = true, int width = 80)
             where T : DataGridViewColumn, new()
         {
-            return new T { Name = name, HeaderText = header, DataPropertyName = property, ReadOnly = readOnly, Visible = visible };
+            return new T { Name = name, HeaderText = header, DataPropertyName = property, ReadOnly = readOnly, Visible = visible, Width = width };
         }
 
-        private static DataGridView Grid(string name, bool readOnly)
+        private static DataGridView Grid(string name, bool readOnly, bool addDelete, params DataGridViewColumn[] columns)
         {
-            return new DataGridView
+            DataGridView grid = new DataGridView
             {
                 Name = name, Dock = DockStyle.Fill, AutoGenerateColumns = false, ReadOnly = readOnly,
-                AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersWidth = 24,
-                AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells
+                AllowUserToAddRows = addDelete, AllowUserToDeleteRows = addDelete, RowHeadersWidth = 24
             };
+            grid.Columns.AddRange(columns);
+            return grid;
         }
 
         private static Label NewLabel(string name, string text, int x, int y)
@@ -172,23 +173,21 @@ namespace com.ZenleTo.ESLScore
             this.panel1.Controls.AddRange(new Control[] {
                 this.contestName, this.label1, this.contestDate, this.label2, this.contestFormat, this.label3, this.contestDescription });
 
-            this.StatusDroppedImage = Column<DataGridViewImageColumn>("StatusDroppedImage", "");
-            this.StatusDroppedImage.Width = 24;
-            this.ShortName = Column<DataGridViewTextBoxColumn>("ShortName", "Pilot", "ShortName");
-            this.Channel = Column<DataGridViewTextBoxColumn>("Channel", "Channel", "Channel");
-            this.ShortFlightClass = Column<DataGridViewTextBoxColumn>("ShortFlightClass", "Class", "ShortFlightClass");
+            this.StatusDroppedImage = Column<DataGridViewImageColumn>("StatusDroppedImage", "", width: 24);
+            this.ShortName = Column<DataGridViewTextBoxColumn>("ShortName", "Pilot", "ShortName", width: 150);
+            this.Channel = Column<DataGridViewTextBoxColumn>("Channel", "Channel", "Channel", width: 60);
+            this.ShortFlightClass = Column<DataGridViewTextBoxColumn>("ShortFlightClass", "Class", "ShortFlightClass", width: 50);
             this.SumOfNormalizedScore = Column<DataGridViewTextBoxColumn>("SumOfNormalizedScore", "Score", "SumOfNormalizedScore");
             this.SumOfNormalizedScore.DefaultCellStyle.Format = "N2";
             this.StandingsAvgContestScore = Column<DataGridViewTextBoxColumn>("StandingsAvgContestScore", "Avg", "AvgContestScore", visible: false);
             this.StandingsFlightClass = Column<DataGridViewTextBoxColumn>("StandingsFlightClass", "FlightClass", "FlightClass", visible: false);
             this.PilotID = Column<DataGridViewTextBoxColumn>("PilotID", "PilotID", "PilotID", visible: false);
             this.StatusDropped = Column<DataGridViewCheckBoxColumn>("StatusDropped", "Dropped", "StatusDropped", visible: false);
-            this.pilotStandingsDataGridView = Grid("pilotStandingsDataGridView", true);
+            this.pilotStandingsDataGridView = Grid("pilotStandingsDataGridView", true, false,
+                this.StatusDroppedImage, this.ShortName, this.Channel, this.ShortFlightClass, this.SumOfNormalizedScore,
+                this.StandingsAvgContestScore, this.StandingsFlightClass, this.PilotID, this.StatusDropped);
             this.pilotStandingsDataGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.pilotStandingsDataGridView.RowHeadersVisible = false;
-            this.pilotStandingsDataGridView.Columns.AddRange(new DataGridViewColumn[] {
-                this.StatusDroppedImage, this.ShortName, this.Channel, this.ShortFlightClass, this.SumOfNormalizedScore,
-                this.StandingsAvgContestScore, this.StandingsFlightClass, this.PilotID, this.StatusDropped });
             this.pilotStandingsDataGridView.CellFormatting += this.pilotStandingsDataGridView_CellFormatting;
             this.pilotStandingsDataGridView.MouseUp += this.pilotStandingsDataGridView_MouseUp;
             this.standingsPanel = new Panel { Name = "standingsPanel", Dock = DockStyle.Left, Width = 380 };
@@ -217,23 +216,21 @@ namespace com.ZenleTo.ESLScore
             this.roundPanel.Controls.AddRange(new Control[] { this.label4, this.roundUpDown, this.label5, this.roundTaskPicker, this.roundStatus });
 
             // Column 2 is the first time-entry cell (RowValidated moves there); validation keys on "Min", "Sec", "Lnd".
-            this.GroupCode = Column<DataGridViewTextBoxColumn>("GroupCode", "Group", "GroupCode");
-            this.FlightShortName = Column<DataGridViewTextBoxColumn>("FlightShortName", "Pilot", "ShortName");
-            this.FlightMinutes = Column<DataGridViewTextBoxColumn>("FlightMinutes", "Min", "FlightMinutes", false);
-            this.FlightSeconds = Column<DataGridViewTextBoxColumn>("FlightSeconds", "Sec", "FlightSeconds", false);
-            this.LandingScore = Column<DataGridViewTextBoxColumn>("LandingScore", "Lnd", "LandingScore", false);
-            this.FlightStatusImage = Column<DataGridViewImageColumn>("FlightStatusImage", "");
-            this.FlightStatusImage.Width = 24;
+            this.GroupCode = Column<DataGridViewTextBoxColumn>("GroupCode", "Group", "GroupCode", width: 50);
+            this.FlightShortName = Column<DataGridViewTextBoxColumn>("FlightShortName", "Pilot", "ShortName", width: 160);
+            this.FlightMinutes = Column<DataGridViewTextBoxColumn>("FlightMinutes", "Min", "FlightMinutes", false, width: 50);
+            this.FlightSeconds = Column<DataGridViewTextBoxColumn>("FlightSeconds", "Sec", "FlightSeconds", false, width: 50);
+            this.LandingScore = Column<DataGridViewTextBoxColumn>("LandingScore", "Lnd", "LandingScore", false, width: 50);
+            this.FlightStatusImage = Column<DataGridViewImageColumn>("FlightStatusImage", "", width: 24);
             this.NormalizedScore = Column<DataGridViewTextBoxColumn>("NormalizedScore", "Score", "NormalizedScore");
             this.NormalizedScore.DefaultCellStyle.Format = "N2";
             this.FlightChannel = Column<DataGridViewTextBoxColumn>("FlightChannel", "Channel", "Channel");
             this.FlightStatus = Column<DataGridViewTextBoxColumn>("FlightStatus", "Status", "FlightStatus", visible: false);
             this.FlightID = Column<DataGridViewTextBoxColumn>("FlightID", "FlightID", "FlightID", visible: false);
             this.FlightPilotID = Column<DataGridViewTextBoxColumn>("FlightPilotID", "PilotID", "PilotID", visible: false);
-            this.flightsByRoundDataGridView = Grid("flightsByRoundDataGridView", false);
-            this.flightsByRoundDataGridView.Columns.AddRange(new DataGridViewColumn[] {
+            this.flightsByRoundDataGridView = Grid("flightsByRoundDataGridView", false, false,
                 this.GroupCode, this.FlightShortName, this.FlightMinutes, this.FlightSeconds, this.LandingScore, this.FlightStatusImage,
-                this.NormalizedScore, this.FlightChannel, this.FlightStatus, this.FlightID, this.FlightPilotID });
+                this.NormalizedScore, this.FlightChannel, this.FlightStatus, this.FlightID, this.FlightPilotID);
             this.flightsByRoundDataGridView.DataSource = this.flightsByRoundBindingSource;
             this.flightsByRoundDataGridView.CellEnter += this.flightsByRoundDataGridView_CellEnter;
             this.flightsByRoundDataGridView.CellLeave += this.flightsByRoundDataGridView_CellLeave;
@@ -254,18 +251,15 @@ namespace com.ZenleTo.ESLScore
 
             // Pilots tab: the master pilot list.
             this.masterPilotID = Column<DataGridViewTextBoxColumn>("masterPilotID", "PilotID", "PilotID", visible: false);
-            this.LastName = Column<DataGridViewTextBoxColumn>("LastName", "Last name", "LastName", false);
-            this.dataGridViewTextBoxColumn2 = Column<DataGridViewTextBoxColumn>("FirstName", "First name", "FirstName", false);
+            this.LastName = Column<DataGridViewTextBoxColumn>("LastName", "Last name", "LastName", false, width: 140);
+            this.dataGridViewTextBoxColumn2 = Column<DataGridViewTextBoxColumn>("FirstName", "First name", "FirstName", false, width: 120);
             this.dataGridViewTextBoxColumn3 = Column<DataGridViewTextBoxColumn>("AMANumber", "AMA number", "AMANumber", false);
             this.FlightClass = Column<DataGridViewComboBoxColumn>("FlightClass", "Class", "FlightClass", false);
             this.dataGridViewTextBoxColumn1 = Column<DataGridViewTextBoxColumn>("MasterChannel", "Channel", "Channel", false);
             this.AvgContestScore = Column<DataGridViewTextBoxColumn>("AvgContestScore", "Avg contest score", "AvgContestScore", false);
-            this.masterPilotDataGridView = Grid("masterPilotDataGridView", false);
-            this.masterPilotDataGridView.AllowUserToAddRows = true;
-            this.masterPilotDataGridView.AllowUserToDeleteRows = true;
-            this.masterPilotDataGridView.Columns.AddRange(new DataGridViewColumn[] {
+            this.masterPilotDataGridView = Grid("masterPilotDataGridView", false, true,
                 this.masterPilotID, this.LastName, this.dataGridViewTextBoxColumn2, this.dataGridViewTextBoxColumn3,
-                this.FlightClass, this.dataGridViewTextBoxColumn1, this.AvgContestScore });
+                this.FlightClass, this.dataGridViewTextBoxColumn1, this.AvgContestScore);
             this.masterPilotDataGridView.DataSource = this.ESLMasterPilotBindingSource;
             this.masterPilotDataGridView.RowValidating += this.masterPilotDataGridView_RowValidating;
             this.masterPilotDataGridView.RowValidated += this.masterPilotDataGridView_RowValidated;
@@ -332,13 +326,10 @@ namespace com.ZenleTo.ESLScore
             this.path2DataGridViewTextBoxColumn = Column<DataGridViewTextBoxColumn>("path2DataGridViewTextBoxColumn", "Path2", "Path2", false);
             this.loginDataGridViewTextBoxColumn = Column<DataGridViewTextBoxColumn>("loginDataGridViewTextBoxColumn", "Login", "Login", false);
             this.encryptedPasswordDataGridViewTextBoxColumn = Column<DataGridViewTextBoxColumn>("encryptedPasswordDataGridViewTextBoxColumn", "EncryptedPassword", "EncryptedPassword", false);
-            this.dgProvider = Grid("dgProvider", false);
-            this.dgProvider.AllowUserToAddRows = true;
-            this.dgProvider.AllowUserToDeleteRows = true;
-            this.dgProvider.Columns.AddRange(new DataGridViewColumn[] {
+            this.dgProvider = Grid("dgProvider", false, true,
                 this.providerIdDataGridViewTextBoxColumn, this.providerTypeDataGridViewTextBoxColumn, this.implNameDataGridViewTextBoxColumn,
                 this.displayNameDataGridViewTextBoxColumn, this.hostDataGridViewTextBoxColumn, this.path1DataGridViewTextBoxColumn,
-                this.path2DataGridViewTextBoxColumn, this.loginDataGridViewTextBoxColumn, this.encryptedPasswordDataGridViewTextBoxColumn });
+                this.path2DataGridViewTextBoxColumn, this.loginDataGridViewTextBoxColumn, this.encryptedPasswordDataGridViewTextBoxColumn);
             this.dgProvider.DataSource = this.webProviderBindingSource;
             this.dgProvider.RowValidated += this.dgProvider_RowValidated;
             this.panel3 = new Panel { Name = "panel3", Dock = DockStyle.Fill };
@@ -349,17 +340,16 @@ namespace com.ZenleTo.ESLScore
             // Online Scores tab (added while web sync is linked): audit entries, their details and the check timer.
             this.ProcessedFlag = Column<DataGridViewCheckBoxColumn>("ProcessedFlag", "Processed", "ProcessedFlag");
             this.RoundNumber = Column<DataGridViewTextBoxColumn>("RoundNumber", "Round", "RoundNumber");
-            this.PilotName = Column<DataGridViewTextBoxColumn>("PilotName", "Pilot", "PilotName");
+            this.PilotName = Column<DataGridViewTextBoxColumn>("PilotName", "Pilot", "PilotName", width: 150);
             this.Time = Column<DataGridViewTextBoxColumn>("Time", "Time", "Time");
             this.Landing = Column<DataGridViewTextBoxColumn>("Landing", "Landing", "Landing");
-            this.TimerName = Column<DataGridViewTextBoxColumn>("TimerName", "Timer", "TimerName");
+            this.TimerName = Column<DataGridViewTextBoxColumn>("TimerName", "Timer", "TimerName", width: 150);
             this.PrevTime = Column<DataGridViewTextBoxColumn>("PrevTime", "Previous time", "PrevTime");
             this.PrevLanding = Column<DataGridViewTextBoxColumn>("PrevLanding", "Previous landing", "PrevLanding");
-            this.flightAuditGridView = Grid("flightAuditGridView", true);
+            this.flightAuditGridView = Grid("flightAuditGridView", true, false,
+                this.ProcessedFlag, this.RoundNumber, this.PilotName, this.Time, this.Landing, this.TimerName, this.PrevTime, this.PrevLanding);
             this.flightAuditGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.flightAuditGridView.MultiSelect = false;
-            this.flightAuditGridView.Columns.AddRange(new DataGridViewColumn[] {
-                this.ProcessedFlag, this.RoundNumber, this.PilotName, this.Time, this.Landing, this.TimerName, this.PrevTime, this.PrevLanding });
             this.flightAuditGridView.BindingContextChanged += this.flightAuditGridView_BindingContextChanged;
             this.flightAuditGridView.DataBindingComplete += this.flightAuditGridView_DataBindingComplete;
             this.flightAuditGridView.SelectionChanged += this.flightAuditGridView_SelectionChanged;
