@@ -107,6 +107,7 @@ namespace com.ZenleTo.ESLScore
             public int FlightClass { get { return (int)this["FlightClass"]; } }
             public double AvgContestScore { get { return (double)this["AvgContestScore"]; } }
             public string AMANumber { get { return this["AMANumber"] as string; } }
+            public string ShortName { get { return this["ShortName"] as string; } }
         }
 
         public class RoundDataTable : ESLTable<RoundRow>
@@ -132,7 +133,7 @@ namespace com.ZenleTo.ESLScore
         {
             internal FlightRow(DataRowBuilder rb) : base(rb) { }
             public int FlightID { get { return (int)this["FlightID"]; } }
-            public int PilotID { get { return (int)this["PilotID"]; } }
+            public int PilotID { get { return (int)this["PilotID"]; } set { this["PilotID"] = value; } }
             public int RoundNumber { get { return (int)this["RoundNumber"]; } }
             public string GroupCode { get { return this["GroupCode"] as string; } }
             public int WinchNumber { get { return (int)this["WinchNumber"]; } set { this["WinchNumber"] = value; } }

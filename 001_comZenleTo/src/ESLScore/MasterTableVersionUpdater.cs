@@ -8,7 +8,7 @@ namespace com.ZenleTo.ESLScore
     /// Brings the master database (ESLMaster.mdb: Pilot, WebProvider) to the current table layout,
     /// creating the file and its folder where they do not exist yet. Any failure throws.
     /// </summary>
-    static class MasterTableVersionUpdater
+    public static class MasterTableVersionUpdater
     {
         public static bool UpdateToCurrentVersion(OleDbConnection cn)
         {
