@@ -10,6 +10,19 @@ namespace com.ZenleTo.ESLScore.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        /// <summary>
+        /// Mono saves an empty value for every key still at its default, which reads back as "" for strings
+        /// (OnlineScores would lose "Disabled"); setting each key to its own value saves the real values.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                this[property.Name] = this[property.Name];
+            }
+            base.Save();
+        }
+
         private T Get<T>([CallerMemberName] string key = null) { return (T)this[key]; }
         private void Set(object value, [CallerMemberName] string key = null) { this[key] = value; }
 
