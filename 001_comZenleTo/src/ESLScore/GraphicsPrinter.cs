@@ -28,8 +28,8 @@ namespace com.ZenleTo.ESLScore
             using (PrintDocument document = PrintJob.CreateDocument(title, landscape, 1))
             {
                 PageSettings page = document.DefaultPageSettings;
-                width = page.Bounds.Width;
-                height = page.Bounds.Height;
+                width = PrintJob.PageSize(page).Width;
+                height = PrintJob.PageSize(page).Height;
                 leftMargin = page.Margins.Left;
                 topMargin = page.Margins.Top;
             }

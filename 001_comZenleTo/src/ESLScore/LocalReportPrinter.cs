@@ -68,7 +68,7 @@ namespace com.ZenleTo.ESLScore
             cells.Add(properties.Cast<PropertyDescriptor>().Select(p => p.Name).ToArray());
             foreach (object row in rows)
             {
-                cells.Add(properties.Cast<PropertyDescriptor>().Select(p => Convert.ToString(p.GetValue(row))).ToArray());
+                cells.Add(properties.Cast<PropertyDescriptor>().Select(p => cellText(p.GetValue(row))).ToArray());
             }
             int[] widths = Enumerable.Range(0, properties.Count).Select(i => cells.Max(c => c[i].Length)).ToArray();
             foreach (string[] rowCells in cells)
@@ -80,6 +80,11 @@ namespace com.ZenleTo.ESLScore
                 }
             }
             return lines;
+        }
+
+        private static string cellText(object value)
+        {
+            return (value is double number) ? number.ToString("0.###") : Convert.ToString(value);
         }
     }
 }

@@ -12,9 +12,9 @@ namespace com.ZenleTo.ESLScore
     static class PrintJob
     {
         /// <summary>
-        /// A 100 dpi graphics, so text measured on it comes out in the printer's 1/100 inch units.
+        /// Measures text in 1/100 inch units as it is drawn on the page images.
         /// </summary>
-        public static readonly Graphics measurementGraphics = createMeasurementGraphics();
+        public static readonly Graphics measurementGraphics = imageGraphics(new Bitmap(1, 1));
 
         public static PrintDocument CreateDocument(string title, bool landscape, int copies)
         {
@@ -31,6 +31,16 @@ namespace com.ZenleTo.ESLScore
         }
 
         /// <summary>
+        /// The whole page's size in 1/100 inch, turned for landscape. (Mono's PageSettings.Bounds
+        /// leaves out the margins, so the paper size is used.)
+        /// </summary>
+        public static SizeF PageSize(PageSettings page)
+        {
+            return page.Landscape ? new SizeF(page.PaperSize.Height, page.PaperSize.Width)
+                                  : new SizeF(page.PaperSize.Width, page.PaperSize.Height);
+        }
+
+        /// <summary>
         /// Prints pageCount pages, drawPage(graphics, marginBounds, pageIndex) drawing each. With
         /// usePreviewOption, Settings.PrintPreviewOption decides: 0 prints, 1 previews, 2 asks.
         /// </summary>
@@ -44,9 +54,21 @@ namespace com.ZenleTo.ESLScore
                 document.BeginPrint += (s, e) => pageIndex = 0;
                 document.PrintPage += (s, e) =>
                 {
-                    if (pageIndex < pageCount)
+                    // Each page is drawn on an image first, because Mono's printer graphics draws
+                    // text larger than its lines and boxes.
+                    // Mono's PageBounds does not turn for landscape, so the paper size is used.
+                    SizeF pageSize = PageSize(e.PageSettings);
+                    using (Bitmap image = new Bitmap((int)pageSize.Width * dotsPerUnit, (int)pageSize.Height * dotsPerUnit))
                     {
-                        drawPage(e.Graphics, e.MarginBounds, pageIndex);
+                        using (Graphics graphics = imageGraphics(image))
+                        {
+                            graphics.Clear(Color.White);
+                            if (pageIndex < pageCount)
+                            {
+                                drawPage(graphics, e.MarginBounds, pageIndex);
+                            }
+                        }
+                        e.Graphics.DrawImage(image, new RectangleF(PointF.Empty, pageSize));
                     }
                     pageIndex++;
                     e.HasMorePages = pageIndex < pageCount;
@@ -68,11 +90,21 @@ namespace com.ZenleTo.ESLScore
             }
         }
 
-        private static Graphics createMeasurementGraphics()
+        /// <summary>
+        /// Image dots per 1/100 inch: pages are drawn at 200 dpi.
+        /// </summary>
+        private const int dotsPerUnit = 2;
+
+        /// <summary>
+        /// A graphics on the image that draws in 1/100 inch units: fonts are sized for 100 dpi,
+        /// and a scale maps each unit onto dotsPerUnit dots.
+        /// </summary>
+        private static Graphics imageGraphics(Bitmap image)
         {
-            Bitmap bitmap = new Bitmap(1, 1);
-            bitmap.SetResolution(100, 100);
-            return Graphics.FromImage(bitmap);
+            image.SetResolution(100, 100);
+            Graphics graphics = Graphics.FromImage(image);
+            graphics.ScaleTransform(dotsPerUnit, dotsPerUnit);
+            return graphics;
         }
     }
 }

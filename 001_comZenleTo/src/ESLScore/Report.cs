@@ -62,7 +62,7 @@ namespace com.ZenleTo.ESLScore
                 }
                 else
                 {
-                    foreach (string line in text.Replace("\r", "").TrimEnd('\n').Split('\n'))
+                    foreach (string line in ReportPrinter.lines(text))
                     {
                         if (used >= room)
                         {

@@ -36,8 +36,9 @@ namespace com.ZenleTo.ESLScore
             using (PrintDocument document = PrintJob.CreateDocument(title, rankingOrientation, 1))
             {
                 PageSettings page = document.DefaultPageSettings;
-                float printableWidth = page.Bounds.Width - page.Margins.Left - page.Margins.Right;
-                float printableHeight = page.Bounds.Height - page.Margins.Top - page.Margins.Bottom;
+                SizeF pageSize = PrintJob.PageSize(page);
+                float printableWidth = pageSize.Width - page.Margins.Left - page.Margins.Right;
+                float printableHeight = pageSize.Height - page.Margins.Top - page.Margins.Bottom;
                 float charWidth = PrintJob.measurementGraphics.MeasureString(new string('M', 100), this.font,
                                       int.MaxValue, StringFormat.GenericTypographic).Width / 100;
                 linesPerPage = Math.Max(1, (int)(printableHeight / this.font.GetHeight(100)));
@@ -81,12 +82,21 @@ namespace com.ZenleTo.ESLScore
             print(content, copies, true);
         }
 
+        /// <summary>
+        /// The lines of a text; a final line end does not start another line.
+        /// </summary>
+        internal static string[] lines(string text)
+        {
+            text = text.Replace("\r", "");
+            return (text.EndsWith("\n") ? text.Substring(0, text.Length - 1) : text).Split('\n');
+        }
+
         internal void print(string content, int copies, bool usePreviewOption)
         {
             List<string[]> pages = new List<string[]>();
             foreach (string pageText in content.Split('\f'))
             {
-                string[] lines = pageText.Replace("\r", "").TrimEnd('\n').Split('\n');
+                string[] lines = ReportPrinter.lines(pageText);
                 for (int start = 0; start < lines.Length; start += linesPerPage)
                 {
                     pages.Add(lines.Skip(start).Take(linesPerPage).ToArray());
