@@ -46,7 +46,7 @@ namespace System.Data.OleDb
         {
             if (Sqlite != null) throw new InvalidOperationException("The connection is already open.");
             string path = new OleDbConnectionStringBuilder { ConnectionString = ConnectionString }.DataSource.Replace('\\', '/');
-            var cn = new SqliteConnection("Data Source=" + path + ";FailIfMissing=True");
+            var cn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, FailIfMissing = true }.ToString());
             cn.Open();
             Sqlite = cn;
             JetSql.Exec(this, "PRAGMA foreign_keys = ON");

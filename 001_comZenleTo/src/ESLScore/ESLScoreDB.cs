@@ -102,7 +102,8 @@ namespace com.ZenleTo.ESLScore
             public int PilotID { get { return (int)this["PilotID"]; } }
             public string FirstName { get { return this["FirstName"] as string; } }
             public string LastName { get { return this["LastName"] as string; } }
-            public string Channel { get { return this["Channel"] as string; } }
+            /// <summary>Empty where the pilot has no channel (the designer's NullValue "(Empty)").</summary>
+            public string Channel { get { return this["Channel"] as string ?? ""; } }
             public bool StatusDropped { get { return (bool)this["StatusDropped"]; } }
             public int FlightClass { get { return (int)this["FlightClass"]; } }
             public double AvgContestScore { get { return (double)this["AvgContestScore"]; } }
