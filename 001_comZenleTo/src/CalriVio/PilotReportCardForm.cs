@@ -48,7 +48,8 @@ namespace com.ZenleTo.ESLScore
             try {
                 reportData = GetReportData();
             } catch (Exception x) {
-                MessageBox.Show("Unscored flights exist - correct and retry", "Cannot Print Scoring Detail Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Unscored flights exist - correct and retry", "Cannot Print Pilot Report Cards", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Close();
                 return;
             }
             this.rv.Reset();
