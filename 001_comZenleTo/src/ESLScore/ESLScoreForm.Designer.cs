@@ -29,7 +29,7 @@ namespace com.ZenleTo.ESLScore
 
         private static DataGridView Grid(string name, bool readOnly, bool addDelete, params DataGridViewColumn[] columns)
         {
-            DataGridView grid = new DataGridView
+            DataGridView grid = new RowValidatingDataGridView
             {
                 Name = name, Dock = DockStyle.Fill, AutoGenerateColumns = false, ReadOnly = readOnly,
                 AllowUserToAddRows = addDelete, AllowUserToDeleteRows = addDelete, RowHeadersWidth = 24

@@ -823,9 +823,9 @@ namespace com.ZenleTo.ESLScore
                         int maxRoundNumber = 0;
                         try
                         {
-                            // If no rounds exist, the cast throws and the catch leaves 0. Round 0
-                            // is then filled, and it will usually be empty.
-                            maxRoundNumber = (int)roundTableAdapter.GetMaxRoundNumber();
+                            // A previewed next round does not count. If no rounds exist, 0 is
+                            // left, and round 0 is then filled, which will usually be empty.
+                            maxRoundNumber = roundTableAdapter.GetData().Where(r => r.RoundStatus != "Preview").Select(r => r.RoundNumber).DefaultIfEmpty(0).Max();
                         }
                         catch (Exception)
                         {

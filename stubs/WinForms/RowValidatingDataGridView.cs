@@ -1,0 +1,39 @@
+// Stands in for the row validation of the .NET Framework DataGridView, which Mono's DataGridView
+// lacks: Mono never raises RowValidating/RowValidated and never marks the current row dirty, so
+// the grids that save a row when the user leaves it would save nothing. On Mono this grid raises
+// both events when the current cell moves to another row, after committing the cell being edited,
+// and reports the row dirty once one of its cells changed. Elsewhere it is a plain DataGridView.
+using System.Reflection;
+
+namespace System.Windows.Forms
+{
+    public class RowValidatingDataGridView : DataGridView
+    {
+        private static readonly FieldInfo monoCellDirty = Type.GetType("Mono.Runtime") == null ? null
+            : typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            base.OnCellValueChanged(e);
+            if (monoCellDirty != null && CurrentCell != null && e.RowIndex == CurrentCell.RowIndex)
+                monoCellDirty.SetValue(this, true);
+        }
+
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            DataGridViewCell left = CurrentCell;
+            if (monoCellDirty == null || left == null || rowIndex == left.RowIndex)
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            if (IsCurrentCellInEditMode && !EndEdit())
+                return false;
+            DataGridViewCellCancelEventArgs validating = new DataGridViewCellCancelEventArgs(left.ColumnIndex, left.RowIndex);
+            OnRowValidating(validating);
+            if (validating.Cancel)
+                return false;
+            bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            monoCellDirty.SetValue(this, false);
+            OnRowValidated(new DataGridViewCellEventArgs(left.ColumnIndex, left.RowIndex));
+            return moved;
+        }
+    }
+}
