@@ -54,10 +54,13 @@ namespace com.ZenleTo.ESLScore
                 document.BeginPrint += (s, e) => pageIndex = 0;
                 document.PrintPage += (s, e) =>
                 {
+                    SizeF paperSize = e.PageBounds.Size;
+                    // A landscape page on upright paper (Mono's preview, and Mono's printing, see
+                    // below) is drawn turned a quarter turn.
+                    bool turn = landscape && (paperSize.Width < paperSize.Height);
+                    SizeF pageSize = turn ? new SizeF(paperSize.Height, paperSize.Width) : paperSize;
                     // Each page is drawn on an image first, because Mono's printer graphics draws
                     // text larger than its lines and boxes.
-                    // Mono's PageBounds does not turn for landscape, so the paper size is used.
-                    SizeF pageSize = PageSize(e.PageSettings);
                     using (Bitmap image = new Bitmap((int)pageSize.Width * dotsPerUnit, (int)pageSize.Height * dotsPerUnit))
                     {
                         using (Graphics graphics = imageGraphics(image))
@@ -68,7 +71,14 @@ namespace com.ZenleTo.ESLScore
                                 drawPage(graphics, e.MarginBounds, pageIndex);
                             }
                         }
+                        if (turn)
+                        {
+                            e.Graphics.TranslateTransform(paperSize.Width, 0);
+                            e.Graphics.RotateTransform(90);
+                        }
                         e.Graphics.DrawImage(image, new RectangleF(PointF.Empty, pageSize));
+                        // Mono keeps the graphics, and its transform, from page to page.
+                        e.Graphics.ResetTransform();
                     }
                     pageIndex++;
                     e.HasMorePages = pageIndex < pageCount;
@@ -85,6 +95,12 @@ namespace com.ZenleTo.ESLScore
                 }
                 else
                 {
+                    // Mono prints every page after the first upright even in landscape, so there
+                    // the whole job goes upright and landscape pages are turned.
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        document.DefaultPageSettings.Landscape = false;
+                    }
                     document.Print();
                 }
             }
