@@ -1,8 +1,9 @@
 // Stands in for the row validation of the .NET Framework DataGridView, which Mono's DataGridView
 // lacks: Mono never raises RowValidating/RowValidated and never marks the current row dirty, so
 // the grids that save a row when the user leaves it would save nothing. On Mono this grid raises
-// both events when the current cell moves to another row, after committing the cell being edited,
-// and reports the row dirty once one of its cells changed. Elsewhere it is a plain DataGridView.
+// both events when the current cell moves from one row to another (not while they are being
+// handled), after committing the cell being edited, and reports the row dirty once one of its
+// cells changed. Elsewhere it is a plain DataGridView.
 using System.Reflection;
 
 namespace System.Windows.Forms
@@ -11,6 +12,8 @@ namespace System.Windows.Forms
     {
         private static readonly FieldInfo monoCellDirty = Type.GetType("Mono.Runtime") == null ? null
             : typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.NonPublic | BindingFlags.Instance);
+
+        private bool validating;
 
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
@@ -22,18 +25,26 @@ namespace System.Windows.Forms
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             DataGridViewCell left = CurrentCell;
-            if (monoCellDirty == null || left == null || rowIndex == left.RowIndex)
+            if (monoCellDirty == null || validating || left == null || rowIndex < 0 || rowIndex == left.RowIndex)
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
             if (IsCurrentCellInEditMode && !EndEdit())
                 return false;
-            DataGridViewCellCancelEventArgs validating = new DataGridViewCellCancelEventArgs(left.ColumnIndex, left.RowIndex);
-            OnRowValidating(validating);
-            if (validating.Cancel)
-                return false;
-            bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
-            monoCellDirty.SetValue(this, false);
-            OnRowValidated(new DataGridViewCellEventArgs(left.ColumnIndex, left.RowIndex));
-            return moved;
+            validating = true;
+            try
+            {
+                DataGridViewCellCancelEventArgs e = new DataGridViewCellCancelEventArgs(left.ColumnIndex, left.RowIndex);
+                OnRowValidating(e);
+                if (e.Cancel)
+                    return false;
+                bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                monoCellDirty.SetValue(this, false);
+                OnRowValidated(new DataGridViewCellEventArgs(left.ColumnIndex, left.RowIndex));
+                return moved;
+            }
+            finally
+            {
+                validating = false;
+            }
         }
     }
 }
