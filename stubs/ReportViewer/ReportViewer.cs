@@ -17,6 +17,21 @@ namespace Microsoft.Reporting.WinForms
             Controls.Add(heading);
         }
 
+        private bool loaded;
+
+        /// <summary>
+        /// Raises Load once: Mono raises a UserControl's Load twice when its form is shown, and
+        /// the report forms print on Load.
+        /// </summary>
+        protected override void OnLoad(System.EventArgs e)
+        {
+            if (!loaded)
+            {
+                loaded = true;
+                base.OnLoad(e);
+            }
+        }
+
         public ProcessingMode ProcessingMode { get; set; } = ProcessingMode.Local;
         public LocalReport LocalReport { get; private set; } = new LocalReport();
 
