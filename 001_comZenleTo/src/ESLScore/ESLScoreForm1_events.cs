@@ -664,7 +664,8 @@ namespace com.ZenleTo.ESLScore
             string fieldString = "";
             if (intColumns.Contains(columnName))
             {
-                fieldString = (string)e.FormattedValue;
+                // Mono passes the cell's parsed value here (an int), .NET the typed text.
+                fieldString = Convert.ToString(e.FormattedValue);
                 // An empty entry counts as 0. Text that does not parse becomes -1, which fails
                 // every range check below.
                 if (fieldString.Length == 0)
