@@ -274,8 +274,13 @@ namespace com.ZenleTo.ESLScore
                 /// Imported from user32 to play the system sound for one of the MB_ constants
                 /// below. It returns false if the sound could not be played.
                 /// </summary>
-                [DllImport("user32.dll")]
-                public static extern bool MessageBeep(uint Sound);
+                [DllImport("user32.dll", EntryPoint = "MessageBeep")]
+                private static extern bool user32MessageBeep(uint Sound);
+                // Without user32 (Mono on Linux) there is no beep, and the caller goes on.
+                public static bool MessageBeep(uint Sound)
+                {
+                    try { return user32MessageBeep(Sound); } catch (TypeLoadException) { return false; }
+                }
                 /// <summary>
                 /// Sound type values passed to MessageBeep. MB_OK (0) plays the default beep.
                 /// </summary>
