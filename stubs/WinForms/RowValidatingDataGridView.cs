@@ -14,6 +14,16 @@ namespace System.Windows.Forms
             : typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.NonPublic | BindingFlags.Instance);
 
         private bool validating;
+        // Column of the current cell while Mono reloads the rows of the bound list (-1 otherwise).
+        private int reloadColumn = -1;
+
+        // A reload clears the current cell and sets it again: that is no cell left by the user (the
+        // flights grid goes on to the row after the one left), and the column stays as in .NET.
+        protected override void OnCellLeave(DataGridViewCellEventArgs e)
+        {
+            if (reloadColumn < 0)
+                base.OnCellLeave(e);
+        }
 
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
@@ -25,6 +35,13 @@ namespace System.Windows.Forms
         protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
         {
             DataGridViewCell left = CurrentCell;
+            if (monoCellDirty != null && left != null && rowIndex < 0)
+                reloadColumn = left.ColumnIndex;
+            else if (monoCellDirty != null && left == null && rowIndex >= 0 && reloadColumn >= 0)
+            {
+                columnIndex = Math.Min(reloadColumn, ColumnCount - 1);
+                reloadColumn = -1;
+            }
             if (monoCellDirty == null || validating || left == null || rowIndex < 0 || rowIndex == left.RowIndex)
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
             if (IsCurrentCellInEditMode && !EndEdit())
