@@ -94,7 +94,7 @@ namespace com.ZenleTo.ESLScore.ESLMasterDataSetTableAdapters
             return Execute("DELETE FROM Pilot WHERE PilotID = ?", PilotID);
         }
 
-        /// <summary>Saves a new or changed pilot; a new pilot's PilotID is not read back.</summary>
+        /// <summary>Saves a new or changed pilot; a new pilot takes the PilotID the database gave it.</summary>
         public int Update(DataRow row)
         {
             return Update(new[] { row }, "Pilot", "PilotID", Columns);

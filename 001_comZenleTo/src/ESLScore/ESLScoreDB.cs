@@ -307,6 +307,9 @@ namespace com.ZenleTo.ESLScore.ESLScoreDBTableAdapters
                             continue;
                     }
                     n += Command(sql, values.ToArray()).ExecuteNonQuery();
+                    // a new row takes the number the database gave it, so later edits and deletes find it
+                    if (row.RowState == DataRowState.Added && key != null && row.Table.Columns[key].AutoIncrement)
+                        row[key] = Command("SELECT MAX(" + key + ") FROM " + table, new object[0]).ExecuteScalar();
                     row.AcceptChanges();
                 }
                 return n;
