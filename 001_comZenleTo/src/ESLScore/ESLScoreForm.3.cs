@@ -725,7 +725,7 @@ namespace com.ZenleTo.ESLScore
 
         private void flightAuditGridView_SelectionChanged(object sender, EventArgs e)
         {
-            if (flightAuditGridView.CurrentRow != null)
+            if (flightAuditGridView.CurrentRow != null && flightAuditGridView.CurrentRow.DataBoundItem != null) // on Mono an accepted row, filtered out, can stay current unbound
             {
                 // The grid is bound through a BindingSource, so each item is a DataRowView that
                 // wraps the typed row.
