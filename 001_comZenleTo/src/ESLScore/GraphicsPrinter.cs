@@ -38,7 +38,7 @@ namespace com.ZenleTo.ESLScore
         public void DrawReport(List<GraphicsPage> pages, int copies)
         {
             PrintJob.Print(parentForm, title, landscape, copies, pages.Count,
-                           (graphics, bounds, pageIndex) => pages[pageIndex].drawPage(graphics, leftMargin), true);
+                           (graphics, bounds, pageIndex) => pages[pageIndex].drawPage(graphics, leftMargin), true, pages);
         }
     }
 }

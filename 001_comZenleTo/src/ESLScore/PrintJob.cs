@@ -1,7 +1,10 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Linq;
 using System.Windows.Forms;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("ESLScore.Tests")]
 
 namespace com.ZenleTo.ESLScore
 {
@@ -15,6 +18,12 @@ namespace com.ZenleTo.ESLScore
         /// Measures text in 1/100 inch units as it is drawn on the page images.
         /// </summary>
         public static readonly Graphics measurementGraphics = imageGraphics(new Bitmap(1, 1));
+
+        /// <summary>
+        /// Where set (by tests), takes each job's title, copies and pages instead of printing or
+        /// previewing it: text lines per page from ReportPrinter, GraphicsPages from GraphicsPrinter.
+        /// </summary>
+        internal static Action<string, int, object> divert;
 
         public static PrintDocument CreateDocument(string title, bool landscape, int copies)
         {
@@ -45,8 +54,13 @@ namespace com.ZenleTo.ESLScore
         /// usePreviewOption, Settings.PrintPreviewOption decides: 0 prints, 1 previews, 2 asks.
         /// </summary>
         public static void Print(Form owner, string title, bool landscape, int copies, int pageCount,
-                                 Action<Graphics, Rectangle, int> drawPage, bool usePreviewOption)
+                                 Action<Graphics, Rectangle, int> drawPage, bool usePreviewOption, object pages)
         {
+            if (divert != null)
+            {
+                divert(title, copies, pages);
+                return;
+            }
             using (PrintDocument document = CreateDocument(title, landscape, copies))
             {
                 int pageIndex = 0;
@@ -83,6 +97,18 @@ namespace com.ZenleTo.ESLScore
                     pageIndex++;
                     e.HasMorePages = pageIndex < pageCount;
                 };
+                Action print = () =>
+                {
+                    // Mono prints every page after the first upright even in landscape, so there
+                    // the whole job goes upright and landscape pages are turned. Its preview leaves
+                    // its own controller on the document.
+                    if (Type.GetType("Mono.Runtime") != null)
+                    {
+                        document.DefaultPageSettings.Landscape = false;
+                        document.PrintController = new StandardPrintController();
+                    }
+                    document.Print();
+                };
                 int option = usePreviewOption ? Properties.Settings.Default.PrintPreviewOption : 0;
                 if ((option == 1) || ((option == 2) && (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.Yes)))
                 {
@@ -90,18 +116,18 @@ namespace com.ZenleTo.ESLScore
                     {
                         dialog.Document = document;
                         dialog.Text = title;
+                        // Mono's preview only logs its Print button (the first on its ToolBar), so
+                        // the job prints from here.
+                        foreach (ToolBar bar in dialog.Controls.OfType<ToolBar>())
+                        {
+                            bar.ButtonClick += (s, e) => { if (bar.Buttons.IndexOf(e.Button) == 0) print(); };
+                        }
                         dialog.ShowDialog(owner);
                     }
                 }
                 else
                 {
-                    // Mono prints every page after the first upright even in landscape, so there
-                    // the whole job goes upright and landscape pages are turned.
-                    if (Type.GetType("Mono.Runtime") != null)
-                    {
-                        document.DefaultPageSettings.Landscape = false;
-                    }
-                    document.Print();
+                    print();
                 }
             }
         }

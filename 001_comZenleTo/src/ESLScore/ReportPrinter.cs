@@ -111,7 +111,7 @@ namespace com.ZenleTo.ESLScore
                     graphics.DrawString(line, font, Brushes.Black, bounds.Left, y, StringFormat.GenericTypographic);
                     y += lineHeight;
                 }
-            }, usePreviewOption);
+            }, usePreviewOption, pages);
         }
     }
 }
