@@ -25,6 +25,15 @@ namespace System.Windows.Forms
                 base.OnCellLeave(e);
         }
 
+        // Mono moves the current cell on a right click too; .NET only on a left click. The flights grid
+        // picks the flight of its context menu itself, and a move into a read-only cell would send it
+        // to another row once the menu is open.
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (monoCellDirty == null || e.Button != MouseButtons.Right)
+                base.OnMouseDown(e);
+        }
+
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
         {
             base.OnCellValueChanged(e);
