@@ -78,12 +78,15 @@ namespace ESLScore.Tests
             }
         }
 
-        /// <summary>Right-clicks a pilot's row of the flights grid and picks a context menu item, answering its dialogs.</summary>
+        /// <summary>Right-clicks a pilot's name in the flights grid and picks a context menu item, answering its dialogs.</summary>
         static void Pick(ESLScoreForm main, string pilot, string item, params Action<Form>[] answers)
         {
             DataGridView grid = Grid(main);
-            var cell = grid.GetCellDisplayRectangle(grid.Columns["FlightMinutes"].Index, Row(main, pilot), false);
-            Window.Run(main, "flightsByRoundDataGridView_MouseUp", grid, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+            var cell = grid.GetCellDisplayRectangle(grid.Columns["FlightShortName"].Index, Row(main, pilot), false);
+            var click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0);
+            Window.Run(grid, "OnMouseDown", click);
+            Window.Run(grid, "OnMouseUp", click);
+            for (int i = 0; i < 5; i++) { System.Threading.Thread.Sleep(20); Application.DoEvents(); }
             var menu = Window.Get<ContextMenuStrip>(main, "flightsByRoundDataGridViewContextMenuStrip");
             ToolStripItem picked = menu.Items.Cast<ToolStripItem>().First(i => i.Text == item);
             Answering(() => Window.Run(main, "flightsByRoundDataGridViewContextMenuStrip_ItemClicked", menu, new ToolStripItemClickedEventArgs(picked)), answers);
