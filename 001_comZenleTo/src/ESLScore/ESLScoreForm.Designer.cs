@@ -209,7 +209,7 @@ namespace com.ZenleTo.ESLScore
             this.roundUpDown = new NumericUpDown { Name = "roundUpDown", Location = new Point(60, 8), Width = 50 };
             this.roundUpDown.ValueChanged += this.roundUpDown_ValueChanged;
             this.label5 = NewLabel("label5", "Task time:", 124, 12);
-            this.roundTaskPicker = new DateTimePicker { Name = "roundTaskPicker", Location = new Point(192, 8), Width = 70, Format = DateTimePickerFormat.Custom, CustomFormat = "mm:ss", ShowUpDown = true };
+            this.roundTaskPicker = new UpDownDateTimePicker { Name = "roundTaskPicker", Location = new Point(192, 8), Width = 70, Format = DateTimePickerFormat.Custom, CustomFormat = "mm:ss", ShowUpDown = true };
             this.roundTaskPicker.ValueChanged += this.roundTaskPicker_ValueChanged;
             this.roundStatus = new Label { Name = "roundStatus", Location = new Point(280, 4), AutoSize = true, Font = new Font(FontFamily.GenericMonospace, 9F) };
             this.roundPanel = new Panel { Name = "roundPanel", Dock = DockStyle.Top, Height = 56 };
