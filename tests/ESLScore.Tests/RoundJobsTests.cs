@@ -13,8 +13,8 @@ namespace ESLScore.Tests
     {
         static (string, int, string)[] Pilots(params string[] names) => names.Select(n => (n, 1, "2.4G")).ToArray();
 
-        /// <summary>Runs a job and answers the dialogs it opens, in order; a dialog beyond them is cancelled.</summary>
-        static void Answering(Action job, params Action<Form>[] answers)
+        /// <summary>Runs a job and answers the dialogs it opens, in order; a dialog beyond them is cancelled. Returns how many opened.</summary>
+        static int Answering(Action job, params Action<Form>[] answers)
         {
             var queue = new Queue<Action<Form>>(answers);
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
@@ -29,8 +29,10 @@ namespace ESLScore.Tests
                     (queue.Count > 0 ? queue.Dequeue() : Say(DialogResult.Cancel))(dialog);
             };
             timer.Start();
+            int before = seen.Count;
             try { job(); } finally { timer.Dispose(); }
             Assert.Empty(queue);
+            return seen.Count - before;
         }
 
         static Action<Form> Say(DialogResult answer) => f => f.DialogResult = answer;
@@ -171,7 +173,16 @@ namespace ESLScore.Tests
             Assert.Equal(900, Score(main, "Shaw"));
             DateTimePicker picker = Window.Get<DateTimePicker>(main, "roundTaskPicker");
 
-            Answering(() => picker.Value = picker.Value.AddMinutes(-1), Say(DialogResult.No));
+            // A click on the down arrow, minutes selected, asks once however long the button is held.
+            var arrow = new MouseEventArgs(MouseButtons.Left, 1, picker.Width - 5, picker.Height - 4, 0);
+            Assert.Equal(1, Answering(() =>
+            {
+                Window.Run(picker, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 6, 6, 0));
+                Window.Run(picker, "OnMouseDown", arrow);
+                for (DateTime start = DateTime.Now; DateTime.Now < start.AddSeconds(1);)
+                    Application.DoEvents();
+                Window.Run(picker, "OnMouseUp", arrow);
+            }, Say(DialogResult.No)));
             Assert.Equal((10, 10, 900), (picker.Value.Minute, (int)Round(main, 1)["TaskMinutes"], Score(main, "Shaw")));
             Answering(() => picker.Value = picker.Value.AddMinutes(-1), Say(DialogResult.Yes));
             // Task 9:00: Shaw's 9:00 now scores 540 and wins; Rand's 10:00 scores 480.
