@@ -186,8 +186,10 @@ namespace com.ZenleTo.ESLScore
             {
                 foreach (InMemoryFlightGroup group in round.groupList)
                     mainForm.scoreRoundIfPossible(group.groupCode, roundNumber);
-                mainForm.refreshPilotStandingsView(true);
             }
+            // The round spinner's handler left the standings as of round 0: on Mono the main window's
+            // controls are disabled while this dialog is open.
+            mainForm.refreshPilotStandingsView(true);
             if (preview && printPreviewCheckBox.Checked)
             {
                 new GroupAssignmentsByGroupForm(mainForm, GroupAssignmentReportData.GetAssignmentData(mainForm, roundNumber, false, true, 0), true).Show(mainForm);
