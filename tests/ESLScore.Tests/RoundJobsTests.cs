@@ -121,7 +121,8 @@ namespace ESLScore.Tests
             Enter(main, a[0] + " 10:00 100", a[1] + " 9:00 0", b[0] + " 10:00 100", b[1] + " 8:00 0");
             pick("startNewRoundToolStripMenuItem");
             Assert.Equal(2, main.currentRoundNumber);
-            // The two group winners lead: they fly together in the last group.
+            // The two group winners lead the standings shown and fly together in the last group.
+            Assert.Equal(new[] { 1000d, 1000d }, Window.Get<DataGridView>(main, "pilotStandingsDataGridView").Rows.Cast<DataGridViewRow>().Take(2).Select(r => Math.Round((double)r.Cells["SumOfNormalizedScore"].Value)));
             Assert.Equal(new[] { a[0], b[0] }.OrderBy(n => n), Group(main, 2, "B").OrderBy(n => n));
 
             // While round 2 is flown, round 3 can only be previewed: stored locked, and started as it was shown.
