@@ -53,6 +53,20 @@ namespace System.Windows.Forms
             }
             if (monoCellDirty == null || validating || left == null || rowIndex < 0 || rowIndex == left.RowIndex)
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            return validateRow(left, () => base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick));
+        }
+
+        // As in .NET, the current row is validated too when the grid loses the focus (the flights grid
+        // saves the last row typed, left with Tab).
+        protected override void OnLeave(EventArgs e)
+        {
+            if (monoCellDirty != null && !validating && CurrentCell != null)
+                validateRow(CurrentCell, () => true);
+            base.OnLeave(e);
+        }
+
+        private bool validateRow(DataGridViewCell left, Func<bool> move)
+        {
             if (IsCurrentCellInEditMode && !EndEdit())
                 return false;
             validating = true;
@@ -62,7 +76,7 @@ namespace System.Windows.Forms
                 OnRowValidating(e);
                 if (e.Cancel)
                     return false;
-                bool moved = base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                bool moved = move();
                 monoCellDirty.SetValue(this, false);
                 OnRowValidated(new DataGridViewCellEventArgs(left.ColumnIndex, left.RowIndex));
                 return moved;
