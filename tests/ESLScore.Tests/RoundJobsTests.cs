@@ -67,7 +67,7 @@ namespace ESLScore.Tests
             return grid.EndEdit();
         }
 
-        /// <summary>Enters "Pilot m:ss landing" rows in the flights grid, leaving each row for another one as the user does.</summary>
+        /// <summary>Enters "Pilot m:ss landing" rows in the flights grid, leaving each as the user does: on to the next row, or out of the grid from the last.</summary>
         static void Enter(ESLScoreForm main, params string[] entries)
         {
             DataGridView grid = Grid(main);
@@ -76,7 +76,10 @@ namespace ESLScore.Tests
                 string[] p = entry.Split(' ', ':');
                 int row = Row(main, p[0]);
                 Assert.True(Type(grid, row, "FlightMinutes", p[1]) && Type(grid, row, "FlightSeconds", p[2]) && Type(grid, row, "LandingScore", p[3]));
-                grid.CurrentCell = grid.Rows[row == 0 ? 1 : 0].Cells["FlightMinutes"];
+                if (row + 1 < grid.Rows.Count)
+                    grid.CurrentCell = grid.Rows[row + 1].Cells["FlightMinutes"];
+                else
+                    Window.Run(grid, "OnLeave", EventArgs.Empty);
             }
         }
 
