@@ -33,7 +33,7 @@ namespace ESLScore.Tests
                 site.Kill();
             if (main == null)
                 return;
-            // Mono's grid keeps an added row behind its new row, which closing would save empty
+            // a new row still being edited would be saved as the window closes
             Window.Get<BindingSource>(main, "webProviderBindingSource").CancelEdit();
             main.Close();
             ESLMasterDataSet saved = new ESLMasterDataSet();
@@ -183,8 +183,9 @@ namespace ESLScore.Tests
             Application.DoEvents();
             DataGridView grid = Window.Get<DataGridView>(main, "dgProvider");
             BindingSource providers = Window.Get<BindingSource>(main, "webProviderBindingSource");
-            // what the user types into the grid's new row (on Mono an added row at once) is saved as he leaves it, and so is an edit of it
-            DataRowView added = ((DataRowView)providers.Current).IsNew ? (DataRowView)providers.Current : (DataRowView)providers.AddNew();
+            // what the user types into the grid's new row is saved as he leaves it, and so is an edit of it
+            DataRowView added = (DataRowView)providers.AddNew();
+            providers.Position = providers.Count - 1; // the new row is the current one
             foreach (var value in new[] { ("ProviderType", "1"), ("ImplName", "ESLLinkProvider1"), ("DisplayName", TestSite + "admin"), ("Host", "localhost:8080") })
                 added[value.Item1] = value.Item2;
             Window.Run(main, "dgProvider_RowValidated", grid, new DataGridViewCellEventArgs(0, 0));
