@@ -206,7 +206,8 @@ namespace com.ZenleTo.ESLScore
             ESLMasterTableAdapter.DeleteByPilotID(pilotid);
             // The database delete does not touch the bound grid, so the current row is also
             // removed from the grid here.
-            masterPilotDataGridView.Rows.Remove(masterPilotDataGridView.CurrentRow);
+            // (through its bound row: Mono's Rows.Remove leaves the bound row in the list)
+            ((DataRowView)masterPilotDataGridView.CurrentRow.DataBoundItem).Row.Delete();
             ESLMasterDB.Pilot.AcceptChanges();
         }
 
@@ -220,7 +221,7 @@ namespace com.ZenleTo.ESLScore
         {
             try
             {
-                Process.Start("http://www.contest-scoring.example/forums/forum.asp?FORUM_ID=22");
+                openOnDesktop("http://www.contest-scoring.example/forums/forum.asp?FORUM_ID=22");
             }
             catch (Exception ex)
             {
@@ -232,12 +233,21 @@ namespace com.ZenleTo.ESLScore
         {
             try
             {
-                Process.Start("http://www.contest-scoring.example/forums/topic.asp?TOPIC_ID=519");
+                openOnDesktop("http://www.contest-scoring.example/forums/topic.asp?TOPIC_ID=519");
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
+        }
+
+        /// <summary>Mono cannot shell-execute a web address, so on Unix it goes to xdg-open.</summary>
+        private static void openOnDesktop(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + url + "\"");
+            else
+                Process.Start(url);
         }
 
         private void loadContestFromInternetToolStripMenuItem_Click(object sender, EventArgs e)
