@@ -51,6 +51,16 @@ namespace System.Windows.Forms
                 columnIndex = Math.Min(reloadColumn, ColumnCount - 1);
                 reloadColumn = -1;
             }
+            // Mono adds a row to the bound list when the new row gets the current cell and saves it when
+            // the cell leaves, so an untouched, empty row breaks the table's rules; .NET drops it.
+            CurrencyManager bound = monoCellDirty == null || DataSource == null ? null : (CurrencyManager)BindingContext[DataSource, DataMember];
+            if (bound != null && left != null && rowIndex >= 0 && rowIndex != left.RowIndex && !IsCurrentRowDirty
+                && bound.Position == left.RowIndex && bound.Current is System.Data.DataRowView added && added.IsNew)
+            {
+                base.SetCurrentCellAddressCore(-1, -1, false, false, false);
+                bound.CancelCurrentEdit();
+                return base.SetCurrentCellAddressCore(columnIndex, Math.Min(rowIndex, RowCount - 1), setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            }
             if (monoCellDirty == null || validating || left == null || rowIndex < 0 || rowIndex == left.RowIndex)
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
             return validateRow(left, () => base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick));
