@@ -91,6 +91,27 @@ namespace ESLScore.Tests
 
         static DataGridView Standings(ESLScoreForm main) => Window.Get<DataGridView>(main, "pilotStandingsDataGridView");
 
+        static int PilotId(ESLScoreForm main, string last) => main.pilotTableAdapter.GetData().First(p => p.LastName == last).PilotID;
+
+        /// <summary>Right-clicks the pilot's standings row, as the user does to open its context menu.</summary>
+        static DataGridViewRow RightClick(ESLScoreForm main, string last)
+        {
+            DataGridView grid = Standings(main);
+            DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (int)r.Cells["PilotID"].Value == PilotId(main, last));
+            var cell = grid.GetCellDisplayRectangle(grid.Columns["ShortName"].Index, row.Index, false);
+            Window.Run(main, "pilotStandingsDataGridView_MouseUp", grid, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0));
+            Window.Get<ContextMenuStrip>(main, "pilotStandingsDataGridViewContextMenuStrip").Close();
+            return row;
+        }
+
+        /// <summary>Times the pilot's flight in the open-winch round (task 10:00) and scores it.</summary>
+        static void Fly(ESLScoreForm main, int round, string last, int minutes, int landing)
+        {
+            var flight = main.flightsByRoundTableAdapter.GetData(round).First(f => (int)f["PilotId"] == PilotId(main, last));
+            main.flightsByRoundTableAdapter.UpdateFlightStatusTimeAndLanding("Flown", minutes, 0, landing, flight.FlightID);
+            main.scoreRoundIfPossible(" ", round);
+        }
+
         static ESLScoreForm RawContestWithRound(params string[] pilots)
         {
             ESLScoreForm main = Window.StartWithContest(Contest.Format.Raw, Contest.LandingFormat.Normalized, 10, pilots.Select((p, i) => (p, 0, (10 * i + 10).ToString())).ToArray());
@@ -275,6 +296,103 @@ namespace ESLScore.Tests
             Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["AMANumber"].Value == ama);
             main.Close();
         }
+        // ---- Standings grid
+
+        [Fact]
+        public void StandingsAreAsOfTheSelectedRoundAndSortable()
+        {
+            ESLScoreForm main = RawContestWithRound("Ames", "Bell");
+            Fly(main, 1, "Ames", 10, 50);
+            Fly(main, 1, "Bell", 9, 0);
+            Window.Click(main, "startOpenWinchRoundToolStripMenuItem");
+            Fly(main, 2, "Ames", 5, 0);
+            Fly(main, 2, "Bell", 10, 100);
+            Func<(string, double)> leader = () => ((string)Standings(main).Rows[0].Cells["ShortName"].Value, (double)Standings(main).Rows[0].Cells["SumOfNormalizedScore"].Value);
+            Assert.Equal(("Bell, Pilot1", 1240d), leader());
+            Window.Get<NumericUpDown>(main, "roundUpDown").Value = 1;
+            Assert.Equal(("Ames, Pilot0", 650d), leader());
+            Standings(main).Sort(Standings(main).Columns["SumOfNormalizedScore"], System.ComponentModel.ListSortDirection.Ascending);
+            Assert.Equal(("Bell, Pilot1", 540d), leader());
+            main.Close();
+        }
+
+        [Fact]
+        public void DroppingAPilotFliesHisReadyFlightsAndUndroppingRestoresHim()
+        {
+            ESLScoreForm main = RawContestWithRound("Ames", "Bell");
+            Fly(main, 1, "Bell", 9, 0);
+            RightClick(main, "Ames");
+            Assert.Equal("Drop pilot", Window.Get<ToolStripItem>(main, "pilotStandingsDataGridViewStatusToggle").Text);
+            Window.Click(main, "pilotStandingsDataGridViewStatusToggle");
+            Assert.True(main.pilotTableAdapter.GetData().First(p => p.LastName == "Ames").StatusDropped);
+            Assert.All(main.flightsByRoundTableAdapter.GetData(1), f => Assert.Equal("Scored", f["FlightStatus"]));
+            RightClick(main, "Ames");
+            Assert.Equal("Un-drop pilot", Window.Get<ToolStripItem>(main, "pilotStandingsDataGridViewStatusToggle").Text);
+            Window.Click(main, "pilotStandingsDataGridViewStatusToggle");
+            Assert.False(main.pilotTableAdapter.GetData().First(p => p.LastName == "Ames").StatusDropped);
+            main.Close();
+        }
+
+        [Fact]
+        public void ChangingAChannelToOneInUseShowsTheConflict()
+        {
+            ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Bonus, 4, ("Ames", 0, "10"), ("Bell", 1, "20"), ("Cobb", 2, "2.4G"));
+            DataGridViewRow ames = RightClick(main, "Ames");
+            Assert.False(main.channelHasConflict("10"));
+            RightClick(main, "Bell");
+            Window.Click(main, "pilotStandingsDataGridViewChangeChannel");
+            ChangePilotChannel dialog = Application.OpenForms.OfType<ChangePilotChannel>().Single();
+            Set(dialog, "channelComboBox", "10");
+            Press(dialog, "OK");
+            Assert.Equal("10", main.pilotTableAdapter.GetData().First(p => p.LastName == "Bell").Channel);
+            Assert.True(main.channelHasConflict("10"));
+            Standings(main).Refresh();
+            Assert.Equal(System.Drawing.Color.Black, Standings(main).Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["ShortName"].Value == "Ames, Pilot0").Cells["Channel"].Style.BackColor);
+            main.Close();
+        }
+
+        [Fact]
+        public void APilotIsAddedToTheCurrentRound()
+        {
+            ESLScoreForm main = RawContestWithRound("Ames", "Bell");
+            main.pilotTableAdapter.Insert("Cy", "Cobb", "30", false, 0, 0d, "T9");
+            main.refreshPilotStandingsView(true);
+            RightClick(main, "Bell");
+            Assert.DoesNotContain(Window.Get<ContextMenuStrip>(main, "pilotStandingsDataGridViewContextMenuStrip").Items.Cast<ToolStripItem>(), i => i.Text.StartsWith("Add pilot"));
+            RightClick(main, "Cobb");
+            Window.Get<ContextMenuStrip>(main, "pilotStandingsDataGridViewContextMenuStrip").Items.Cast<ToolStripItem>().Single(i => i.Text == "Add pilot to Round # 1").PerformClick();
+            Assert.Equal("Ready", main.flightsByRoundTableAdapter.GetData(1).Single(f => (int)f["PilotId"] == PilotId(main, "Cobb"))["FlightStatus"]);
+            main.Close();
+        }
+
+        [Fact]
+        public void APilotWithoutScoreIsRemovedAndOneWithAScoreIsNot()
+        {
+            ESLScoreForm main = RawContestWithRound("Ames", "Bell");
+            Fly(main, 1, "Ames", 10, 0);
+            Fly(main, 1, "Bell", 9, 0);
+            main.pilotTableAdapter.Insert("Cy", "Cobb", "30", false, 0, 0d, "T9");
+            main.refreshPilotStandingsView(true);
+            RightClick(main, "Bell");
+            Assert.False(Window.Get<ToolStripItem>(main, "removePilotFromContestToolStripMenuItem").Enabled);
+            RightClick(main, "Cobb");
+            Answer(() => Window.Click(main, "removePilotFromContestToolStripMenuItem"), Box("Remove Cobb", "Yes"));
+            Assert.Equal(new[] { "Ames", "Bell" }, main.pilotTableAdapter.GetData().Select(p => p.LastName).OrderBy(n => n));
+            Assert.Equal(2, Standings(main).Rows.Count);
+            main.Close();
+        }
+
+        [Fact]
+        public void RenamingAPilotRenamesHimInTheStandings()
+        {
+            ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Bonus, 4, ("Ames", 0, "10"));
+            RightClick(main, "Ames");
+            Answer(() => Window.Click(main, "renamePilotToolStripMenuItem"), On<RenamePilotForm>(f => { Set(f, "firstNameTextBox", "Al", "lastNameTextBox", "Amis"); Press(f, "OK"); }));
+            Assert.Equal(("Al", "Amis"), main.pilotTableAdapter.GetData().Select(p => (p.FirstName, p.LastName)).Single());
+            Assert.Equal("Amis, Al", Standings(main).Rows[0].Cells["ShortName"].Value);
+            main.Close();
+        }
+
         // ---- Test menu, Tools tab, Help, Exit
 
         [Fact]
