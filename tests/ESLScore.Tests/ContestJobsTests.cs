@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using com.ZenleTo.ESLScore;
 using com.ZenleTo.ESLScore.Properties;
@@ -30,7 +32,7 @@ namespace ESLScore.Tests
             int next = 0, idle = 0;
             Exception error = null;
             var running = new HashSet<Form>();
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
@@ -57,19 +59,14 @@ namespace ESLScore.Tests
             timer.Start();
             try { job(); Application.DoEvents(); }
             finally { timer.Dispose(); }
-            if (error != null)
-                throw error;
+            if (error != null) throw error;
             Assert.Equal(answers.Length, next);
         }
 
         static (string, Action<Form>) On<T>(Action<T> act) where T : Form => (typeof(T).Name, f => act((T)f));
 
         /// <summary>A message box saying <paramref name="says"/>, answered with the button <paramref name="button"/>.</summary>
-        static (string, Action<Form>) Box(string says, string button = "OK") => ("MessageBoxForm", f =>
-        {
-            Assert.Contains(says, Text(f));
-            Press(f, button);
-        });
+        static (string, Action<Form>) Box(string says, string button = "OK") => ("MessageBoxForm", f => { Assert.Contains(says, Text(f)); Press(f, button); });
 
         static string Text(Form box) => box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box) as string;
 
@@ -104,7 +101,7 @@ namespace ESLScore.Tests
             return row;
         }
 
-        /// <summary>Times the pilot's flight in the open-winch round (task 10:00) and scores it.</summary>
+        /// <summary>Times the pilot's flight in the open-winch round (task 10:00) and scores the round.</summary>
         static void Fly(ESLScoreForm main, int round, string last, int minutes, int landing)
         {
             var flight = main.flightsByRoundTableAdapter.GetData(round).First(f => (int)f["PilotId"] == PilotId(main, last));
@@ -135,7 +132,6 @@ namespace ESLScore.Tests
             Assert.Equal(("Fun fly", Contest.Format.MOM, Contest.LandingFormat.CDelta, 40, 5, "C"), (c.description, c.contestFormat, c.landingFormat, c.cDeltaMax, c.maxGroupSize, c.startingGroup));
             Assert.Equal((10, 90, 3, 6, "Hill Club", "Ann CD"), (c.minLanding, c.maxLanding, c.FirstDropRound, c.SecondDropRound, c.ClubName, c.CDName));
             Assert.Equal(("New Job", "Fun fly"), (Window.Get<Label>(main, "contestName").Text, Window.Get<Label>(main, "contestDescription").Text));
-            main.Close();
         }
 
         [Theory]
@@ -155,7 +151,6 @@ namespace ESLScore.Tests
                 On<ContestSettingsForm>(f => Press(f, "Cancel")));
             Assert.Empty(Directory.GetFiles(dir));
             Assert.Null(main.currentContest);
-            main.Close();
         }
 
         [Fact]
@@ -172,7 +167,6 @@ namespace ESLScore.Tests
             }));
             Assert.Equal(("Opened Job", "Evening"), (main.currentContest.getName(), Window.Get<Label>(main, "contestDescription").Text));
             Assert.Equal(dir, Settings.Default.DefaultFileDirectory);
-            main.Close();
         }
 
         [Fact]
@@ -184,7 +178,6 @@ namespace ESLScore.Tests
             Contest saved = new Contest(main.currentContest.getFullyQualifiedName());
             Assert.Equal(("Rained out", 4, "Bo"), (saved.description, saved.FirstDropRound, saved.CDName));
             Assert.Equal("Rained out", Window.Get<Label>(main, "contestDescription").Text);
-            main.Close();
         }
 
         [Fact]
@@ -205,7 +198,6 @@ namespace ESLScore.Tests
             Assert.NotNull(main.ESLMasterTableAdapter.GetPilotIDByAMANumber(Forget(main, ama)));
             Assert.Equal(new[] { "Bell", "Cole" }, main.pilotTableAdapter.GetData().Select(p => p.LastName).OrderBy(n => n));
             Assert.Equal(2, Standings(main).Rows.Count);
-            main.Close();
         }
         // ---- Pilots tab: the master list
 
@@ -262,7 +254,6 @@ namespace ESLScore.Tests
             Assert.Equal(("Moe", "50"), ((string)Master(main, newAma)["FirstName"], (string)Master(main, newAma)["Channel"]));
             Assert.Equal(("Moe", newAma, "50"), main.pilotTableAdapter.GetData().Where(p => p.LastName == "Dunn").Select(p => (p.FirstName, p.AMANumber, p.Channel)).Single());
             Assert.Contains(Standings(main).Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["ShortName"].Value == "Dunn, Moe" && (string)r.Cells["Channel"].Value == "50");
-            main.Close();
         }
 
         [Theory]
@@ -277,7 +268,6 @@ namespace ESLScore.Tests
             Answer(() => grid = EditMasterPilot(main, ama, (column, value == "other" ? other : value)), Box(message));
             Assert.Equal(value == "other" ? other : value ?? "", Convert.ToString(grid.CurrentRow.Cells[column].Value));
             Assert.Equal(("Eddy", "Mo", ama, 0), ((string)Master(main, ama)["LastName"], (string)Master(main, ama)["FirstName"], (string)Master(main, ama)["AMANumber"], (int)Master(main, ama)["FlightClass"]));
-            main.Close();
         }
 
         [Fact]
@@ -294,7 +284,6 @@ namespace ESLScore.Tests
             Window.Get<ContextMenuStrip>(main, "masterPilotContextMenuStrip").Close();
             Assert.Null(main.ESLMasterTableAdapter.GetPilotIDByAMANumber(ama));
             Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["AMANumber"].Value == ama);
-            main.Close();
         }
         // ---- Standings grid
 
@@ -313,7 +302,6 @@ namespace ESLScore.Tests
             Assert.Equal(("Ames, Pilot0", 650d), leader());
             Standings(main).Sort(Standings(main).Columns["SumOfNormalizedScore"], System.ComponentModel.ListSortDirection.Ascending);
             Assert.Equal(("Bell, Pilot1", 540d), leader());
-            main.Close();
         }
 
         [Fact]
@@ -330,14 +318,13 @@ namespace ESLScore.Tests
             Assert.Equal("Un-drop pilot", Window.Get<ToolStripItem>(main, "pilotStandingsDataGridViewStatusToggle").Text);
             Window.Click(main, "pilotStandingsDataGridViewStatusToggle");
             Assert.False(main.pilotTableAdapter.GetData().First(p => p.LastName == "Ames").StatusDropped);
-            main.Close();
         }
 
         [Fact]
         public void ChangingAChannelToOneInUseShowsTheConflict()
         {
             ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Bonus, 4, ("Ames", 0, "10"), ("Bell", 1, "20"), ("Cobb", 2, "2.4G"));
-            DataGridViewRow ames = RightClick(main, "Ames");
+            RightClick(main, "Ames");
             Assert.False(main.channelHasConflict("10"));
             RightClick(main, "Bell");
             Window.Click(main, "pilotStandingsDataGridViewChangeChannel");
@@ -348,7 +335,6 @@ namespace ESLScore.Tests
             Assert.True(main.channelHasConflict("10"));
             Standings(main).Refresh();
             Assert.Equal(System.Drawing.Color.Black, Standings(main).Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["ShortName"].Value == "Ames, Pilot0").Cells["Channel"].Style.BackColor);
-            main.Close();
         }
 
         [Fact]
@@ -362,7 +348,6 @@ namespace ESLScore.Tests
             RightClick(main, "Cobb");
             Window.Get<ContextMenuStrip>(main, "pilotStandingsDataGridViewContextMenuStrip").Items.Cast<ToolStripItem>().Single(i => i.Text == "Add pilot to Round # 1").PerformClick();
             Assert.Equal("Ready", main.flightsByRoundTableAdapter.GetData(1).Single(f => (int)f["PilotId"] == PilotId(main, "Cobb"))["FlightStatus"]);
-            main.Close();
         }
 
         [Fact]
@@ -379,7 +364,6 @@ namespace ESLScore.Tests
             Answer(() => Window.Click(main, "removePilotFromContestToolStripMenuItem"), Box("Remove Cobb", "Yes"));
             Assert.Equal(new[] { "Ames", "Bell" }, main.pilotTableAdapter.GetData().Select(p => p.LastName).OrderBy(n => n));
             Assert.Equal(2, Standings(main).Rows.Count);
-            main.Close();
         }
 
         [Fact]
@@ -390,7 +374,6 @@ namespace ESLScore.Tests
             Answer(() => Window.Click(main, "renamePilotToolStripMenuItem"), On<RenamePilotForm>(f => { Set(f, "firstNameTextBox", "Al", "lastNameTextBox", "Amis"); Press(f, "OK"); }));
             Assert.Equal(("Al", "Amis"), main.pilotTableAdapter.GetData().Select(p => (p.FirstName, p.LastName)).Single());
             Assert.Equal("Amis, Al", Standings(main).Rows[0].Cells["ShortName"].Value);
-            main.Close();
         }
 
         // ---- Test menu, Tools tab, Help, Exit
@@ -404,7 +387,6 @@ namespace ESLScore.Tests
             Answer(() => Window.Click(main, "addRandomPilotsToolStripMenuItem"), On<AddRandomPilotsForm>(f => { Set(f, "novicesTrackBar", 1, "sportsmenTrackBar", 1); Press(f, "OK"); }));
             Assert.Equal(new[] { 0, 0, 1 }, main.pilotTableAdapter.GetData().Select(p => (int)p["FlightClass"]).OrderBy(c => c));
             Assert.Equal(3, Standings(main).Rows.Count);
-            main.Close();
         }
 
         [Fact]
@@ -420,7 +402,6 @@ namespace ESLScore.Tests
                 Assert.Equal((int)f["RawFlightScore"] + (int)f["LandingScore"], (double)f["NormalizedScore"]);
             });
             Assert.Equal(flights.Max(f => (double)f["NormalizedScore"]), (double)Standings(main).Rows[0].Cells["SumOfNormalizedScore"].Value);
-            main.Close();
         }
 
         [Fact]
@@ -439,7 +420,6 @@ namespace ESLScore.Tests
             Settings.Default.Reload();
             Assert.Equal(iterations + 1, Settings.Default.DistributedGroupMaxIterations);
             Window.Get<NumericUpDown>(main, "numericUpDown1").Value = iterations;
-            main.Close();
         }
 
         [Fact]
@@ -450,7 +430,39 @@ namespace ESLScore.Tests
                 Box("Version 2.08"));
             // Mono hands the user guide to its help viewer and says so when none is installed.
             Answer(() => Window.Click(main, "userGuideToolStripMenuItem"), Box("ESLScore.chm"));
-            main.Close();
+        }
+
+        [Fact]
+        public void FileExitEndsTheProgram()
+        {
+            string name = "Exit" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string file = new Contest(Window.NewFolder(), name, DateTime.Today, "", Contest.Format.MOM, 6, Contest.LandingFormat.Bonus, "A", 100, 0, 100, false, "", "").getFullyQualifiedName();
+            Process program = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(ESLScoreForm).Assembly.Location + "\" \"" + file + "\"") { UseShellExecute = false });
+            try
+            {
+                string window = "";
+                for (int i = 0; i < 60 && window == ""; i++)
+                {
+                    Thread.Sleep(500);
+                    window = Xdotool("search --name ^" + name + "$");
+                }
+                Xdotool("mousemove --window " + window + " 30 12 click 1");  // File
+                Thread.Sleep(1000);
+                Xdotool("mousemove --window " + window + " 62 154 click 1"); // Exit, its last item
+                Assert.True(program.WaitForExit(10000));
+            }
+            finally
+            {
+                if (!program.HasExited) program.Kill();
+            }
+        }
+
+        static string Xdotool(string args)
+        {
+            Process p = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = p.StandardOutput.ReadToEnd().Trim();
+            p.WaitForExit();
+            return output.Split('\n')[0];
         }
     }
 }
