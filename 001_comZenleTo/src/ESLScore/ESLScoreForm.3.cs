@@ -61,14 +61,14 @@ namespace com.ZenleTo.ESLScore
             // The path is wrapped in double quotes so explorer.exe receives it as one argument
             // even when it contains spaces.
             string arg = @"""" + Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ESLScore""";
-            Process.Start("explorer.exe", arg);
+            openOnDesktop(arg, "explorer.exe");
         }
 
         private void browseContest_Click(object sender, EventArgs e)
         {
             // The path is quoted for the same reason as the master folder path above.
             string arg = @"""" + Properties.Settings.Default.DefaultFileDirectory + @"""";
-            Process.Start("explorer.exe", arg);
+            openOnDesktop(arg, "explorer.exe");
         }
 
         private void twoDayGrandChampionToolStripMenuItem_Click(object sender, EventArgs e)
@@ -241,13 +241,18 @@ namespace com.ZenleTo.ESLScore
             }
         }
 
-        /// <summary>Mono cannot shell-execute a web address, so on Unix it goes to xdg-open.</summary>
-        private static void openOnDesktop(string url)
+        /// <summary>
+        /// Mono cannot shell-execute a web address and Unix has no explorer.exe, so there the web
+        /// address or folder goes to xdg-open.
+        /// </summary>
+        private static void openOnDesktop(string target, string windowsProgram = null)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + url + "\"");
+                Process.Start("xdg-open", "\"" + target.Trim('"').Replace('\\', '/') + "\"");
+            else if (windowsProgram != null)
+                Process.Start(windowsProgram, target);
             else
-                Process.Start(url);
+                Process.Start(target);
         }
 
         private void loadContestFromInternetToolStripMenuItem_Click(object sender, EventArgs e)
