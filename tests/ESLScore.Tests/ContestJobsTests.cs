@@ -405,7 +405,7 @@ namespace ESLScore.Tests
         }
 
         [Fact]
-        public void ToolsTabShowsTheFoldersAndSavesTheGroupGenerationIterations()
+        public void ToolsTabShowsAndOpensTheFoldersAndSavesTheGroupGenerationIterations()
         {
             string dir = Window.NewFolder();
             ESLScoreForm main = Window.Start();
@@ -420,6 +420,9 @@ namespace ESLScore.Tests
             Settings.Default.Reload();
             Assert.Equal(iterations + 1, Settings.Default.DistributedGroupMaxIterations);
             Window.Get<NumericUpDown>(main, "numericUpDown1").Value = iterations;
+            // The folders go to the desktop's file manager.
+            Window.Click(main, "browseMaster");
+            Window.Click(main, "browseContest");
         }
 
         [Fact]
