@@ -199,6 +199,7 @@ namespace ESLScore.Tests
             Assert.Equal(new[] { "Bell", "Cole" }, main.pilotTableAdapter.GetData().Select(p => p.LastName).OrderBy(n => n));
             Assert.Equal(2, Standings(main).Rows.Count);
         }
+
         // ---- Pilots tab: the master list
 
         string Forget(ESLScoreForm main, string ama)
@@ -219,16 +220,16 @@ namespace ESLScore.Tests
             return Forget(main, ama);
         }
 
-        /// <summary>The master pilot's row on the Pilots tab (null: the new row), opened as the user opens it.</summary>
+        /// <summary>The master pilot's row on the Pilots tab, opened as the user opens it.</summary>
         static DataGridViewRow MasterRow(ESLScoreForm main, string ama)
         {
             TabControl tabs = Window.Get<TabControl>(main, "tabControl1");
             tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(t => t.Text == "Pilots");
             DataGridView grid = Window.Get<DataGridView>(main, "masterPilotDataGridView");
-            return grid.Rows.Cast<DataGridViewRow>().First(r => ama == null ? r.IsNewRow : (string)r.Cells["AMANumber"].Value == ama);
+            return grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["AMANumber"].Value == ama);
         }
 
-        /// <summary>Types into cells of the master pilot's row, then leaves the row as the user does.</summary>
+        /// <summary>Changes cells of the master pilot's row, then leaves the row as the user does.</summary>
         static DataGridView EditMasterPilot(ESLScoreForm main, string ama, params (string column, string value)[] edits)
         {
             DataGridViewRow row = MasterRow(main, ama);
@@ -263,10 +264,11 @@ namespace ESLScore.Tests
         public void AMasterPilotEditIsRefusedWhenInvalid(string column, string value, string message)
         {
             ESLScoreForm main = Window.Start();
-            string ama = MasterPilot(main, "Eddy", 0), other = MasterPilot(main, "Fern", 0);
+            string ama = MasterPilot(main, "Eddy", 0);
             DataGridView grid = null;
-            Answer(() => grid = EditMasterPilot(main, ama, (column, value == "other" ? other : value)), Box(message));
-            Assert.Equal(value == "other" ? other : value ?? "", Convert.ToString(grid.CurrentRow.Cells[column].Value));
+            Answer(() => grid = EditMasterPilot(main, ama, (column, value)), Box(message));
+            // The user stays on the row, with the value typed.
+            Assert.Equal(value ?? "", Convert.ToString(grid.CurrentRow.Cells[column].Value));
             Assert.Equal(("Eddy", "Mo", ama, 0), ((string)Master(main, ama)["LastName"], (string)Master(main, ama)["FirstName"], (string)Master(main, ama)["AMANumber"], (int)Master(main, ama)["FlightClass"]));
         }
 
@@ -285,6 +287,7 @@ namespace ESLScore.Tests
             Assert.Null(main.ESLMasterTableAdapter.GetPilotIDByAMANumber(ama));
             Assert.DoesNotContain(grid.Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["AMANumber"].Value == ama);
         }
+
         // ---- Standings grid
 
         [Fact]
