@@ -2,8 +2,10 @@
 // lacks: Mono never raises RowValidating/RowValidated and never marks the current row dirty, so
 // the grids that save a row when the user leaves it would save nothing. On Mono this grid raises
 // both events when the current cell moves from one row to another (not while they are being
-// handled), after committing the cell being edited, and reports the row dirty once one of its
-// cells changed. Elsewhere it is a plain DataGridView.
+// handled), after committing the cell being edited, holds the row's edits in its bound item until
+// then, and reports the row dirty once one of its cells changed. Elsewhere it is a plain
+// DataGridView.
+using System.ComponentModel;
 using System.Reflection;
 
 namespace System.Windows.Forms
@@ -32,6 +34,15 @@ namespace System.Windows.Forms
         {
             if (monoCellDirty == null || e.Button != MouseButtons.Right)
                 base.OnMouseDown(e);
+        }
+
+        // As in .NET, a row's edits are held by its bound item until the row is left (so a sorted
+        // list is not reordered and the table's rules are not checked while the user types).
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            base.OnCellBeginEdit(e);
+            if (monoCellDirty != null && !e.Cancel)
+                (Rows[e.RowIndex].DataBoundItem as IEditableObject)?.BeginEdit();
         }
 
         protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
@@ -88,6 +99,8 @@ namespace System.Windows.Forms
                     return false;
                 bool moved = move();
                 monoCellDirty.SetValue(this, false);
+                // the row's held edits go to the bound list once it is validated
+                (left.OwningRow.DataBoundItem as IEditableObject)?.EndEdit();
                 OnRowValidated(new DataGridViewCellEventArgs(left.ColumnIndex, left.RowIndex));
                 return moved;
             }

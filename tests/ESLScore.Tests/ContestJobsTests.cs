@@ -237,7 +237,14 @@ namespace ESLScore.Tests
             foreach (var (column, value) in edits)
             {
                 grid.CurrentCell = row.Cells[column];
-                grid.CurrentCell.Value = value ?? (object)DBNull.Value;
+                if (value == null)
+                    grid.CurrentCell.Value = DBNull.Value;
+                else
+                {
+                    // typed, as the user types it
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = value;
+                }
             }
             grid.CurrentCell = grid.Rows[grid.CurrentRow.Index == 0 ? 1 : 0].Cells["LastName"];
             return grid;
@@ -258,13 +265,17 @@ namespace ESLScore.Tests
         }
 
         [Theory]
+        [InlineData("LastName", "", "Last name must not be blank")]
         [InlineData("FirstName", "", "First name must not be blank")]
+        [InlineData("AMANumber", "taken", "is already in use")]
         [InlineData("AMANumber", "", "AMA number must not be blank")]
         [InlineData("FlightClass", null, "Flight Class is required")]
         public void AMasterPilotEditIsRefusedWhenInvalid(string column, string value, string message)
         {
             ESLScoreForm main = Window.Start();
             string ama = MasterPilot(main, "Eddy", 0);
+            if (value == "taken")
+                value = MasterPilot(main, "Ford", 0);
             DataGridView grid = null;
             Answer(() => grid = EditMasterPilot(main, ama, (column, value)), Box(message));
             // The user stays on the row, with the value typed.
