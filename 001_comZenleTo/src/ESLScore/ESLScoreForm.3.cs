@@ -242,10 +242,10 @@ namespace com.ZenleTo.ESLScore
         }
 
         /// <summary>
-        /// Mono cannot shell-execute a web address and Unix has no explorer.exe, so there the web
-        /// address or folder goes to xdg-open.
+        /// Mono cannot shell-execute a web address or a document and Unix has no explorer.exe, so
+        /// there the web address, folder or file goes to xdg-open.
         /// </summary>
-        private static void openOnDesktop(string target, string windowsProgram = null)
+        internal static void openOnDesktop(string target, string windowsProgram = null)
         {
             if (Environment.OSVersion.Platform == PlatformID.Unix)
                 Process.Start("xdg-open", "\"" + target.Trim('"').Replace('\\', '/') + "\"");

@@ -135,43 +135,27 @@ namespace com.ZenleTo.ESLScore
                 if (File.Exists(eslSpreadsheet)) File.Delete(eslSpreadsheet);
                 saveAsESLSpreadsheet3(dataSet, eslSpreadsheet);
                 // Opens the written file with the desktop's program for .xlsx.
-                openFile(eslSpreadsheet);
+                ESLScoreForm.openOnDesktop(eslSpreadsheet);
             }
             if (cbALES.Checked == true) 
             {
                 String alesSpreadsheet = spreadsheet.Replace(".xlsx", "-ALES.xlsx");
                 if (File.Exists(alesSpreadsheet)) File.Delete(alesSpreadsheet);
                 saveAsALESSpreadsheet(dataSet, alesSpreadsheet);
-                openFile(alesSpreadsheet);
+                ESLScoreForm.openOnDesktop(alesSpreadsheet);
             }
             if (cbAMA.Checked == true) 
             {
                 String amaSpreadsheet = spreadsheet.Replace(".xlsx", "-AMA.xlsx");
                 if (File.Exists(amaSpreadsheet)) File.Delete(amaSpreadsheet);
                 saveAsAMASpreadsheet(dataSet, amaSpreadsheet);
-                openFile(amaSpreadsheet);
+                ESLScoreForm.openOnDesktop(amaSpreadsheet);
             }
 
             Cursor.Current = Cursors.Default;
             // Setting DialogResult before Close lets the caller see OK.
             DialogResult = DialogResult.OK;
             this.Close();
-        }
-
-        /// <summary>
-        /// Mono cannot shell-execute a document ("Access denied"), so on Unix the file goes to
-        /// xdg-open, the desktop's opener there.
-        /// </summary>
-        private static void openFile(string path)
-        {
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-            {
-                Process.Start("xdg-open", "\"" + path + "\"");
-            }
-            else
-            {
-                Process.Start(path);
-            }
         }
 
         private DataSet createExportDataset(Contest currentContest)
