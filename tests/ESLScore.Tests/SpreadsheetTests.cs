@@ -13,10 +13,22 @@ using Xunit;
 
 namespace ESLScore.Tests
 {
-    public class SpreadsheetTests
+    public class SpreadsheetTests : IDisposable
     {
         // Unique AMA numbers per run, since tests share the master pilot list.
         readonly string ama = "SJ" + Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        // The master pilots a test imported leave the shared master list with it.
+        public void Dispose()
+        {
+            using (var master = new Mono.Data.Sqlite.SqliteConnection("Data Source=/usr/share/ESLScore/ESLMaster.mdb"))
+            {
+                master.Open();
+                var delete = new Mono.Data.Sqlite.SqliteCommand("DELETE FROM Pilot WHERE AMANumber LIKE ?", master);
+                delete.Parameters.AddWithValue("ama", ama + "%");
+                delete.ExecuteNonQuery();
+            }
+        }
 
         /// <summary>A contest workbook as sheets of rows, cells split by '|'.</summary>
         Dictionary<string, List<string>> ContestSheets(string name) => new Dictionary<string, List<string>>

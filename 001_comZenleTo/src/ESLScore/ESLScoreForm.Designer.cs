@@ -254,7 +254,7 @@ namespace com.ZenleTo.ESLScore
             this.LastName = Column<DataGridViewTextBoxColumn>("LastName", "Last name", "LastName", false, width: 140);
             this.dataGridViewTextBoxColumn2 = Column<DataGridViewTextBoxColumn>("FirstName", "First name", "FirstName", false, width: 120);
             this.dataGridViewTextBoxColumn3 = Column<DataGridViewTextBoxColumn>("AMANumber", "AMA number", "AMANumber", false);
-            this.FlightClass = Column<DataGridViewComboBoxColumn>("FlightClass", "Class", "FlightClass", false);
+            this.FlightClass = Column<DisplayingComboBoxColumn>("FlightClass", "Class", "FlightClass", false);
             this.dataGridViewTextBoxColumn1 = Column<DataGridViewTextBoxColumn>("MasterChannel", "Channel", "Channel", false);
             this.AvgContestScore = Column<DataGridViewTextBoxColumn>("AvgContestScore", "Avg contest score", "AvgContestScore", false);
             this.masterPilotDataGridView = Grid("masterPilotDataGridView", false, true,
