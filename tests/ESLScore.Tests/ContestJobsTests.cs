@@ -467,6 +467,7 @@ namespace ESLScore.Tests
                 Thread.Sleep(1000);
                 Xdotool("mousemove --window " + window + " 62 154 click 1"); // Exit, its last item
                 Assert.True(program.WaitForExit(10000));
+                Assert.Equal(0, program.ExitCode);
             }
             finally
             {

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using com.ZenleTo.ESLScore;
@@ -52,6 +54,26 @@ namespace ESLScore.Tests
             Assert.Equal(new Contest(file).getDate(), Window.Get<Label>(main, "contestDate").Text);
             Assert.Equal(new Contest(file).getContestFormat(), Window.Get<Label>(main, "contestFormat").Text);
             Assert.Equal("Club day", Window.Get<Label>(main, "contestDescription").Text);
+            main.Close();
+        }
+
+        /// <summary>Mono disposes a closed dialog left undisposed on its finalizer thread, which lays out the main window there and ends the program.</summary>
+        [Fact]
+        public void ClosedDialogsAreDisposed()
+        {
+            ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 6, ("Ace", 1, "2.4G"), ("Bee", 1, "2.4G"));
+            var shown = new List<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !shown.Contains(f)).ToList()
+                .ForEach(f => { shown.Add(f); f.DialogResult = DialogResult.Cancel; });
+            timer.Start();
+            string[] handlers = { "changeContestInfoToolStripMenuItem_Click", "addRemovePilotsToolStripMenuItem_Click", "contestStandingsToolStripMenuItem_Click",
+                "scoringWorksheetsToolStripMenuItem_Click", "pilotReportCardsToolStripMenuItem_Click", "standingsToSpreadsheetToolStripMenuItem_Click", "addRandomPilotsToolStripMenuItem_Click" };
+            foreach (string handler in handlers)
+                Window.Run(main, handler);
+            timer.Dispose();
+            Assert.Equal(handlers.Length, shown.Count);
+            Assert.All(shown, f => Assert.True(f.IsDisposed, f.GetType().Name));
             main.Close();
         }
     }

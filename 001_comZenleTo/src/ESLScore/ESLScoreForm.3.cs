@@ -73,7 +73,7 @@ namespace com.ZenleTo.ESLScore
 
         private void twoDayGrandChampionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            PrintTwoDayGrandChampionForm frmPrintTwoDayGrandChampion = new PrintTwoDayGrandChampionForm(currentContest.getFullyQualifiedName(), this);
+            using PrintTwoDayGrandChampionForm frmPrintTwoDayGrandChampion = new PrintTwoDayGrandChampionForm(currentContest.getFullyQualifiedName(), this);
             if (frmPrintTwoDayGrandChampion.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 Status.Show("Message", "Two Day Grand Champion report printed");
@@ -82,7 +82,7 @@ namespace com.ZenleTo.ESLScore
         
         private void combinedExpertSportsmanRankingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            PrintCombinedRankingForm frmPrintCombinedRanking = new PrintCombinedRankingForm(currentContest.getFullyQualifiedName(), this);
+            using PrintCombinedRankingForm frmPrintCombinedRanking = new PrintCombinedRankingForm(currentContest.getFullyQualifiedName(), this);
             if (frmPrintCombinedRanking.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 Status.Show("Message", "Combined Expert/Sportman Rankings report printed");
@@ -91,7 +91,7 @@ namespace com.ZenleTo.ESLScore
 
         private void pilotReportCardsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            PrintPilotReportCardsForm frmPrintPilotReportCards = new PrintPilotReportCardsForm(currentContest, this);
+            using PrintPilotReportCardsForm frmPrintPilotReportCards = new PrintPilotReportCardsForm(currentContest, this);
             if (frmPrintPilotReportCards.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 Status.Show("Message", "Pilot Report Cards have been printed");
@@ -258,7 +258,7 @@ namespace com.ZenleTo.ESLScore
         private void loadContestFromInternetToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // load current contests from the website
-            CreateContestFromInternetForm frmCreateContestFromInternet = new CreateContestFromInternetForm(this);
+            using CreateContestFromInternetForm frmCreateContestFromInternet = new CreateContestFromInternetForm(this);
             if (frmCreateContestFromInternet.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 // refresh pilot list with downloaded pilots
@@ -332,7 +332,7 @@ namespace com.ZenleTo.ESLScore
 
         private void standingsToSpreadsheetToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            ExportStandingsToSpreadsheetForm frmExportStandingsToSpreadsheet = new ExportStandingsToSpreadsheetForm(currentContest, this);
+            using ExportStandingsToSpreadsheetForm frmExportStandingsToSpreadsheet = new ExportStandingsToSpreadsheetForm(currentContest, this);
             if (frmExportStandingsToSpreadsheet.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 Status.Show("Message", "Export standings to spreadsheet complete");
@@ -368,7 +368,7 @@ namespace com.ZenleTo.ESLScore
 
         private void addRandomPilotsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-			AddRandomPilotsForm frmAddRandomPilots = new AddRandomPilotsForm(this, currentContest);
+			using AddRandomPilotsForm frmAddRandomPilots = new AddRandomPilotsForm(this, currentContest);
             frmAddRandomPilots.ShowDialog(this);
         }
 
@@ -416,7 +416,7 @@ namespace com.ZenleTo.ESLScore
             {
                 if (currentContest.remoteContest.syncStatus == RemoteContest.SyncStatus.Off)
                 {
-                    LinkToWebForm frmLinkToWeb = new LinkToWebForm(this);
+                    using LinkToWebForm frmLinkToWeb = new LinkToWebForm(this);
                     if (frmLinkToWeb.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
                     {
                         AutomaticSyncToWebMenuItem.Enabled = true;

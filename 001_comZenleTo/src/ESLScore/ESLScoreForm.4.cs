@@ -104,7 +104,7 @@ namespace com.ZenleTo.ESLScore
 
         private void autopilotToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            autopilotForm = new AutopilotForm(this);
+            using (autopilotForm = new AutopilotForm(this))
             autopilotForm.ShowDialog(this);
         }
 
@@ -148,7 +148,7 @@ namespace com.ZenleTo.ESLScore
 
 		private void groupAssignmentsByRoundoldToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			PrintGroupAssignmentsForRoundForm grpPrntFrm = new PrintGroupAssignmentsForRoundForm(
+			using PrintGroupAssignmentsForRoundForm grpPrntFrm = new PrintGroupAssignmentsForRoundForm(
 				currentContest, currentRoundNumber, this.ESLScoreDB.FlightsByRound, this);
 
 			if (grpPrntFrm.ShowDialog(this) == DialogResult.OK)
@@ -242,7 +242,7 @@ namespace com.ZenleTo.ESLScore
         {
 			int pilotID = (int)this.pilotStandingsDataGridView.Rows[this.pilotStandingsDataGridView.CurrentCell.RowIndex].Cells["PilotID"].Value;
 			string pilotShortName = (string)this.pilotStandingsDataGridView.Rows[this.pilotStandingsDataGridView.CurrentCell.RowIndex].Cells["ShortName"].Value;
-            RenamePilotForm renamePilotForm = new RenamePilotForm(pilotID, pilotShortName, this);
+            using RenamePilotForm renamePilotForm = new RenamePilotForm(pilotID, pilotShortName, this);
             renamePilotForm.ShowDialog(this);
         }
 

@@ -518,7 +518,7 @@ namespace com.ZenleTo.ESLScore
                         // Passing null asks the settings form to create a new contest instead of
                         // editing one. The form receives this main form so it can hand the result
                         // back, for example through setCurrentContest.
-                        ContestSettingsForm f = new ContestSettingsForm(this,null);
+                        using ContestSettingsForm f = new ContestSettingsForm(this,null);
                         f.ShowDialog(this);
                 }
 

@@ -434,7 +434,7 @@ namespace com.ZenleTo.ESLScore
             if (e.ClickedItem.Text.Equals("Assign to actual pilot"))
             {
                 // launch drone flight to pilot form
-                DroneFlightAssignToPilotForm dptpForm = new DroneFlightAssignToPilotForm(this, flightID);
+                using DroneFlightAssignToPilotForm dptpForm = new DroneFlightAssignToPilotForm(this, flightID);
                 dptpForm.ShowDialog(this);
             }
             else if (e.ClickedItem.Text.Equals("Remove flight score"))
@@ -727,14 +727,14 @@ namespace com.ZenleTo.ESLScore
         #region Reports Menu events
         private void contestStandingsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            StandingsReportForm standingsReportForm = new StandingsReportForm(this);
+            using StandingsReportForm standingsReportForm = new StandingsReportForm(this);
             standingsReportForm.ShowDialog(this);
         }
 
         // checked
         private void groupAssignmentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            PrintGroupAssignmentsForm printGroupAssignmentsForm = new PrintGroupAssignmentsForm(currentContest, currentRoundNumber, ESLScoreDB.FlightsByRound, this);
+            using PrintGroupAssignmentsForm printGroupAssignmentsForm = new PrintGroupAssignmentsForm(currentContest, currentRoundNumber, ESLScoreDB.FlightsByRound, this);
             if (printGroupAssignmentsForm.ShowDialog(this) == DialogResult.OK)
             {
                 Status.Show("Message", "Group Assignments for Round " + currentRoundNumber + " have been printed");
@@ -744,7 +744,7 @@ namespace com.ZenleTo.ESLScore
         // checked
         private void scoringWorksheetsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            PrintScoringWorksheetsForm printScoringWorksheetsForm = new PrintScoringWorksheetsForm(this);
+            using PrintScoringWorksheetsForm printScoringWorksheetsForm = new PrintScoringWorksheetsForm(this);
             printScoringWorksheetsForm.ShowDialog(this);
         }
         #endregion
@@ -757,7 +757,7 @@ namespace com.ZenleTo.ESLScore
             // pushed. The old status is then restored and a push runs once.
             var oldSyncStatus = currentContest.remoteContest.syncStatus;
             currentContest.remoteContest.syncStatus = RemoteContest.SyncStatus.Paused; // suspend automatic push for the duration of contest settings form
-            ContestSettingsForm contestSettingsForm = new ContestSettingsForm(this, currentContest);
+            using ContestSettingsForm contestSettingsForm = new ContestSettingsForm(this, currentContest);
             contestSettingsForm.ShowDialog(this);
 
             // restore syncStatus and push manually if configured to push manually
@@ -774,7 +774,7 @@ namespace com.ZenleTo.ESLScore
 
         private void addRemovePilotsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            EditPilotListForm pilotListForm = new EditPilotListForm(this, currentContest);
+            using EditPilotListForm pilotListForm = new EditPilotListForm(this, currentContest);
             pilotListForm.ShowDialog(this);
         }
         #endregion
@@ -801,13 +801,13 @@ namespace com.ZenleTo.ESLScore
 
         private void startNewRoundToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ConfigureRoundForm configureRoundForm = new ConfigureRoundForm(this, currentContest, false, false);
+            using ConfigureRoundForm configureRoundForm = new ConfigureRoundForm(this, currentContest, false, false);
             configureRoundForm.ShowDialog(this);
         }
 
         private void previewSeededRoundToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ConfigureRoundForm configureRoundForm = new ConfigureRoundForm(this, currentContest, true, false);
+            using ConfigureRoundForm configureRoundForm = new ConfigureRoundForm(this, currentContest, true, false);
             configureRoundForm.ShowDialog(this);
         }
 
@@ -913,7 +913,7 @@ namespace com.ZenleTo.ESLScore
             {
                 nextRoundNumber += (int)nextRoundNumberObject;
             }
-            GenerateMomGroupsForm generateMomGroupsForm = new GenerateMomGroupsForm(nextRoundNumber, currentContest.maxGroupSize, currentContest.startingGroup, pilotTableAdapter, roundTableAdapter, flightTableAdapter);
+            using GenerateMomGroupsForm generateMomGroupsForm = new GenerateMomGroupsForm(nextRoundNumber, currentContest.maxGroupSize, currentContest.startingGroup, pilotTableAdapter, roundTableAdapter, flightTableAdapter);
             if (generateMomGroupsForm.ShowDialog(this).Equals(DialogResult.OK))
             {
                 // keep it simple
@@ -925,7 +925,7 @@ namespace com.ZenleTo.ESLScore
 
         private void groupAssignmentsByPilothandoutsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            PrintGroupAssignmentsByPilotForm printGroupAssignmentsByPilotForm = new PrintGroupAssignmentsByPilotForm(roundTableAdapter, flightsByRoundTableAdapter, this);
+            using PrintGroupAssignmentsByPilotForm printGroupAssignmentsByPilotForm = new PrintGroupAssignmentsByPilotForm(roundTableAdapter, flightsByRoundTableAdapter, this);
             if (printGroupAssignmentsByPilotForm.ShowDialog(this) == DialogResult.OK)
             {
                 Status.Show("Message", "Group Assignments By Pilot have been printed");

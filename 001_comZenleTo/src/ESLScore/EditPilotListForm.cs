@@ -191,7 +191,7 @@ namespace com.ZenleTo.ESLScore
 
         private void newPilotButton_Click(object sender, EventArgs e)
         {
-            NewPilotForm dlg = new NewPilotForm(this);
+            using NewPilotForm dlg = new NewPilotForm(this);
             dlg.ShowDialog(this);
         }
 
