@@ -461,9 +461,13 @@ namespace ESLScore.Tests
                 for (int i = 0; i < 60 && window == ""; i++)
                 {
                     Thread.Sleep(500);
-                    window = Xdotool("search --name ^" + name + "$");
+                    window = Xdotool("search --maxdepth 1 --name ^" + name + "$");
                 }
-                Xdotool("mousemove --window " + window + " 30 12 click 1");  // File
+                // The pointer enters the window before it clicks, as a user's does: with no window manager the focus
+                // follows the pointer, and a focus change Mono handled after the click closed the menu it opened.
+                Xdotool("mousemove --window " + window + " 30 12");
+                Thread.Sleep(300);
+                Xdotool("click 1");  // File
                 Thread.Sleep(1000);
                 Xdotool("mousemove --window " + window + " 62 154 click 1"); // Exit, its last item
                 Assert.True(program.WaitForExit(10000));

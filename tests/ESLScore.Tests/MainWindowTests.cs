@@ -37,7 +37,7 @@ namespace ESLScore.Tests
                 for (int i = 0; i < 60 && found == ""; i++)
                 {
                     Thread.Sleep(500);
-                    Process search = Process.Start(new ProcessStartInfo("xdotool", "search --name \"^Start Test$\"") { UseShellExecute = false, RedirectStandardOutput = true });
+                    Process search = Process.Start(new ProcessStartInfo("xdotool", "search --maxdepth 1 --name \"^Start Test$\"") { UseShellExecute = false, RedirectStandardOutput = true });
                     found = search.StandardOutput.ReadToEnd().Trim();
                     search.WaitForExit();
                 }
