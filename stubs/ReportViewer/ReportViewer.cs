@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.Reporting.WinForms.ReportViewer (Microsoft Report Viewer control), which
 // is not available here. RefreshReport shows the report's name and parameters above one grid per
-// data source, listing its rows.
+// data source, listing its rows. Its toolbar's Print button prints the shown report as the report
+// forms print it without preview (LocalReportPrinter), one copy.
 using System.Linq;
 using System.Windows.Forms;
 
@@ -15,6 +16,9 @@ namespace Microsoft.Reporting.WinForms
         {
             Controls.Add(sourceTabs);
             Controls.Add(heading);
+            ToolStrip toolbar = new ToolStrip() { Dock = DockStyle.Top };
+            toolbar.Items.Add("Print", null, (sender, e) => new com.ZenleTo.ESLScore.LocalReportPrinter().PrintIt(LocalReport, 1));
+            Controls.Add(toolbar);
         }
 
         private bool loaded;

@@ -135,6 +135,18 @@ namespace ESLScore.Tests
         }
 
         [Fact]
+        public void GroupAssignmentsDialogOpeningOnALaterRoundKeepsTheSavedCopies()
+        {
+            ESLScoreForm main = Scored(1);
+            main.roundTableAdapter.Insert(2, 7, 0, "Ready");
+            main.flightTableAdapter.InsertFlight(main.pilotTableAdapter.GetData().First().PilotID, 2, "A", 1, "Ready");
+            Settings.Default.GroupAssignmentCopies = 3;
+            var dialog = new PrintGroupAssignmentsForm(main.currentContest, 2, null, main);
+            Window.Run(dialog, "PrintGroupAssignmentsForm_Load");
+            Assert.Equal((2m, 3m, 3), (Window.Get<NumericUpDown>(dialog, "startingRoundUpDown").Value, Window.Get<NumericUpDown>(dialog, "numCopies").Value, Settings.Default.GroupAssignmentCopies));
+        }
+
+        [Fact]
         public void PreviewRoundAssignmentsPrintMarkedAndOnlyLockedFlights()
         {
             ESLScoreForm main = Scored(1);

@@ -171,6 +171,7 @@ namespace ESLScore.Tests
         [Theory]
         [InlineData(false, "Contest", null, "The spreadsheet has no Contest sheet.")]
         [InlineData(false, "Date|46158", null, "The Contest sheet has no Date.")]
+        [InlineData(false, "Name|Refused {0}", "Name|VD/Bad5", "Name must be usable as a file name, not 'VD/Bad5'.")]
         [InlineData(false, "Format|MOM", "Format|Team", "Format must be SMOM, MOM, Raw, not 'Team'.")]
         [InlineData(false, "GroupSize|6", "GroupSize|six", "GroupSize must be a whole number, not 'six'.")]
         [InlineData(false, "firstname|LastName|AMANumber|FlightClass|Channel", "FirstName|LastName|AMANumber|Class", "The Pilots sheet has no FlightClass column.")]

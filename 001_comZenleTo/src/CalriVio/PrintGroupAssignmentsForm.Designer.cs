@@ -117,7 +117,6 @@ namespace com.ZenleTo.ESLScore
             0,
             0,
             0});
-            this.startingRoundUpDown.ValueChanged += new System.EventHandler(this.numCopies_ValueChanged);
             // 
             // includeLaterRoundsCheckBox
             // 

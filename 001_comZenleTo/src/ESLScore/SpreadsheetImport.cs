@@ -36,6 +36,11 @@ namespace com.ZenleTo.ESLScore
             }
 
             string name = setting(settings, "Name", true);
+            // The name is also the contest's file name, so it may hold no path separator.
+            if (name.IndexOfAny(System.IO.Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/' }).ToArray()) >= 0)
+            {
+                throw new Exception("Name must be usable as a file name, not '" + name + "'.");
+            }
             DateTime date = toDate(setting(settings, "Date", true));
             Contest.Format format = toEnum(setting(settings, "Format", true), "Format",
                 new Dictionary<string, Contest.Format> { { "SMOM", Contest.Format.SeededMOM }, { "MOM", Contest.Format.MOM }, { "Raw", Contest.Format.Raw } });
