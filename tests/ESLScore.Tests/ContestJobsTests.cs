@@ -154,6 +154,24 @@ namespace ESLScore.Tests
         }
 
         [Fact]
+        public void NewContestSavesADigitTypedOverTheSelectedNumber()
+        {
+            string dir = Window.NewFolder();
+            ESLScoreForm main = Window.Start();
+            Answer(() => Window.Click(main, "newContestToolStripMenuItem"), On<ContestSettingsForm>(f =>
+            {
+                Set(f, "nameTextBox", "Typed Job");
+                NumericUpDown box = Window.Get<NumericUpDown>(f, "firstDropUpDown");
+                box.Focus();
+                box.Select(0, box.Text.Length);
+                // the key press as the window system hands it to the focused text box
+                Window.Run(box.Controls.OfType<TextBox>().Single(), "WndProc", Message.Create(IntPtr.Zero, 0x0102, (IntPtr)'3', IntPtr.Zero));
+                Press(f, "OK");
+            }));
+            Assert.Equal(3, new Contest(Path.Combine(dir, "Typed Job.ESLScore")).FirstDropRound);
+        }
+
+        [Fact]
         public void OpenContestShowsTheChosenFileAndRemembersItsFolder()
         {
             string dir = Window.NewFolder();

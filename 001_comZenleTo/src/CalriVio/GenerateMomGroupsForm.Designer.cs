@@ -31,7 +31,7 @@ namespace com.ZenleTo.ESLScore
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
-            this.numberOfRoundsUpDown = new System.Windows.Forms.NumericUpDown();
+            this.numberOfRoundsUpDown = new System.Windows.Forms.EditTrackingNumericUpDown();
             this.avoidLastToFirstCheckBox = new System.Windows.Forms.CheckBox();
             this.label2 = new System.Windows.Forms.Label();
             this.roundTaskPicker = new System.Windows.Forms.DateTimePicker();

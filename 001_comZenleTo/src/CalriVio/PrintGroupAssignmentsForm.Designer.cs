@@ -30,10 +30,10 @@ namespace com.ZenleTo.ESLScore
         {
             this.cancelButton = new System.Windows.Forms.Button();
             this.okButton = new System.Windows.Forms.Button();
-            this.numCopies = new System.Windows.Forms.NumericUpDown();
+            this.numCopies = new System.Windows.Forms.EditTrackingNumericUpDown();
             this.label3 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.startingRoundUpDown = new System.Windows.Forms.NumericUpDown();
+            this.startingRoundUpDown = new System.Windows.Forms.EditTrackingNumericUpDown();
             this.includeLaterRoundsCheckBox = new System.Windows.Forms.CheckBox();
             this.printAssignmentsByGroupCheckBox = new System.Windows.Forms.CheckBox();
             this.printAssignmentsByPilotCheckBox = new System.Windows.Forms.CheckBox();

@@ -49,7 +49,7 @@ namespace com.ZenleTo.ESLScore
 
         private static System.Windows.Forms.NumericUpDown newUpDown(int min, int max, int value)
         {
-            System.Windows.Forms.NumericUpDown upDown = new System.Windows.Forms.NumericUpDown();
+            System.Windows.Forms.NumericUpDown upDown = new System.Windows.Forms.EditTrackingNumericUpDown();
             upDown.Minimum = min;
             upDown.Maximum = max;
             upDown.Value = value;

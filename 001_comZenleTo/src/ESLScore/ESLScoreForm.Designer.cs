@@ -206,7 +206,7 @@ namespace com.ZenleTo.ESLScore
             this.pilotStandingsDataGridViewContextMenuStrip.Opening += this.pilotStandingsDataGridViewContextMenuStrip_Opening;
 
             this.label4 = NewLabel("label4", "Round:", 8, 12);
-            this.roundUpDown = new NumericUpDown { Name = "roundUpDown", Location = new Point(60, 8), Width = 50 };
+            this.roundUpDown = new EditTrackingNumericUpDown { Name = "roundUpDown", Location = new Point(60, 8), Width = 50 };
             this.roundUpDown.ValueChanged += this.roundUpDown_ValueChanged;
             this.label5 = NewLabel("label5", "Task time:", 124, 12);
             this.roundTaskPicker = new UpDownDateTimePicker { Name = "roundTaskPicker", Location = new Point(192, 8), Width = 70, Format = DateTimePickerFormat.Custom, CustomFormat = "mm:ss", ShowUpDown = true };
@@ -307,7 +307,7 @@ namespace com.ZenleTo.ESLScore
             this.printerGroupBox.Controls.AddRange(new Control[] { this.label6, this.selectedPrinterComboBox, this.button1, this.printPreviewOptionsGroupBox });
 
             this.label11 = NewLabel("label11", "Maximum iterations for distributed groups:", 8, 26);
-            this.numericUpDown1 = new NumericUpDown { Name = "numericUpDown1", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
+            this.numericUpDown1 = new EditTrackingNumericUpDown { Name = "numericUpDown1", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
             this.numericUpDown1.ValueChanged += this.numericUpDown1_ValueChanged;
             this.groupBox3 = new GroupBox { Name = "groupBox3", Text = "Group generation", Location = new Point(8, 244), Size = new Size(780, 56) };
             this.groupBox3.Controls.AddRange(new Control[] { this.label11, this.numericUpDown1 });
@@ -355,7 +355,7 @@ namespace com.ZenleTo.ESLScore
             this.flightAuditGridView.SelectionChanged += this.flightAuditGridView_SelectionChanged;
 
             this.label7 = NewLabel("label7", "Check every (seconds):", 8, 24);
-            this.OnlineScoreCheckTimerUpDown = new NumericUpDown { Name = "OnlineScoreCheckTimerUpDown", Location = new Point(160, 20), Width = 70, Minimum = 5, Maximum = 3600, Value = 30 };
+            this.OnlineScoreCheckTimerUpDown = new EditTrackingNumericUpDown { Name = "OnlineScoreCheckTimerUpDown", Location = new Point(160, 20), Width = 70, Minimum = 5, Maximum = 3600, Value = 30 };
             this.OnlineScoreCheckTimerUpDown.ValueChanged += this.OnlineScoreCheckTimerUpDown_ValueChanged;
             this.CheckNowButton = new Button { Name = "CheckNowButton", Text = "Check now", Location = new Point(8, 48), Width = 100 };
             this.CheckNowButton.Click += this.CheckNowButton_Click;

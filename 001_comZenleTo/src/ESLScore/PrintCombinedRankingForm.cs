@@ -173,7 +173,7 @@ namespace com.ZenleTo.ESLScore
 
         private void InitializeComponent()
         {
-            this.numCopies = new NumericUpDown();
+            this.numCopies = new EditTrackingNumericUpDown();
             this.cancelButton = new Button();
             this.okButton = new Button();
             this.expertName = new Label();

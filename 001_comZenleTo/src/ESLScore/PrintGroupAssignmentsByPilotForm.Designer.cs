@@ -25,9 +25,9 @@ namespace com.ZenleTo.ESLScore
         private void InitializeComponent()
         {
             this.label1 = new Label();
-            this.startingRoundUpDown = new NumericUpDown();
+            this.startingRoundUpDown = new EditTrackingNumericUpDown();
             this.label2 = new Label();
-            this.numCopies = new NumericUpDown();
+            this.numCopies = new EditTrackingNumericUpDown();
             this.okButton = new Button();
             this.cancelButton = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.startingRoundUpDown)).BeginInit();

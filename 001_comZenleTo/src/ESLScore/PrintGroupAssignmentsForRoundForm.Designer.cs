@@ -29,7 +29,7 @@ namespace com.ZenleTo.ESLScore
             this.boxedRadioButton = new RadioButton();
             this.textRadioButton = new RadioButton();
             this.label1 = new Label();
-            this.numCopies = new NumericUpDown();
+            this.numCopies = new EditTrackingNumericUpDown();
             this.okButton = new Button();
             this.cancelButton = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.numCopies)).BeginInit();

@@ -23,7 +23,7 @@ namespace com.ZenleTo.ESLScore
         private void InitializeComponent()
         {
             this.label1 = new Label();
-            this.roundUpDown = new NumericUpDown();
+            this.roundUpDown = new EditTrackingNumericUpDown();
             this.okButton = new Button();
             this.cancelButton = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.roundUpDown)).BeginInit();

@@ -27,7 +27,7 @@ namespace com.ZenleTo.ESLScore
         private void InitializeComponent()
         {
             this.label1 = new Label();
-            this.numCopies = new NumericUpDown();
+            this.numCopies = new EditTrackingNumericUpDown();
             this.day1Label = new Label();
             this.day1Name = new Label();
             this.day2Button = new Button();

@@ -47,9 +47,9 @@ namespace com.ZenleTo.ESLScore
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
-            this.roundUpDown = new System.Windows.Forms.NumericUpDown();
+            this.roundUpDown = new System.Windows.Forms.EditTrackingNumericUpDown();
             this.label2 = new System.Windows.Forms.Label();
-            this.standingsReportCopies = new System.Windows.Forms.NumericUpDown();
+            this.standingsReportCopies = new System.Windows.Forms.EditTrackingNumericUpDown();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.StandingsIncludePriorCheckBox = new System.Windows.Forms.CheckBox();
             this.label3 = new System.Windows.Forms.Label();
