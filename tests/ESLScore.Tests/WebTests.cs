@@ -116,6 +116,12 @@ namespace ESLScore.Tests
         {
             main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 2,
                 ("Web1", 0, "1"), ("Web2", 0, "2"), ("Web3", 0, "3"), ("Web4", 0, "4"));
+            GenerateRound();
+        }
+
+        // Round > Generate MOM groups: the next round
+        void GenerateRound()
+        {
             Drive<Form>(() => Window.Run(main, "generateRandomMOMGroupsToolStripMenuItem_Click"), f =>
             {
                 Window.Get<NumericUpDown>(f, "numberOfRoundsUpDown").Value = 1;
@@ -346,5 +352,17 @@ namespace ESLScore.Tests
             DataRow master = main.ESLMasterDB.Pilot.Rows.Find(ama);
             Assert.Equal(("Dora", "5"), ((string)master["FirstName"], (string)master["Channel"]));
         }
+
+        [Fact]
+        public void NewRoundKeepsTheLinkAndIsPushed()
+        {
+            main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 2, ("Web1", 0, "1"), ("Web2", 0, "2"));
+            Link();
+            GenerateRound();
+            WaitFor(() => Uploaded("flightDataTableAsXml").Rows.Count == 2);
+            Assert.Equal(RemoteContest.SyncStatus.Automatic, main.currentContest.remoteContest.syncStatus);
+            Assert.Contains(Window.Get<TabPage>(main, "OnlineScoresTab"), Window.Get<TabControl>(main, "tabControl1").TabPages.Cast<TabPage>());
+        }
+
     }
 }

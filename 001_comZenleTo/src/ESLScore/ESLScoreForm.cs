@@ -523,12 +523,14 @@ namespace com.ZenleTo.ESLScore
                 }
 
                 /// <summary>
-                /// Replaces the open contest. The current one is always closed first. A null
-                /// argument leaves the form with no contest open rather than keeping the old one.
+                /// Replaces the open contest. Another one is closed first (which drops its web link);
+                /// the open one is shown again and keeps its link. A null argument leaves the form
+                /// with no contest open rather than keeping the old one.
                 /// </summary>
                 public void setCurrentContest(Contest c)
                 {
-                        closeContest();
+                        if (c != currentContest)
+                                closeContest();
                         if (c != null)
                         {
                                 currentContest = c;
