@@ -364,5 +364,25 @@ namespace ESLScore.Tests
             Assert.Contains(Window.Get<TabPage>(main, "OnlineScoresTab"), Window.Get<TabControl>(main, "tabControl1").TabPages.Cast<TabPage>());
         }
 
+        [Fact]
+        public void ContestSiteAnswersEveryRequestOfASession()
+        {
+            StartSite(80); // the download provider builds its addresses without a port
+            main = Window.Start();
+            Window.NewFolder();
+            Site("/site/addcontest?name=Spring%20ESL&start=2026-05-16");
+            ESLMasterDataSet.WebProviderRow link = main.ESLMasterDB.WebProvider.First(r => r.ImplName == "ESLLinkProvider1"),
+                download = main.ESLMasterDB.WebProvider.First(r => r.ImplName == "ELRALIXWebProvider1");
+            string message;
+            for (int i = 0; i < 4; i++)
+            {
+                // as in a long session: once collected, XML's download manager forgets the replies still open, so each one left open holds one of the two connections Mono allows
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Assert.Single(new LinkProviderESL1().GetEventList(link, "", out message));
+                Assert.Single(new WebProviderELRALIX1().GetEventList(download, "", out message));
+                Assert.Single(new WebProviderELRALIX1().GetSelectedContests(new CreateContestFromInternetForm(main), download, "", "1", out message));
+            }
+        }
     }
 }

@@ -32,6 +32,7 @@ namespace com.ZenleTo.ESLScore
             theReader.XmlResolver = null;
  
             Doc.Load(theReader);
+            theReader.Close();
             string status = Doc.SelectSingleNode("/ContestAPI/LoginStatus").InnerText;
             if (status.Equals("Success"))
             {
@@ -87,6 +88,7 @@ namespace com.ZenleTo.ESLScore
             theReader.XmlResolver = null;
 
             Doc.Load(theReader);
+            theReader.Close();
             string status = Doc.SelectSingleNode("/ContestAPI/LoginStatus").InnerText;
             if (status.Equals("Success"))
             {

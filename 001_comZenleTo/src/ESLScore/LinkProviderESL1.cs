@@ -15,6 +15,7 @@ namespace com.ZenleTo.ESLScore
             XmlTextReader xr = new XmlTextReader("http://" + provider.Host + "/" + provider.Path1 + "?action=list&id=" + Uri.EscapeDataString(provider.Login) + "&pw=" + Uri.EscapeDataString(password));
             xr.DtdProcessing = DtdProcessing.Ignore;
             xdoc.Load(xr);
+            xr.Close();
             if (xdoc.SelectSingleNode("/ContestAPI/LoginStatus").InnerText.Equals("Success"))
             {
                 XmlNodeReader xrd = new XmlNodeReader(xdoc.SelectSingleNode("/ContestAPI/ContestDataSet"));
