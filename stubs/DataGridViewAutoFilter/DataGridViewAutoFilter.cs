@@ -41,7 +41,8 @@ namespace DataGridViewAutoFilter
         public static string GetFilterStatus(DataGridView dataGridView)
         {
             IBindingListView view = boundView(dataGridView);
-            if ((view == null) || string.IsNullOrEmpty(view.Filter))
+            // Filtered as its cells say: while the list resets, Mono's BindingSource still gives the old Filter.
+            if ((view == null) || !dataGridView.Columns.Cast<DataGridViewColumn>().Any(c => (c.HeaderCell as DataGridViewAutoFilterColumnHeaderCell)?.filterValue != null))
             {
                 return "";
             }

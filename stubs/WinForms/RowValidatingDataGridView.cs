@@ -4,13 +4,13 @@
 // both events when the current cell moves from one row to another (not while they are being
 // handled), after committing the cell being edited, holds the row's edits in its bound item until
 // then, and reports the row dirty once one of its cells changed. Elsewhere it is a plain
-// DataGridView.
+// DataGridView. It raises the events of its bound list as BoundListDataGridView does.
 using System.ComponentModel;
 using System.Reflection;
 
 namespace System.Windows.Forms
 {
-    public class RowValidatingDataGridView : DataGridView
+    public class RowValidatingDataGridView : BoundListDataGridView
     {
         private static readonly FieldInfo monoCellDirty = Type.GetType("Mono.Runtime") == null ? null
             : typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.NonPublic | BindingFlags.Instance);

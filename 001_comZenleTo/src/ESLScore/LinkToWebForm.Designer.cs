@@ -22,7 +22,7 @@ namespace com.ZenleTo.ESLScore
             this.label1 = new System.Windows.Forms.Label();
             this.ListContests = new System.Windows.Forms.Button();
             this.StatusLabel = new System.Windows.Forms.Label();
-            this.contestGridView = new System.Windows.Forms.DataGridView();
+            this.contestGridView = new System.Windows.Forms.BoundListDataGridView();
             this.ContestColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ContestId = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.cbSite = new System.Windows.Forms.ComboBox();
