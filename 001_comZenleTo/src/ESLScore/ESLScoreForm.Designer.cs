@@ -142,6 +142,7 @@ namespace com.ZenleTo.ESLScore
             this.ConfigureSyncToWebMenuItem = MenuItem("ConfigureSyncToWebMenuItem", "Configure Web Sync");
             this.AutomaticSyncToWebMenuItem = MenuItem("AutomaticSyncToWebMenuItem", "Automatic");
             this.ManualSyncToWebMenuItem = MenuItem("ManualSyncToWebMenuItem", "Manual");
+            this.AutomaticSyncToWebMenuItem.Enabled = this.ManualSyncToWebMenuItem.Enabled = false; // until a link is made
             this.SyncSplitButton = new ToolStripSplitButton("Web sync") { Name = "SyncSplitButton" };
             this.SyncSplitButton.DropDownItems.AddRange(new ToolStripItem[] {
                 this.ConfigureSyncToWebMenuItem, this.AutomaticSyncToWebMenuItem, this.ManualSyncToWebMenuItem });
