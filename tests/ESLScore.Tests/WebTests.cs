@@ -116,6 +116,12 @@ namespace ESLScore.Tests
         {
             main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 2,
                 ("Web1", 0, "1"), ("Web2", 0, "2"), ("Web3", 0, "3"), ("Web4", 0, "4"));
+            GenerateRound();
+        }
+
+        // Round > Generate MOM groups: the next round
+        void GenerateRound()
+        {
             Drive<Form>(() => Window.Run(main, "generateRandomMOMGroupsToolStripMenuItem_Click"), f =>
             {
                 Window.Get<NumericUpDown>(f, "numberOfRoundsUpDown").Value = 1;
@@ -345,6 +351,38 @@ namespace ESLScore.Tests
                 .GetData().Select(p => (p.LastName, p.Channel)).Single()));
             DataRow master = main.ESLMasterDB.Pilot.Rows.Find(ama);
             Assert.Equal(("Dora", "5"), ((string)master["FirstName"], (string)master["Channel"]));
+        }
+
+        [Fact]
+        public void NewRoundKeepsTheLinkAndIsPushed()
+        {
+            main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 2, ("Web1", 0, "1"), ("Web2", 0, "2"));
+            Link();
+            GenerateRound();
+            WaitFor(() => Uploaded("flightDataTableAsXml").Rows.Count == 2);
+            Assert.Equal(RemoteContest.SyncStatus.Automatic, main.currentContest.remoteContest.syncStatus);
+            Assert.Contains(Window.Get<TabPage>(main, "OnlineScoresTab"), Window.Get<TabControl>(main, "tabControl1").TabPages.Cast<TabPage>());
+        }
+
+        [Fact]
+        public void ContestSiteAnswersEveryRequestOfASession()
+        {
+            StartSite(80); // the download provider builds its addresses without a port
+            main = Window.Start();
+            Window.NewFolder();
+            Site("/site/addcontest?name=Spring%20ESL&start=2026-05-16");
+            ESLMasterDataSet.WebProviderRow link = main.ESLMasterDB.WebProvider.First(r => r.ImplName == "ESLLinkProvider1"),
+                download = main.ESLMasterDB.WebProvider.First(r => r.ImplName == "ELRALIXWebProvider1");
+            string message;
+            for (int i = 0; i < 4; i++)
+            {
+                // as in a long session: once collected, XML's download manager forgets the replies still open, so each one left open holds one of the two connections Mono allows
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Assert.Single(new LinkProviderESL1().GetEventList(link, "", out message));
+                Assert.Single(new WebProviderELRALIX1().GetEventList(download, "", out message));
+                Assert.Single(new WebProviderELRALIX1().GetSelectedContests(new CreateContestFromInternetForm(main), download, "", "1", out message));
+            }
         }
     }
 }
