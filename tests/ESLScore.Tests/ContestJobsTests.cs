@@ -264,6 +264,16 @@ namespace ESLScore.Tests
             Assert.Contains(Standings(main).Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["ShortName"].Value == "Dunn, Moe" && (string)r.Cells["Channel"].Value == "50");
         }
 
+        [Fact]
+        public void AClassPickedForAMasterPilotIsSavedAndReachesTheContestCopy()
+        {
+            ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Bonus, 4, ("Ames", 0, "10"));
+            string ama = MasterPilot(main, "Dunn", 1);
+            main.pilotTableAdapter.Insert("Mo", "Dunn", "2.4G", false, 1, 0d, ama);
+            EditMasterPilot(main, ama, ("FlightClass", "Expert"));
+            Assert.Equal((2, 2), ((int)Master(main, ama)["FlightClass"], main.pilotTableAdapter.GetData().Single(p => p.LastName == "Dunn").FlightClass));
+        }
+
         [Theory]
         [InlineData("LastName", "", "Last name must not be blank")]
         [InlineData("FirstName", "", "First name must not be blank")]
