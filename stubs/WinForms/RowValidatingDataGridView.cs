@@ -3,8 +3,8 @@
 // the grids that save a row when the user leaves it would save nothing. On Mono this grid raises
 // both events when the current cell moves from one row to another (not while they are being
 // handled), after committing the cell being edited, holds the row's edits in its bound item until
-// then, and reports the row dirty once one of its cells changed. Elsewhere it is a plain
-// DataGridView.
+// then, and reports the row dirty once one of its cells changed; the new row of a bound list gets
+// its item as in .NET (see SetCurrentCellAddressCore). Elsewhere it is a plain DataGridView.
 using System.ComponentModel;
 using System.Reflection;
 
@@ -62,28 +62,82 @@ namespace System.Windows.Forms
                 columnIndex = Math.Min(reloadColumn, ColumnCount - 1);
                 reloadColumn = -1;
             }
-            // Mono adds a row to the bound list when the new row gets the current cell and saves it when
-            // the cell leaves, so an untouched, empty row breaks the table's rules; .NET drops it.
-            CurrencyManager bound = monoCellDirty == null || DataSource == null ? null : (CurrencyManager)BindingContext[DataSource, DataMember];
-            if (bound != null && left != null && rowIndex >= 0 && rowIndex != left.RowIndex && !IsCurrentRowDirty
-                && bound.Position == left.RowIndex && bound.Current is System.Data.DataRowView added && added.IsNew)
+            CurrencyManager bound = Bound;
+            if (left != null && rowIndex >= 0 && rowIndex != left.RowIndex && droppedUntouchedNewRow(left))
+                return SetCurrentCellAddressCore(columnIndex, Math.Min(rowIndex, RowCount - 1), setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+            // Mono moves the list's position to its last item as the new row gets the current cell (the cell
+            // goes there, and so does what the user types), then takes the new row out of the grid, adds the
+            // list's item and shows its row as new, without values. As in .NET, the row left is validated,
+            // the list adds an item, the new row shows it and the grid's next row is the new row. The grid is
+            // a row behind the list as the list gets its first item (its position moves before the grid adds
+            // the row: the cell waits for the row) and a row ahead as the current item goes (the cell goes to
+            // the list's last item, as in .NET).
+            if (bound != null && rowIndex >= 0 && rowIndex == NewRowIndex)
             {
-                base.SetCurrentCellAddressCore(-1, -1, false, false, false);
-                bound.CancelCurrentEdit();
-                return base.SetCurrentCellAddressCore(columnIndex, Math.Min(rowIndex, RowCount - 1), setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                if (rowIndex > bound.Count && bound.Count > 0)
+                    return SetCurrentCellAddressCore(columnIndex, bound.Count - 1, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+                Func<bool> leave = () => base.SetCurrentCellAddressCore(-1, -1, false, false, false);
+                if (rowIndex != bound.Count)
+                {
+                    leave();
+                    return false;
+                }
+                if (left != null && !validating && !validateRow(left, leave))
+                    return false;
+                leave(); // a row validated may have reloaded the list
+                rowIndex = NewRowIndex;
+                bound.AddNew();
+                return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
             }
             if (monoCellDirty == null || validating || left == null || rowIndex < 0 || rowIndex == left.RowIndex)
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
             return validateRow(left, () => base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick));
         }
 
+        // A DataView repeats ItemAdded for the new item it commits (as IBindingList documents it); Mono adds
+        // a row for each ItemAdded, so the grid would show a row more than the list has (.NET's does not).
+        // The grid listens to the list just before this is raised: the repeated row is dropped after it.
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            if (listened != null)
+                listened.ListChanged -= dropRepeatedRow;
+            listened = Bound;
+            if (listened != null)
+                listened.ListChanged += dropRepeatedRow;
+            base.OnDataBindingComplete(e);
+        }
+
+        private CurrencyManager listened;
+
+        private void dropRepeatedRow(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.ItemAdded && RowCount - (NewRowIndex < 0 ? 0 : 1) > listened.Count)
+                Rows.Remove(Rows[RowCount - (NewRowIndex < 0 ? 1 : 2)]);
+        }
+
+        private CurrencyManager Bound => monoCellDirty == null || DataSource == null ? null : (CurrencyManager)BindingContext[DataSource, DataMember];
+
         // As in .NET, the current row is validated too when the grid loses the focus (the flights grid
         // saves the last row typed, left with Tab).
         protected override void OnLeave(EventArgs e)
         {
-            if (monoCellDirty != null && !validating && CurrentCell != null)
+            if (monoCellDirty != null && !validating && CurrentCell != null && !droppedUntouchedNewRow(CurrentCell))
                 validateRow(CurrentCell, () => true);
             base.OnLeave(e);
+        }
+
+        // The bound list has an item for the new row once it gets the current cell and saves it when the
+        // row is left, so an untouched, empty row breaks the table's rules (or is saved empty); .NET drops
+        // it. The cell typed in counts once committed.
+        private bool droppedUntouchedNewRow(DataGridViewCell left)
+        {
+            CurrencyManager bound = Bound;
+            if (bound == null || bound.Position != left.RowIndex || !(bound.Current is System.Data.DataRowView added) || !added.IsNew
+                || IsCurrentCellInEditMode && !EndEdit() || IsCurrentRowDirty)
+                return false;
+            base.SetCurrentCellAddressCore(-1, -1, false, false, false);
+            bound.CancelCurrentEdit();
+            return true;
         }
 
         private bool validateRow(DataGridViewCell left, Func<bool> move)
