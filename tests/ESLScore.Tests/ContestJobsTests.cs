@@ -471,7 +471,7 @@ namespace ESLScore.Tests
                 for (int i = 0; i < 60 && window == ""; i++)
                 {
                     Thread.Sleep(500);
-                    window = Xdotool("search --name ^" + name + "$");
+                    window = Xdotool("search --onlyvisible --name ^" + name + "$");
                 }
                 Xdotool("mousemove --window " + window + " 30 12 click 1");  // File
                 Thread.Sleep(1000);
