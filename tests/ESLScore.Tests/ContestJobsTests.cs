@@ -282,6 +282,16 @@ namespace ESLScore.Tests
             Assert.Contains(Standings(main).Rows.Cast<DataGridViewRow>(), r => (string)r.Cells["ShortName"].Value == "Dunn, Moe" && (string)r.Cells["Channel"].Value == "50");
         }
 
+        [Fact]
+        public void AClassPickedForAMasterPilotIsSavedAndReachesTheContestCopy()
+        {
+            ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Bonus, 4, ("Ames", 0, "10"));
+            string ama = MasterPilot(main, "Dunn", 1);
+            main.pilotTableAdapter.Insert("Mo", "Dunn", "2.4G", false, 1, 0d, ama);
+            EditMasterPilot(main, ama, ("FlightClass", "Expert"));
+            Assert.Equal((2, 2), ((int)Master(main, ama)["FlightClass"], main.pilotTableAdapter.GetData().Single(p => p.LastName == "Dunn").FlightClass));
+        }
+
         [Theory]
         [InlineData("LastName", "", "Last name must not be blank")]
         [InlineData("FirstName", "", "First name must not be blank")]
@@ -479,13 +489,9 @@ namespace ESLScore.Tests
                 for (int i = 0; i < 60 && window == ""; i++)
                 {
                     Thread.Sleep(500);
-                    window = Xdotool("search --maxdepth 1 --name ^" + name + "$");
+                    window = Xdotool("search --onlyvisible --maxdepth 1 --name ^" + name + "$");
                 }
-                // The pointer enters the window before it clicks, as a user's does: with no window manager the focus
-                // follows the pointer, and a focus change Mono handled after the click closed the menu it opened.
-                Xdotool("mousemove --window " + window + " 30 12");
-                Thread.Sleep(300);
-                Xdotool("click 1");  // File
+                Xdotool("mousemove --window " + window + " 30 12 click 1");  // File
                 Thread.Sleep(1000);
                 Xdotool("mousemove --window " + window + " 62 154 click 1"); // Exit, its last item
                 Assert.True(program.WaitForExit(10000));
