@@ -465,7 +465,6 @@ namespace com.ZenleTo.ESLScore
                         // table is filled from an upgraded file.
                         webProviderTableAdapter.Connection.ConnectionString = builder.ConnectionString;
                         webProviderTableAdapter.Fill(ESLMasterDB.WebProvider);
-                        webProviderBindingSource.CancelEdit(); // Mono's admin grid added a row while the table was empty: drop it
 
                         // The up-down control throws if the saved value lies outside its Minimum
                         // and Maximum, so the setting has to stay within the control's range.
