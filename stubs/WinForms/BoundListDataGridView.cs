@@ -27,7 +27,10 @@ namespace System.Windows.Forms
             raise(e);
         }
 
-        private void listChanged(object sender, ListChangedEventArgs e)
+        private void listChanged(object sender, ListChangedEventArgs e) => OnBoundListChanged(list, e);
+
+        // On Mono, each change of the bound list once Mono's grid has shown it.
+        protected virtual void OnBoundListChanged(CurrencyManager list, ListChangedEventArgs e)
         {
             // (a grid whose data source was set to null no longer shows the list)
             if (DataSource != null)

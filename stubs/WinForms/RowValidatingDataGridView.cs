@@ -97,23 +97,12 @@ namespace System.Windows.Forms
 
         // A DataView repeats ItemAdded for the new item it commits (as IBindingList documents it); Mono adds
         // a row for each ItemAdded, so the grid would show a row more than the list has (.NET's does not).
-        // The grid listens to the list just before this is raised: the repeated row is dropped after it.
-        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        // Mono's grid has added its row when this is raised: the repeated row is dropped after it.
+        protected override void OnBoundListChanged(CurrencyManager list, ListChangedEventArgs e)
         {
-            if (listened != null)
-                listened.ListChanged -= dropRepeatedRow;
-            listened = Bound;
-            if (listened != null)
-                listened.ListChanged += dropRepeatedRow;
-            base.OnDataBindingComplete(e);
-        }
-
-        private CurrencyManager listened;
-
-        private void dropRepeatedRow(object sender, ListChangedEventArgs e)
-        {
-            if (e.ListChangedType == ListChangedType.ItemAdded && RowCount - (NewRowIndex < 0 ? 0 : 1) > listened.Count)
+            if (e.ListChangedType == ListChangedType.ItemAdded && RowCount - (NewRowIndex < 0 ? 0 : 1) > list.Count)
                 Rows.Remove(Rows[RowCount - (NewRowIndex < 0 ? 1 : 2)]);
+            base.OnBoundListChanged(list, e);
         }
 
         private CurrencyManager Bound => monoCellDirty == null || DataSource == null ? null : (CurrencyManager)BindingContext[DataSource, DataMember];
