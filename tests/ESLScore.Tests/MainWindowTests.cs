@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using com.ZenleTo.ESLScore;
@@ -63,15 +62,10 @@ namespace ESLScore.Tests
         {
             ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 6, ("Ace", 1, "2.4G"), ("Bee", 1, "2.4G"));
             var shown = new List<Form>();
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !shown.Contains(f)).ToList()
-                .ForEach(f => { shown.Add(f); f.DialogResult = DialogResult.Cancel; });
-            timer.Start();
             string[] handlers = { "changeContestInfoToolStripMenuItem_Click", "addRemovePilotsToolStripMenuItem_Click", "contestStandingsToolStripMenuItem_Click",
                 "scoringWorksheetsToolStripMenuItem_Click", "pilotReportCardsToolStripMenuItem_Click", "standingsToSpreadsheetToolStripMenuItem_Click", "addRandomPilotsToolStripMenuItem_Click" };
             foreach (string handler in handlers)
-                Window.Run(main, handler);
-            timer.Dispose();
+                RoundJobsTests.Answering(() => Window.Run(main, handler), f => { shown.Add(f); f.DialogResult = DialogResult.Cancel; });
             Assert.Equal(handlers.Length, shown.Count);
             Assert.All(shown, f => Assert.True(f.IsDisposed, f.GetType().Name));
             main.Close();

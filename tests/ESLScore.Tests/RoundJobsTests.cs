@@ -14,7 +14,7 @@ namespace ESLScore.Tests
         static (string, int, string)[] Pilots(params string[] names) => names.Select(n => (n, 1, "2.4G")).ToArray();
 
         /// <summary>Runs a job and answers the dialogs it opens, in order; a dialog beyond them is cancelled. Returns how many opened.</summary>
-        static int Answering(Action job, params Action<Form>[] answers)
+        internal static int Answering(Action job, params Action<Form>[] answers)
         {
             var queue = new Queue<Action<Form>>(answers);
             var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
