@@ -19,6 +19,9 @@ namespace System.Windows.Forms
         private bool validating;
         // Column of the current cell while Mono reloads the rows of the bound list (-1 otherwise).
         private int reloadColumn = -1;
+        // The row of the item the new row added to the list, until the row is validated or dropped: Mono's
+        // EndEdit commits that item to the list when a value typed into one of its cells is refused.
+        private System.Data.DataRow newRow;
 
         // A reload clears the current cell and sets it again: that is no cell left by the user (the
         // flights grid goes on to the row after the one left), and the column stays as in .NET.
@@ -88,6 +91,7 @@ namespace System.Windows.Forms
                 leave(); // a row validated may have reloaded the list
                 rowIndex = NewRowIndex;
                 bound.AddNew();
+                newRow = (bound.Current as System.Data.DataRowView)?.Row;
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
             }
             if (monoCellDirty == null || validating || left == null || rowIndex < 0 || rowIndex == left.RowIndex)
@@ -103,6 +107,17 @@ namespace System.Windows.Forms
             if (e.ListChangedType == ListChangedType.ItemAdded && RowCount - (NewRowIndex < 0 ? 0 : 1) > list.Count)
                 Rows.Remove(Rows[RowCount - (NewRowIndex < 0 ? 1 : 2)]);
             base.OnBoundListChanged(list, e);
+        }
+
+        // Mono's Escape hides the editing control and leaves the focus on it, so the keys typed next went nowhere;
+        // as in .NET, the grid takes the focus back.
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            bool editing = IsCurrentCellInEditMode;
+            bool done = base.ProcessDataGridViewKey(e);
+            if (monoCellDirty != null && editing && e.KeyCode == Keys.Escape)
+                Focus();
+            return done;
         }
 
         private CurrencyManager Bound => monoCellDirty == null || DataSource == null ? null : (CurrencyManager)BindingContext[DataSource, DataMember];
@@ -122,11 +137,14 @@ namespace System.Windows.Forms
         private bool droppedUntouchedNewRow(DataGridViewCell left)
         {
             CurrencyManager bound = Bound;
-            if (bound == null || bound.Position != left.RowIndex || !(bound.Current is System.Data.DataRowView added) || !added.IsNew
+            if (bound == null || bound.Position != left.RowIndex || !(bound.Current is System.Data.DataRowView added) || !added.IsNew && added.Row != newRow
                 || IsCurrentCellInEditMode && !EndEdit() || IsCurrentRowDirty)
                 return false;
             base.SetCurrentCellAddressCore(-1, -1, false, false, false);
             bound.CancelCurrentEdit();
+            if (added.Row.RowState == System.Data.DataRowState.Added)
+                added.Row.Delete();
+            newRow = null;
             return true;
         }
 
@@ -143,6 +161,7 @@ namespace System.Windows.Forms
                     return false;
                 bool moved = move();
                 monoCellDirty.SetValue(this, false);
+                newRow = null;
                 // the row's held edits go to the bound list once it is validated
                 (left.OwningRow.DataBoundItem as IEditableObject)?.EndEdit();
                 OnRowValidated(new DataGridViewCellEventArgs(left.ColumnIndex, left.RowIndex));

@@ -180,9 +180,9 @@ namespace ESLScore.Tests
         [Fact]
         public void AdminTabAddsAndEditsWebProviders()
         {
+            main = Window.Start(); // (the first start makes the master database)
             ESLMasterDataSet saved = new ESLMasterDataSet();
             int before = Providers().Fill(saved.WebProvider);
-            main = Window.Start();
             TabControl tabs = Window.Get<TabControl>(main, "tabControl1");
             tabs.TabPages.Add(Window.Get<TabPage>(main, "tabAdmin"));
             tabs.SelectedTab = Window.Get<TabPage>(main, "tabAdmin");
@@ -200,6 +200,38 @@ namespace ESLScore.Tests
             Providers().Fill(saved.WebProvider);
             Assert.Equal(before + 1, saved.WebProvider.Count);
             Assert.Equal("localhost:8081", saved.WebProvider.Single(r => r.DisplayName == TestSite + "admin").Host);
+        }
+
+        [Fact]
+        public void AdminTabSavesARowTypedIntoTheNewRowAndNothingOfACancelledOne()
+        {
+            main = Window.Start(); // (the first start makes the master database)
+            ESLMasterDataSet saved = new ESLMasterDataSet();
+            int before = Providers().Fill(saved.WebProvider);
+            TabControl tabs = Window.Get<TabControl>(main, "tabControl1");
+            tabs.TabPages.Add(Window.Get<TabPage>(main, "tabAdmin"));
+            tabs.SelectedTab = Window.Get<TabPage>(main, "tabAdmin");
+            Application.DoEvents();
+            DataGridView grid = Window.Get<DataGridView>(main, "dgProvider");
+            // types into the new row from its ProviderType cell, each value ended by a key
+            void TypeNewRow(params (string text, Keys key)[] cells)
+            {
+                grid.CurrentCell = grid[1, grid.NewRowIndex];
+                foreach (var cell in cells)
+                {
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = cell.text;
+                    Window.Run(grid, "ProcessDataGridViewKey", new KeyEventArgs(cell.key));
+                }
+                grid.CurrentCell = grid[3, 0];
+            }
+            // a ProviderType that is no number stays in its cell; Escape cancels it and the row left saves nothing
+            TypeNewRow(("x", Keys.Tab), ("x", Keys.Escape));
+            Assert.Equal(before, Providers().Fill(saved.WebProvider));
+            TypeNewRow(("1", Keys.Tab), ("ESLLinkProvider1", Keys.Tab), (TestSite + "typed", Keys.Tab));
+            Providers().Fill(saved.WebProvider);
+            Assert.Equal(before + 1, saved.WebProvider.Count);
+            Assert.Equal("ESLLinkProvider1", saved.WebProvider.Single(r => r.DisplayName == TestSite + "typed").ImplName);
         }
 
         [Theory]
