@@ -4,8 +4,8 @@
 // both events when the current cell moves from one row to another (not while they are being
 // handled), after committing the cell being edited, holds the row's edits in its bound item until
 // then, and reports the row dirty once one of its cells changed; the new row of a bound list gets
-// its item as in .NET (see SetCurrentCellAddressCore). Elsewhere it is a plain DataGridView. It
-// raises the events of its bound list as BoundListDataGridView does.
+// its item as in .NET (see SetCurrentCellAddressCore), and Escape gives the grid the focus back.
+// Elsewhere it is a plain DataGridView. It raises the events of its bound list as BoundListDataGridView does.
 using System.ComponentModel;
 using System.Reflection;
 
