@@ -164,10 +164,10 @@ namespace ESLScore.Tests
 
         List<ESLScoreDB.FlightRow> Flights(string group) =>
             Window.Get<FlightTableAdapter>(main, "flightTableAdapter").GetData().Where(f => f.GroupCode == group).ToList();
-        // A timer's online score entry for a flight of round 1, made on the site
+        // A timer's online score entry for a flight, made on the site
         void EnterOnline(ESLScoreDB.FlightRow flight, int minutes, int seconds, int landing) =>
-            Site(string.Format("/site/addflightaudit?instanceId={0}&pilotId={1}&roundNumber=1&minutes={2}&seconds={3}&landing={4}&userLastName=Timer",
-                main.currentContest.remoteContest.ESLScoreInstanceId, flight.PilotID, minutes, seconds, landing));
+            Site(string.Format("/site/addflightaudit?instanceId={0}&pilotId={1}&roundNumber={5}&minutes={2}&seconds={3}&landing={4}&userLastName=Timer",
+                main.currentContest.remoteContest.ESLScoreInstanceId, flight.PilotID, minutes, seconds, landing, flight.RoundNumber));
         ESLScoreDB.FlightAuditDataTable Audits() => Window.Get<FlightAuditTableAdapter>(main, "flightAuditTableAdapter").GetData();
         System.Windows.Forms.Timer CheckTimer => Window.Get<System.Windows.Forms.Timer>(main, "onlineScoreCheckTimer");
         void OnlineScores(string mode, int timerInterval = 30000)
@@ -246,6 +246,7 @@ namespace ESLScore.Tests
         public void OnlineScoresManualCancelCheckAcceptDeleteAndFilter()
         {
             StartWithRound();
+            GenerateRound();
             Link();
             OnlineScores("manual");
             // the cancel dialog stops a check under way
@@ -253,7 +254,7 @@ namespace ESLScore.Tests
             Thread.Sleep(500);
             Window.Run(Application.OpenForms.OfType<FlightAuditCancelForm>().Single(), "cancelButton_Click");
             WaitFor(() => Message() == "Check for online scores has been cancelled");
-            ESLScoreDB.FlightRow first = Flights("A")[0], second = Flights("A")[1];
+            ESLScoreDB.FlightRow first = Flights("A")[0], second = Flights("A").Last(f => f.RoundNumber == 2);
             EnterOnline(first, 5, 30, 90);
             EnterOnline(second, 4, 10, 70);
             // check now fetches the entries behind the cancel dialog, and the site lets them go
@@ -264,6 +265,20 @@ namespace ESLScore.Tests
             // the tab shows the unprocessed entries: the first is accepted, then the second deleted
             Window.Get<TabControl>(main, "tabControl1").SelectedTab = Window.Get<TabPage>(main, "OnlineScoresTab");
             DataGridView grid = Window.Get<DataGridView>(main, "flightAuditGridView");
+            ToolStripItem status = Window.Get<ToolStripItem>(main, "filterStatusLabel");
+            // the Round header's button lists the rounds: picking round 2 shows its entry only, (All) both again
+            void PickRound(string round)
+            {
+                var header = grid.GetCellDisplayRectangle(1, -1, false);
+                Window.Run(grid, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, header.Right - 5, header.Top + 5, 0));
+                Window.Get<ContextMenuStrip>(grid.Columns[1].HeaderCell, "list").Items.Cast<ToolStripItem>().Single(i => i.Text == round).PerformClick();
+            }
+            Window.Run(main, "OnlineScoresTab_Enter");
+            Window.Run(main, "flightAuditGridView_BindingContextChanged"); // on Mono this event comes before the grid is bound, never after: run as it would
+            PickRound("2");
+            Assert.Equal((1, "2", "Filtered: 1 of 2 records"), (grid.Rows.Count, grid[1, 0].FormattedValue, status.Text));
+            PickRound("(All)");
+            Assert.Equal(2, grid.Rows.Count);
             foreach (int shown in new[] { 2, 1 })
             {
                 Window.Run(main, "OnlineScoresTab_Enter");
@@ -275,6 +290,7 @@ namespace ESLScore.Tests
                 else
                     Answer(() => Window.Run(main, "flightAuditDeleteButton_Click"), "Delete online flight?", DialogResult.Yes);
             }
+            Assert.Equal("Filtered: 0 of 1 records", status.Text);
             ESLScoreDB.FlightRow accepted = Flights("A").Single(f => f.FlightID == first.FlightID);
             Assert.Equal((5, 30, 90, "Flown"), (accepted.FlightMinutes, accepted.FlightSeconds, accepted.LandingScore, accepted.FlightStatus));
             Assert.Equal(0, Flights("A").Single(f => f.FlightID == second.FlightID).FlightMinutes);

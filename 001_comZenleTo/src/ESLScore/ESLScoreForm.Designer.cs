@@ -143,7 +143,7 @@ namespace com.ZenleTo.ESLScore
             this.AutomaticSyncToWebMenuItem = MenuItem("AutomaticSyncToWebMenuItem", "Automatic");
             this.ManualSyncToWebMenuItem = MenuItem("ManualSyncToWebMenuItem", "Manual");
             this.AutomaticSyncToWebMenuItem.Enabled = this.ManualSyncToWebMenuItem.Enabled = false; // until a link is made
-            this.SyncSplitButton = new ToolStripSplitButton("Web sync") { Name = "SyncSplitButton" };
+            this.SyncSplitButton = new DefaultItemSplitButton { Text = "Web sync", Name = "SyncSplitButton" };
             this.SyncSplitButton.DropDownItems.AddRange(new ToolStripItem[] {
                 this.ConfigureSyncToWebMenuItem, this.AutomaticSyncToWebMenuItem, this.ManualSyncToWebMenuItem });
             this.SyncSplitButton.DropDownItemClicked += this.SyncSplitButton_DropDownItemClicked;
