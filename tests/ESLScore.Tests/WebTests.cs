@@ -274,7 +274,6 @@ namespace ESLScore.Tests
                 Window.Get<ContextMenuStrip>(grid.Columns[1].HeaderCell, "list").Items.Cast<ToolStripItem>().Single(i => i.Text == round).PerformClick();
             }
             Window.Run(main, "OnlineScoresTab_Enter");
-            Window.Run(main, "flightAuditGridView_BindingContextChanged"); // on Mono this event comes before the grid is bound, never after: run as it would
             PickRound("2");
             Assert.Equal((1, "2", "Filtered: 1 of 2 records"), (grid.Rows.Count, grid[1, 0].FormattedValue, status.Text));
             PickRound("(All)");

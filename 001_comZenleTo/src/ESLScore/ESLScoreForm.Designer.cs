@@ -349,6 +349,8 @@ namespace com.ZenleTo.ESLScore
             this.PrevLanding = Column<DataGridViewTextBoxColumn>("PrevLanding", "Previous landing", "PrevLanding");
             this.flightAuditGridView = Grid("flightAuditGridView", true, false,
                 this.ProcessedFlag, this.RoundNumber, this.PilotName, this.Time, this.Landing, this.TimerName, this.PrevTime, this.PrevLanding);
+            this.flightAuditBindingSource = new BindingSource(this.components) { DataSource = this.ESLScoreDB.Tables["FlightAuditUIView"] };
+            this.flightAuditGridView.DataSource = this.flightAuditBindingSource;
             this.flightAuditGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.flightAuditGridView.MultiSelect = false;
             this.flightAuditGridView.BindingContextChanged += this.flightAuditGridView_BindingContextChanged;
