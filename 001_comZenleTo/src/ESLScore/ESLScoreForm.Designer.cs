@@ -143,7 +143,7 @@ namespace com.ZenleTo.ESLScore
             this.AutomaticSyncToWebMenuItem = MenuItem("AutomaticSyncToWebMenuItem", "Automatic");
             this.ManualSyncToWebMenuItem = MenuItem("ManualSyncToWebMenuItem", "Manual");
             this.AutomaticSyncToWebMenuItem.Enabled = this.ManualSyncToWebMenuItem.Enabled = false; // until a link is made
-            this.SyncSplitButton = new ToolStripSplitButton("Web sync") { Name = "SyncSplitButton" };
+            this.SyncSplitButton = new DefaultItemSplitButton { Text = "Web sync", Name = "SyncSplitButton" };
             this.SyncSplitButton.DropDownItems.AddRange(new ToolStripItem[] {
                 this.ConfigureSyncToWebMenuItem, this.AutomaticSyncToWebMenuItem, this.ManualSyncToWebMenuItem });
             this.SyncSplitButton.DropDownItemClicked += this.SyncSplitButton_DropDownItemClicked;
@@ -349,6 +349,8 @@ namespace com.ZenleTo.ESLScore
             this.PrevLanding = Column<DataGridViewTextBoxColumn>("PrevLanding", "Previous landing", "PrevLanding");
             this.flightAuditGridView = Grid("flightAuditGridView", true, false,
                 this.ProcessedFlag, this.RoundNumber, this.PilotName, this.Time, this.Landing, this.TimerName, this.PrevTime, this.PrevLanding);
+            this.flightAuditBindingSource = new BindingSource(this.components) { DataSource = this.ESLScoreDB.Tables["FlightAuditUIView"] };
+            this.flightAuditGridView.DataSource = this.flightAuditBindingSource;
             this.flightAuditGridView.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.flightAuditGridView.MultiSelect = false;
             this.flightAuditGridView.BindingContextChanged += this.flightAuditGridView_BindingContextChanged;
