@@ -177,17 +177,23 @@ namespace ESLScore.Tests
             WaitFor(() => EntryAllowed() == (mode != "disabled"));
         }
 
-        [Fact]
-        public void AdminTabAddsAndEditsWebProviders()
+        // The main window with its Admin tab shown, as /admin shows it: the providers grid, and how many providers are saved
+        DataGridView AdminTab(out int before)
         {
             main = Window.Start(); // (the first start makes the master database)
-            ESLMasterDataSet saved = new ESLMasterDataSet();
-            int before = Providers().Fill(saved.WebProvider);
+            before = Providers().Fill(new ESLMasterDataSet().WebProvider);
             TabControl tabs = Window.Get<TabControl>(main, "tabControl1");
             tabs.TabPages.Add(Window.Get<TabPage>(main, "tabAdmin"));
             tabs.SelectedTab = Window.Get<TabPage>(main, "tabAdmin");
             Application.DoEvents();
-            DataGridView grid = Window.Get<DataGridView>(main, "dgProvider");
+            return Window.Get<DataGridView>(main, "dgProvider");
+        }
+
+        [Fact]
+        public void AdminTabAddsAndEditsWebProviders()
+        {
+            DataGridView grid = AdminTab(out int before);
+            ESLMasterDataSet saved = new ESLMasterDataSet();
             BindingSource providers = Window.Get<BindingSource>(main, "webProviderBindingSource");
             // what the user types into the grid's new row is saved as he leaves it, and so is an edit of it
             DataRowView added = (DataRowView)providers.AddNew();
@@ -205,14 +211,8 @@ namespace ESLScore.Tests
         [Fact]
         public void AdminTabSavesARowTypedIntoTheNewRowAndNothingOfACancelledOne()
         {
-            main = Window.Start(); // (the first start makes the master database)
+            DataGridView grid = AdminTab(out int before);
             ESLMasterDataSet saved = new ESLMasterDataSet();
-            int before = Providers().Fill(saved.WebProvider);
-            TabControl tabs = Window.Get<TabControl>(main, "tabControl1");
-            tabs.TabPages.Add(Window.Get<TabPage>(main, "tabAdmin"));
-            tabs.SelectedTab = Window.Get<TabPage>(main, "tabAdmin");
-            Application.DoEvents();
-            DataGridView grid = Window.Get<DataGridView>(main, "dgProvider");
             // types into the new row from its ProviderType cell, each value ended by a key
             void TypeNewRow(params (string text, Keys key)[] cells)
             {
