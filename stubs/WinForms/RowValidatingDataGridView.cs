@@ -96,7 +96,12 @@ namespace System.Windows.Forms
             }
             if (monoCellDirty == null || validating || left == null || rowIndex < 0 || rowIndex == left.RowIndex)
                 return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
-            return validateRow(left, () => base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick));
+            if (!validateRow(left, () => base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick)))
+                return false;
+            // A row left by a click ends on the cell clicked, which Mono selects next, though RowValidated moved
+            // the current cell on (the flights grid goes to the row after the one left, for Return and Tab).
+            return !throughMouseClick || CurrentCellAddress == new Drawing.Point(columnIndex, rowIndex) || rowIndex >= RowCount
+                || base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
 
         // A DataView repeats ItemAdded for the new item it commits (as IBindingList documents it); Mono adds

@@ -80,6 +80,7 @@ namespace ESLScore.Tests
                 if (c is NumericUpDown n) n.Value = Convert.ToDecimal(v);
                 else if (c is ComboBox cb && v is int index) cb.SelectedIndex = index;
                 else if (c is TrackBar t) t.Value = (int)v;
+                else if (c is CheckBox x) x.Checked = (bool)v;
                 else ((Control)c).Text = (string)v;
             }
         }
@@ -120,7 +121,7 @@ namespace ESLScore.Tests
 
         static readonly object[] newContest = { "nameTextBox", "New Job", "descriptionTextBox", "Fun fly", "formatComboBox", 1, "landingComboBox", 2,
             "cDeltaMaxUpDown", 40, "groupSizeUpDown", 5, "startingGroupTextBox", "c", "minLandingUpDown", 10, "maxLandingUpDown", 90,
-            "firstDropUpDown", 3, "secondDropUpDown", 6, "clubTextBox", "Hill Club", "cdTextBox", "Ann CD" };
+            "firstDropUpDown", 3, "secondDropUpDown", 6, "clubTextBox", "Hill Club", "cdTextBox", "Ann CD", "onlineEntryCheckBox", true };
 
         [Fact]
         public void NewContestIsSavedInTheDefaultFolderAndShown()
@@ -130,7 +131,7 @@ namespace ESLScore.Tests
             Answer(() => Window.Click(main, "newContestToolStripMenuItem"), On<ContestSettingsForm>(f => { Set(f, newContest); Press(f, "OK"); }));
             Contest c = new Contest(Path.Combine(dir, "New Job.ESLScore"));
             Assert.Equal(("Fun fly", Contest.Format.MOM, Contest.LandingFormat.CDelta, 40, 5, "C"), (c.description, c.contestFormat, c.landingFormat, c.cDeltaMax, c.maxGroupSize, c.startingGroup));
-            Assert.Equal((10, 90, 3, 6, "Hill Club", "Ann CD"), (c.minLanding, c.maxLanding, c.FirstDropRound, c.SecondDropRound, c.ClubName, c.CDName));
+            Assert.Equal((10, 90, 3, 6, "Hill Club", "Ann CD", true), (c.minLanding, c.maxLanding, c.FirstDropRound, c.SecondDropRound, c.ClubName, c.CDName, c.OnlineEntryAllowed));
             Assert.Equal(("New Job", "Fun fly"), (Window.Get<Label>(main, "contestName").Text, Window.Get<Label>(main, "contestDescription").Text));
         }
 

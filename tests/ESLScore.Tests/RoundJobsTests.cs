@@ -220,6 +220,34 @@ namespace ESLScore.Tests
             main.Close();
         }
 
+        [Fact]
+        public void WhatIsTypedAfterAClickOnAnotherRowGoesIntoTheClickedCell()
+        {
+            ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 4, Pilots("Ann", "Bob", "Cal", "Dee"));
+            Generate(main, 1);
+            DataGridView grid = Grid(main);
+            string[] pilots = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["FlightShortName"].Value.ToString().Split(',')[0]).ToArray();
+            Enter(main, pilots.Select(n => n + " 3:15 50").ToArray());
+            Action<int, string> click = (row, column) =>
+            {
+                var cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+                var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+                Window.Run(grid, "OnMouseDown", e);
+                Window.Run(grid, "OnMouseUp", e);
+            };
+            Action<string> type = text => { grid.BeginEdit(true); grid.EditingControl.Text = text; };
+
+            click(0, "LandingScore");
+            type("55");
+            click(3, "FlightMinutes");
+            Assert.Equal(55, (int)Flight(main, pilots[0])["LandingScore"]);
+            Assert.Equal(new[] { grid.Rows[3].Cells["FlightMinutes"] }, grid.SelectedCells.Cast<DataGridViewCell>().Append(grid.CurrentCell).Distinct());
+            type("7");
+            click(0, "FlightMinutes");
+            Assert.Equal((7, 3), ((int)Flight(main, pilots[3])["FlightMinutes"], (int)Flight(main, pilots[1])["FlightMinutes"]));
+            main.Close();
+        }
+
         [Theory]
         [InlineData("FlightMinutes", "59", null)]
         [InlineData("FlightMinutes", "60", "Flight minutes must be between 0 and 59")]

@@ -107,8 +107,9 @@ namespace com.ZenleTo.ESLScore
                                                   startingGroup, (int)maxLandingUpDown.Value, (int)minLandingUpDown.Value, (int)cDeltaMaxUpDown.Value,
                                                   onlineEntryCheckBox.Checked, clubTextBox.Text, cdTextBox.Text);
                     // Opened again so every stored value (ids, version) is read back; the drop
-                    // rounds are not constructor arguments and are saved here.
+                    // rounds and the online entry tick are not inserted with the row and are saved here.
                     Contest opened = new Contest(created.getFullyQualifiedName());
+                    opened.OnlineEntryAllowed = created.OnlineEntryAllowed;
                     opened.FirstDropRound = (int)firstDropUpDown.Value;
                     opened.SecondDropRound = (int)secondDropUpDown.Value;
                     opened.UpdateContest();
