@@ -83,14 +83,19 @@ namespace ESLScore.Tests
             }
         }
 
+        /// <summary>Clicks a cell of the flights grid through the grid's own mouse handling.</summary>
+        static void Click(DataGridView grid, int row, string column, MouseButtons button)
+        {
+            var cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
+            var click = new MouseEventArgs(button, 1, cell.X + 2, cell.Y + 2, 0);
+            Window.Run(grid, "OnMouseDown", click);
+            Window.Run(grid, "OnMouseUp", click);
+        }
+
         /// <summary>Right-clicks a pilot's name in the flights grid and picks a context menu item, answering its dialogs.</summary>
         static void Pick(ESLScoreForm main, string pilot, string item, params Action<Form>[] answers)
         {
-            DataGridView grid = Grid(main);
-            var cell = grid.GetCellDisplayRectangle(grid.Columns["FlightShortName"].Index, Row(main, pilot), false);
-            var click = new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0);
-            Window.Run(grid, "OnMouseDown", click);
-            Window.Run(grid, "OnMouseUp", click);
+            Click(Grid(main), Row(main, pilot), "FlightShortName", MouseButtons.Right);
             for (int i = 0; i < 5; i++) { System.Threading.Thread.Sleep(20); Application.DoEvents(); }
             var menu = Window.Get<ContextMenuStrip>(main, "flightsByRoundDataGridViewContextMenuStrip");
             ToolStripItem picked = menu.Items.Cast<ToolStripItem>().First(i => i.Text == item);
@@ -228,13 +233,7 @@ namespace ESLScore.Tests
             DataGridView grid = Grid(main);
             string[] pilots = grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["FlightShortName"].Value.ToString().Split(',')[0]).ToArray();
             Enter(main, pilots.Select(n => n + " 3:15 50").ToArray());
-            Action<int, string> click = (row, column) =>
-            {
-                var cell = grid.GetCellDisplayRectangle(grid.Columns[column].Index, row, false);
-                var e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
-                Window.Run(grid, "OnMouseDown", e);
-                Window.Run(grid, "OnMouseUp", e);
-            };
+            Action<int, string> click = (row, column) => Click(grid, row, column, MouseButtons.Left);
             Action<string> type = text => { grid.BeginEdit(true); grid.EditingControl.Text = text; };
 
             click(0, "LandingScore");
