@@ -208,6 +208,9 @@ namespace ESLScore.Tests
                 On<EditPilotListForm>(f =>
                 {
                     Press(f, "New Pilot ...");
+                    // a double click on either list's column header moves no pilot
+                    foreach (string list in new[] { "pilotDataGridView", "contestPilotDataGridView" })
+                        Window.Run(f, list + "_CellDoubleClick", Window.Get<DataGridView>(f, list), new DataGridViewCellEventArgs(0, -1));
                     DataGridView contest = Window.Get<DataGridView>(f, "contestPilotDataGridView");
                     contest.CurrentCell = contest.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["ContestAMANumber"].Value == "T0").Cells["ContestShortName"];
                     Window.Run(f, "contestPilotDataGridView_CellDoubleClick", contest, new DataGridViewCellEventArgs(0, contest.CurrentRow.Index));

@@ -165,6 +165,10 @@ namespace ESLScore.Tests
             var amaBook = Read(file + "-AMA.xlsx");
             Assert.Equal(new[] { "From a sheet", "46158", "Sheet CD" }, new[] { "A5", "C5", "A8" }.Select(c => amaBook.cells[c]));
             Assert.Equal(new[] { "3", "Charlie", "Cy", ama + "3", "600" }, "ABCDE".Select(c => amaBook.cells[c + "15"]));
+            // the workbook is whole: what was set on it before the copy, such as recalculation on load, is in the file
+            foreach (string book in new[] { "-ALES", "-AMA" })
+                using (SpreadsheetDocument document = SpreadsheetDocument.Open(file + book + ".xlsx", false))
+                    Assert.True(document.WorkbookPart.Workbook.CalculationProperties.FullCalculationOnLoad?.Value);
             main.Close();
         }
 

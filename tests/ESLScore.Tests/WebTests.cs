@@ -341,15 +341,20 @@ namespace ESLScore.Tests
             Link();
             OnlineScores("automatic", 200);
             List<ESLScoreDB.FlightRow> groupA = Flights("A");
+            // an entry fetched for a flight no longer in the contest waits, and keeps no other from being applied
+            Window.Get<FlightAuditTableAdapter>(main, "flightAuditTableAdapter").InsertFlightAudit(main.currentContest.remoteContest.ESLScoreInstanceId,
+                999, "Gone", "Pilot", "Timer", "", 9, 0, 0, 0, 1, 0, 0, false, groupA[1].PilotID);
             EnterOnline(groupA[0], 5, 30, 90);
             // the timer fetches, the button applies
-            WaitFor(() => Audits().Count == 1);
+            WaitFor(() => Audits().Count == 2);
             CheckTimer.Interval = 30000;
             Thread worker = (Thread)typeof(ESLScoreForm).Assembly.GetType("com.ZenleTo.ESLScore.FlightAuditController").GetField("singleWorkerThread").GetValue(null);
             WaitFor(() => !worker.IsAlive);
-            Assert.False(Audits().Single().ProcessedFlag);
+            Assert.All(Audits(), a => Assert.False(a.ProcessedFlag));
             Window.Run(main, "OnlineScoresSplitButton_ButtonClick");
-            WaitFor(() => Audits().Single().ProcessedFlag);
+            WaitFor(() => Audits().Single(a => a.RoundNumber == 1).ProcessedFlag);
+            Assert.False(Audits().Single(a => a.RoundNumber == 9).ProcessedFlag);
+            Assert.Equal("1 online scores available for processing", Message());
             Assert.Equal("Flown", Flights("A").Single(f => f.FlightID == groupA[0].FlightID).FlightStatus);
             // the autopilot applies what the timer fetches, rescoring, pushing and logging the groups and the round it completes
             CheckTimer.Interval = 200;

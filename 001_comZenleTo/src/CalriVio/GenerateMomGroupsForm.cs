@@ -397,6 +397,8 @@ namespace com.ZenleTo.ESLScore
             for (int roundNumber = startingRoundNumber; roundNumber < ((decimal)startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
             {
                 int numRounds = 0;
+                // The pairings before this round, so that a discarded attempt's pairings are not counted
+                Dictionary<MatchUp, int> matchUpsBeforeRound = new Dictionary<MatchUp, int>(matchUpDict, new MatchUpCompare());
 
                 do
                 {
@@ -404,6 +406,7 @@ namespace com.ZenleTo.ESLScore
                     {
                         // Remove the last team that didn't generate the right pairings
                         roundList.Remove(roundList.Last());
+                        matchUpDict = new Dictionary<MatchUp, int>(matchUpsBeforeRound, new MatchUpCompare());
                     }
 
                     numRounds++;
@@ -607,11 +610,11 @@ namespace com.ZenleTo.ESLScore
         {
             InMemoryPilot selectedPilot = null;
 
-            var optionCandidates = new SortedDictionary<int, List<InMemoryPilot>>();
+            var optionCandidates = new SortedDictionary<double, List<InMemoryPilot>>();
 
             foreach (var availablePilot in availablePilots)
             {
-                int matchUpWeight = 0;
+                double matchUpWeight = 0;
 
                 if (groupIndex == 0 && avoidLastToFirstCheckBox.Checked && currentRound.groupList[groupIndex].pilots.Count() == 0 && pilotInLastGroupOfPriorRound(currentRound, availablePilot))
                 {
@@ -651,9 +654,9 @@ namespace com.ZenleTo.ESLScore
             return selectedPilot;
         }
 
-        private int weighOpponent(InMemoryPilot pilot, InMemoryPilot opponent, InMemoryRound currentRound, int groupIndex)
+        private double weighOpponent(InMemoryPilot pilot, InMemoryPilot opponent, InMemoryRound currentRound, int groupIndex)
         {
-            int weight = 0;
+            double weight = 0;
 
             // If previous round was last to start, raise the weight of being first again this round
             if(groupIndex == 0 && avoidLastToFirstCheckBox.Checked && pilotInLastGroupOfPriorRound(currentRound, opponent))
@@ -670,8 +673,8 @@ namespace com.ZenleTo.ESLScore
             if (matchUpDict.TryGetValue(newMatchup, out matchUpCount))
             {
                 // Repeat pairings grow steeply: count 1 adds 10, count 2 adds 200, count 3 adds
-                // 3000.
-                weight += matchUpCount * (int)Math.Pow(10 , matchUpCount);
+                // 3000. A double holds this for any count, where an int wraps from count 9 on.
+                weight += matchUpCount * Math.Pow(10 , matchUpCount);
             }
 
 

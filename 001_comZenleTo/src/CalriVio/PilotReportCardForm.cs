@@ -47,7 +47,7 @@ namespace com.ZenleTo.ESLScore
 
             try {
                 reportData = GetReportData();
-            } catch (Exception x) {
+            } catch (UnscoredException) {
                 MessageBox.Show("Unscored flights exist - correct and retry", "Cannot Print Pilot Report Cards", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 this.Close();
                 return;
@@ -56,7 +56,7 @@ namespace com.ZenleTo.ESLScore
             this.rv.ProcessingMode = Microsoft.Reporting.WinForms.ProcessingMode.Local;
             // The resource name is the default namespace plus the folder path of the .rdl file.
             // Moving or renaming the file changes it, and a missing resource yields a null stream.
-            Stream rdlStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.PilotReportCard.rdl");
+            using Stream rdlStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.PilotReportCard.rdl");
             this.rv.LocalReport.LoadReportDefinition(rdlStream);
 
             List<ReportParameter> parameters = new List<ReportParameter>();

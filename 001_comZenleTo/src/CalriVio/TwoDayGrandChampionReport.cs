@@ -39,7 +39,7 @@ namespace com.ZenleTo.ESLScore
 
                 rp.PrintReport(reportContents, com.ZenleTo.ESLScore.Properties.Settings.Default.TwoDayGrandChampionCopies);
             }
-            catch
+            catch (UnscoredException)
             {
                 MessageBox.Show("Unscored flights exist - correct and retry", "Cannot Print Grand Champion Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -125,7 +125,7 @@ namespace com.ZenleTo.ESLScore
                         rowsfound[0]["SumOfRawCombinedScore"] = (double)0.0;
                     }
                     rowsfound[0]["SumOfNormalizedScore"] = (double)rowsfound[0]["SumOfNormalizedScore"] + sf.CumNormalizedScore;
-                    rowsfound[0]["SumOfRawCombinedScore"] = (int)(double)rowsfound[0]["SumOfRawCombinedScore"] + sf.CumRawScore;
+                    rowsfound[0]["SumOfRawCombinedScore"] = (double)rowsfound[0]["SumOfRawCombinedScore"] + sf.CumRawScore;
                     table.AcceptChanges();
                 }
                 else

@@ -28,7 +28,7 @@ namespace com.ZenleTo.ESLScore
                 Query = theQuery 
             };
             string theUri = b.ToString();
-            XmlTextReader theReader = new XmlTextReader(theUri);
+            using XmlTextReader theReader = new XmlTextReader(theUri);
             theReader.XmlResolver = null;
  
             Doc.Load(theReader);
@@ -84,7 +84,7 @@ namespace com.ZenleTo.ESLScore
                 Query = theQuery
             };
             string theUri = b.ToString();
-            XmlTextReader theReader = new XmlTextReader(theUri);
+            using XmlTextReader theReader = new XmlTextReader(theUri);
             theReader.XmlResolver = null;
 
             Doc.Load(theReader);

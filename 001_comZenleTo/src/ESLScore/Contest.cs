@@ -329,10 +329,10 @@ namespace com.ZenleTo.ESLScore
 			// stock database is embedded as a resource in the installation executable
 			string fileName = name + ".ESLScore";
 			fullyQualifiedFileName = Path.Combine(directory, fileName);
-			Stream inputFile = Contest.GetEmbeddedFile("com.ZenleTo.ESLScore.ESLScore.mdb");
+			using Stream inputFile = Contest.GetEmbeddedFile("com.ZenleTo.ESLScore.ESLScore.mdb");
 			// File.Create truncates any existing file of the same name, so creating a contest over
 			// an existing one replaces it.
-			FileStream outputFile = File.Create(fullyQualifiedFileName);
+			using FileStream outputFile = File.Create(fullyQualifiedFileName);
 			inputFile.CopyTo(outputFile);
 			inputFile.Close();
 			outputFile.Close();
@@ -509,16 +509,16 @@ namespace com.ZenleTo.ESLScore
 					try
 						{
 						DateTime startTime = DateTime.Now;
-						HttpClientHandler handler = new HttpClientHandler();
+						using HttpClientHandler handler = new HttpClientHandler();
 						handler.Credentials = new NetworkCredential(mainForm.remoteLinkUserId, mainForm.remoteLinkPassword);
 
-						HttpClient client = new HttpClient(handler);
+						using HttpClient client = new HttpClient(handler);
 						client.BaseAddress = new Uri(mainForm.remoteLinkUrlRoot);
 						client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
 
 						// Blocking on Result is acceptable because this runs on a worker thread,
 						// never the UI thread.
-						var response = client.PostAsXmlAsync("DesktopModules/ESLScore/API/ESLScore/UpsertESLScoreInstance", savedInstance).Result;
+						using var response = client.PostAsXmlAsync("DesktopModules/ESLScore/API/ESLScore/UpsertESLScoreInstance", savedInstance).Result;
 
 						if (response.StatusCode != HttpStatusCode.OK)
 							throw new System.Exception(string.Format("{0} ({1})", (int)response.StatusCode, response.ReasonPhrase));
@@ -584,14 +584,14 @@ namespace com.ZenleTo.ESLScore
 				{
 				try
 					{
-					HttpClientHandler handler = new HttpClientHandler();
+					using HttpClientHandler handler = new HttpClientHandler();
 					handler.Credentials = new NetworkCredential(mainForm.remoteLinkUserId, mainForm.remoteLinkPassword);
 
-					HttpClient client = new HttpClient(handler);
+					using HttpClient client = new HttpClient(handler);
 					client.BaseAddress = new Uri(mainForm.remoteLinkUrlRoot);
 					client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
 
-					var response = client.GetAsync(string.Format("DesktopModules/ESLScore/API/ESLScore/SetOnlineEntryAllowedFlag?InstanceId={0}&Allowed={1}",
+					using var response = client.GetAsync(string.Format("DesktopModules/ESLScore/API/ESLScore/SetOnlineEntryAllowedFlag?InstanceId={0}&Allowed={1}",
 																										mainForm.currentContest.remoteContest.ESLScoreInstanceId, mainForm.currentContest.OnlineEntryAllowed)).Result;
 					if (response.StatusCode != HttpStatusCode.OK)
 						throw new System.Exception(string.Format("{0} ({1})", (int)response.StatusCode, response.ReasonPhrase));

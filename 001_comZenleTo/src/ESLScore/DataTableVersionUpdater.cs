@@ -22,31 +22,35 @@ namespace com.ZenleTo.ESLScore
             // Open a connection to the MDB file
             cn = getConnection(fullyQualifiedFileName);
             cn.Open();
+            try
+            {
+                // A missing Version column or an empty Contest table both read as "0.0".
+                string DBversion = getDBVersion(cn);
 
-            // A missing Version column or an empty Contest table both read as "0.0".
-            string DBversion = getDBVersion(cn);
+                // Determine if the DB needs to be updated
 
-            // Determine if the DB needs to be updated
+                if (DBversion.Equals("0.0")) DBversion = UpdateToVersionZeroDotOne(cn);
 
-            if (DBversion.Equals("0.0")) DBversion = UpdateToVersionZeroDotOne(cn);
+                if (DBversion.Equals("0.1")) DBversion = UpdateToVersionZeroDotTwo(cn);
 
-            if (DBversion.Equals("0.1")) DBversion = UpdateToVersionZeroDotTwo(cn);
+                if (DBversion.Equals("0.2")) DBversion = UpdateToVersionZeroDotThree(cn);
 
-            if (DBversion.Equals("0.2")) DBversion = UpdateToVersionZeroDotThree(cn);
+                if (DBversion.Equals("0.3")) DBversion = UpdateToVersionZeroDotFour(cn);
 
-            if (DBversion.Equals("0.3")) DBversion = UpdateToVersionZeroDotFour(cn);
+                if (DBversion.Equals("0.4")) DBversion = UpdateToVersionZeroDotFive(cn);
 
-            if (DBversion.Equals("0.4")) DBversion = UpdateToVersionZeroDotFive(cn);
+                if (DBversion.Equals("0.5")) DBversion = UpdateToVersionZeroDotSix(cn);
 
-            if (DBversion.Equals("0.5")) DBversion = UpdateToVersionZeroDotSix(cn);
+                if (DBversion.Equals("0.6")) DBversion = UpdateToVersionZeroDotSeven(cn);
 
-            if (DBversion.Equals("0.6")) DBversion = UpdateToVersionZeroDotSeven(cn);
+                if (DBversion.Equals("0.7")) DBversion = UpdateToVersionZeroDotEight(cn);
 
-            if (DBversion.Equals("0.7")) DBversion = UpdateToVersionZeroDotEight(cn);
-
-            if (DBversion.Equals("0.8")) DBversion = UpdateToVersionZeroDotNine(cn);
-
-            cn.Close();
+                if (DBversion.Equals("0.8")) DBversion = UpdateToVersionZeroDotNine(cn);
+            }
+            finally
+            {
+                cn.Close();
+            }
 
             return true;
         }
@@ -102,7 +106,7 @@ namespace com.ZenleTo.ESLScore
             // throws if it does not, and the upgrade stops partway.
             sb.DataSource = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\ESLScore\\ESLMaster.mdb";
 
-            OleDbConnection cnMaster = new OleDbConnection(sb.ConnectionString);
+            using OleDbConnection cnMaster = new OleDbConnection(sb.ConnectionString);
             cnMaster.Open();
 
             OleDbCommand command;
@@ -140,7 +144,7 @@ namespace com.ZenleTo.ESLScore
             // and link the pilot's flights to the new PilotID
             command = new OleDbCommand("SELECT FormerPilotID, PilotID, FirstName, LastName from Pilot", cn);
 
-            OleDbDataReader reader = command.ExecuteReader();
+            using OleDbDataReader reader = command.ExecuteReader();
             while (reader.Read())
             {
                 int formerPilotID = reader.GetInt32(0);

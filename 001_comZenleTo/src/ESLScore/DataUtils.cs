@@ -46,7 +46,7 @@ namespace com.ZenleTo.ESLScore
             using (System.IO.StreamWriter txt = new System.IO.StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.Desktop)+"\\"+textFileName))
             {
                 // Write property names
-                foreach (PropertyInfo pInfo in oEnum.First().GetType().GetProperties())
+                foreach (PropertyInfo pInfo in oEnum.Take(1).SelectMany(o => o.GetType().GetProperties()))
                 {
                     txt.Write(string.Format("{0}\t", pInfo.Name));
                 }

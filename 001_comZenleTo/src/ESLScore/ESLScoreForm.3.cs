@@ -136,8 +136,8 @@ namespace com.ZenleTo.ESLScore
             // loop through them and add flights
             foreach (DataRow row in availablePilotsDataTable.Rows)
             {
-                // Each pilot gets the next group number from 0 upward, in the order the
-                // available-pilots query returns them.
+                // Each pilot gets the next winch number from 0 upward in the one group, in the
+                // order the available-pilots query returns them.
                 int pilotID = (int)row["PilotID"];
                 // next add the pilot to the flight schedule
                 flightTableAdapter.InsertFlight(pilotID, currentRoundNumber, " ", group++, "Ready");

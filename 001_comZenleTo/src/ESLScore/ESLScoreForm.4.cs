@@ -26,13 +26,16 @@ namespace com.ZenleTo.ESLScore
         public int ApplyFlightAuditTableScores()
         {
             int autoProcessedCount = 0;
-            // Counts every unprocessed entry taken from the audit table; the caller gets this
-            // count back.
+            // Counts every unprocessed entry taken from the audit table and applied to its
+            // flight; the caller gets this count back.
             foreach (ESLScoreDB.FlightAuditRow faRow in flightAuditTableAdapter.GetData().Select("ProcessedFlag = 'False'"))
             {
-				autoProcessedCount++;
                 string filterExpression = string.Format("PilotId = '{0}' and RoundNumber = {1}", faRow.PilotId, faRow.RoundNumber);
 				ESLScoreDB.FlightRow fRow = (ESLScoreDB.FlightRow)(flightTableAdapter.GetData().Select(filterExpression).FirstOrDefault());
+				// An entry for a flight no longer in the round stays unprocessed; the others are applied.
+				if (fRow == null)
+					continue;
+				autoProcessedCount++;
 				// A Locked flight keeps its status and only has FlightIsScored set to -1; any
 				// other flight becomes Flown. In both cases the submitted times and landing score
 				// below are copied in.

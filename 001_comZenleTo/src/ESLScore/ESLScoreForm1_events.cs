@@ -129,7 +129,7 @@ namespace com.ZenleTo.ESLScore
                     // When no editable cell is left, focus leaves the grid in the same direction
                     // of travel.
                     bool bForward = (direction == Direction.Right || direction == Direction.Down);
-                    SelectNextControl(this, bForward, true, true, true);
+                    SelectNextControl(flightsByRoundDataGridView, bForward, true, true, true);
                 }
             }
         }

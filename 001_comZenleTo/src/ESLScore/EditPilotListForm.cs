@@ -50,6 +50,8 @@ namespace com.ZenleTo.ESLScore
 
         private void pilotDataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A double click on a column header (row -1) moves no pilot.
+            if (e.RowIndex < 0) return;
             string AMANumber = (string)this.pilotDataGridView.CurrentRow.Cells["AMANumber"].Value;
             this.movePilotByAMANumber(AMANumber, this.ESLMasterDB, this.ESLScoreDB);
             // The contest table is saved before assigning rounds, because that step looks the
@@ -60,6 +62,7 @@ namespace com.ZenleTo.ESLScore
 
         private void contestPilotDataGridView_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            if (e.RowIndex < 0) return;
             string AMANumber = (string)this.contestPilotDataGridView.CurrentRow.Cells["ContestAMANumber"].Value;
             try
             {

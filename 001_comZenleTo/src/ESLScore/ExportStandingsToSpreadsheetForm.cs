@@ -47,6 +47,8 @@ namespace com.ZenleTo.ESLScore
             Cursor.Current = Cursors.WaitCursor;
 
             String spreadsheet = Path.Combine(exportDirectory.Text, exportFilename.Text);
+            // Each export puts its own suffix before ".xlsx", so a name typed without it gets it.
+            if (!spreadsheet.EndsWith(".xlsx")) spreadsheet += ".xlsx";
 
             Cursor.Current = Cursors.WaitCursor;
 
@@ -129,8 +131,7 @@ namespace com.ZenleTo.ESLScore
 
             if (cbESL.Checked == true)
             {
-                // Replace acts on every ".xlsx" in the full path, not only the extension. If the
-                // name lacks ".xlsx", the path is left unchanged.
+                // Replace acts on every ".xlsx" in the full path, not only the extension.
                 String eslSpreadsheet = spreadsheet.Replace(".xlsx", "-ESL.xlsx");
                 if (File.Exists(eslSpreadsheet)) File.Delete(eslSpreadsheet);
                 saveAsESLSpreadsheet3(dataSet, eslSpreadsheet);
@@ -287,8 +288,9 @@ namespace com.ZenleTo.ESLScore
                         // Save mem to file
                         worksheetPart.Worksheet.Save();
 
-                        // After editing, the stream position is not at the start. Rewinding here
-                        // makes CopyTo write the whole package.
+                        // Closing the document writes the whole package into mem. After that the
+                        // stream position is not at the start; rewinding here makes CopyTo write it all.
+                        document.Close();
                         mem.Seek(0, SeekOrigin.Begin);
                         using (var fileStream = File.Create(filename))
                             mem.CopyTo(fileStream);
@@ -383,6 +385,8 @@ namespace com.ZenleTo.ESLScore
                         // Save mem to file
                         worksheetPart.Worksheet.Save();
 
+                        // Closing the document writes the whole package into mem.
+                        document.Close();
                         mem.Seek(0, SeekOrigin.Begin);
                         using (var fileStream = File.Create(filename))
                             mem.CopyTo(fileStream);
@@ -586,6 +590,8 @@ namespace com.ZenleTo.ESLScore
                         workbookPart.Workbook.Save();
                         worksheetPart.Worksheet.Save();
 
+                        // Closing the document writes the whole package into mem.
+                        document.Close();
                         mem.Seek(0, SeekOrigin.Begin);
                         using (var fileStream = File.Create(filename))
                         {

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -81,11 +82,11 @@ namespace com.ZenleTo.ESLScore
       {
         try
         {
-          HttpClientHandler handler = new HttpClientHandler
+          using HttpClientHandler handler = new HttpClientHandler
           {
             Credentials = new NetworkCredential(mainForm.remoteLinkUserId, mainForm.remoteLinkPassword)
           };
-          HttpClient client = new HttpClient(handler);
+          using HttpClient client = new HttpClient(handler);
           client.BaseAddress = new System.Uri(mainForm.remoteLinkUrlRoot);
           client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
 
@@ -102,7 +103,7 @@ namespace com.ZenleTo.ESLScore
 
           // Each record is inserted with the processed flag false, so it waits for review or
           // ApplyFlightAuditTableScores.
-          foreach (ESLScoreFlightAudit audit in auditList)
+          foreach (ESLScoreFlightAudit audit in auditList.ToArray())
           {
             try
             {
@@ -125,15 +126,20 @@ namespace com.ZenleTo.ESLScore
             }
             catch (System.Exception)
             {
-              // Ignore any flight audit insert errors
+              // A record the local database already holds goes on to be removed from the server.
+              // Any other failure leaves it there, to be fetched again, and out of the grid.
+              if (!adapter.GetData().Any(r => r.FlightAuditId == audit.FlightAuditId))
+              {
+                auditList.Remove(audit);
+                continue;
+              }
             }
 
             // Always tell ESL Home that the call was successful in order to remove the call from the log
             try
             {
-              // Runs even when the insert above failed, so a record the local database rejected
-              // (for example a duplicate FlightAuditId) is still removed from the server and is
-              // not fetched again.
+              // Runs also when the insert above failed on a duplicate FlightAuditId, so that
+              // record is removed from the server and is not fetched again.
               response = client.GetAsync("DesktopModules/ESLScore/API/ESLScore/DeleteFlightAudit?key=" + audit.FlightAuditId).Result;
             }
             catch (System.Exception)

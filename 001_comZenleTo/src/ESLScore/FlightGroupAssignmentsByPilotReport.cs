@@ -131,8 +131,7 @@ namespace com.ZenleTo.ESLScore
                     break;
                 }
             }
-            // Reached when the rows ran out partway through a block; the block is flushed and the
-            // separator added here.
+            // Reached when the rows ran out partway through a block; the block is flushed here.
             if (entryIndex > 0)
             {
                 rs.content.AppendLine();
@@ -141,6 +140,10 @@ namespace com.ZenleTo.ESLScore
                 rs.content.AppendLine(groupCode);
                 rs.linesInSection += 4;
                 entryIndex = 0;
+            }
+            // The last pilot's separator, also when his rounds filled the last block of eight.
+            if (currentRowIndex >= drarray.Count())
+            {
                 rs.content.AppendLine();
                 rs.content.AppendLine("------------------------------------------------------------------------");
                 rs.linesInSection += 2;

@@ -25,11 +25,11 @@ namespace com.ZenleTo.ESLScore
 
             StringFormat strFormat = new StringFormat();
             SizeF size = new SizeF(graphics.MeasureString("X", ReportParms.headerFont, new PointF(0, 0), strFormat));
-            // Two header-font text lines, a 25-unit gap, and one title row. The extra 6 added when
-            // drawing is not included in this total.
+            // Two header-font text lines, a 25-unit gap, the 6 that lines the table up with the
+            // column dividers when drawing, and one title row.
             this.length += size.Height*2;
 
-            this.length += 25;
+            this.length += 25 + 6;
             this.length += ReportParms.rowHeight;
 
             this.previewMode = previewMode;

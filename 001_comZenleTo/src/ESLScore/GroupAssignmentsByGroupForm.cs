@@ -45,7 +45,7 @@ namespace com.ZenleTo.ESLScore
 
             // The resource name must match namespace, folder and file name exactly. Otherwise the
             // stream is null and the report cannot load.
-            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.GroupAssignmentsByGroup.rdl");
+            using Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.GroupAssignmentsByGroup.rdl");
             this.rv.LocalReport.LoadReportDefinition(stream);
             // Parameter names must match those declared in the loaded definition, so they are set
             // only after loading it.

@@ -43,7 +43,7 @@ namespace com.ZenleTo.ESLScore
 
             // The resource name must match namespace, folder and file name exactly. Otherwise the
             // stream is null and the report cannot load.
-            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.GroupAssignmentsByPilot.rdl");
+            using Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.GroupAssignmentsByPilot.rdl");
             this.rv.LocalReport.LoadReportDefinition(stream);
             List<ReportParameter> parameters = new List<ReportParameter>();
             // Parameter names must match those declared in the loaded definition, so they are set

@@ -44,7 +44,7 @@ namespace com.ZenleTo.ESLScore
             rv.ProcessingMode = ProcessingMode.Local;
             // The resource name is the default namespace plus folder plus file name.
             // GetManifestResourceStream returns null when it does not match.
-            var report = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream
+            using var report = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream
                   ("com.ZenleTo.ESLScore.Reports.GroupAssignmentsByPilotLabels.rdl");
             rv.LocalReport.LoadReportDefinition(report);
 

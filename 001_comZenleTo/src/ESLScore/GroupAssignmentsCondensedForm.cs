@@ -38,7 +38,7 @@ namespace com.ZenleTo.ESLScore
             // embedded definition.
             rv.Reset();
             rv.ProcessingMode = ProcessingMode.Local;
-            var report = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream
+            using var report = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream
                   ("com.ZenleTo.ESLScore.Reports.GroupAssignmentsCondensed.rdl");
             rv.LocalReport.LoadReportDefinition(report);
 

@@ -38,7 +38,7 @@ namespace com.ZenleTo.ESLScore
             // Local, so LocalReport can take an embedded definition.
             rv.Reset();
             rv.ProcessingMode = ProcessingMode.Local;
-            var report = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream
+            using var report = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream
                   ("com.ZenleTo.ESLScore.Reports.GroupAssignmentsPerforatedCards.rdl");
             rv.LocalReport.LoadReportDefinition(report);
 

@@ -13,10 +13,10 @@ namespace com.ZenleTo.ESLScore
             resultMessage = "Select a contest";
             try
             {
-                var handler = new HttpClientHandler() { Credentials = new NetworkCredential(provider.Login, password) };
-                var client = new HttpClient(handler);
+                using var handler = new HttpClientHandler() { Credentials = new NetworkCredential(provider.Login, password) };
+                using var client = new HttpClient(handler);
                 client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/xml"));
-                HttpResponseMessage response = client.GetAsync("http://" + provider.Host + provider.Path1).Result;
+                using HttpResponseMessage response = client.GetAsync("http://" + provider.Host + provider.Path1).Result;
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
                     throw new Exception(string.Format("{0} ({1})", (int)response.StatusCode, response.ReasonPhrase));
@@ -45,14 +45,14 @@ namespace com.ZenleTo.ESLScore
 
         public int CreateContest(ESLMasterDataSet.WebProviderRow provider, string password, int sharedTabModuleId, string Name, DateTime startDate, DateTime endDate, string clubName, string cdName)
         {
-            var handler = new HttpClientHandler() { Credentials = new NetworkCredential(provider.Login, password) };
-            var client = new HttpClient(handler);
+            using var handler = new HttpClientHandler() { Credentials = new NetworkCredential(provider.Login, password) };
+            using var client = new HttpClient(handler);
             client.DefaultRequestHeaders.Accept.Add(new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue("application/xml"));
 
             if (clubName.Length == 0) { clubName = "n/a"; };
             if (cdName.Length == 0) { cdName = "n/a"; };
             string contestParms = string.Format("http://" + provider.Host + provider.Path2 + "?sharedTabModuleId={0}&contestName={1}&startDate={2}&endDate={3}&clubName={4}&cdName={5}", sharedTabModuleId, System.Web.HttpUtility.UrlEncode(Name), startDate.ToShortDateString(), endDate.ToShortDateString(), System.Web.HttpUtility.UrlEncode(clubName), System.Web.HttpUtility.UrlEncode(cdName));
-            HttpResponseMessage response = client.PostAsync(contestParms, null).Result;
+            using HttpResponseMessage response = client.PostAsync(contestParms, null).Result;
             if (response.StatusCode != HttpStatusCode.OK)
             {
                 throw new Exception(string.Format("{0} ({1})", (int)response.StatusCode, response.ReasonPhrase));

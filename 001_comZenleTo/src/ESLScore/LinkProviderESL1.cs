@@ -12,7 +12,7 @@ namespace com.ZenleTo.ESLScore
             resultMessage = "Select a contest";
             List<LinkContest> contests = new List<LinkContest>();
             XmlDocument xdoc = new XmlDocument();
-            XmlTextReader xr = new XmlTextReader("http://" + provider.Host + "/" + provider.Path1 + "?action=list&id=" + Uri.EscapeDataString(provider.Login) + "&pw=" + Uri.EscapeDataString(password));
+            using XmlTextReader xr = new XmlTextReader("http://" + provider.Host + "/" + provider.Path1 + "?action=list&id=" + Uri.EscapeDataString(provider.Login) + "&pw=" + Uri.EscapeDataString(password));
             xr.DtdProcessing = DtdProcessing.Ignore;
             xdoc.Load(xr);
             xr.Close();

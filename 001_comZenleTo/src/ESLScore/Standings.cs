@@ -475,7 +475,7 @@ namespace com.ZenleTo.ESLScore
             Dictionary<int, int> priorPlaceDictionary = new Dictionary<int, int>();
             // Only the last maxRounds rounds are kept, because the lowest round numbers are
             // removed first. With a maxRounds of 0 or less, nothing is reported.
-            while (standingsDetail.roundDictionary.Keys.Count() > maxRounds)
+            while (standingsDetail.roundDictionary.Keys.Count() > Math.Max(maxRounds, 0))
             {
                 standingsDetail.roundDictionary.Remove(standingsDetail.roundDictionary.Keys.First());
             }

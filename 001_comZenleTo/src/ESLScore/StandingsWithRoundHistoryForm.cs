@@ -38,11 +38,11 @@ namespace com.ZenleTo.ESLScore
                                                      Properties.Settings.Default.StandingsReportSeparateOption,
                                                      Properties.Settings.Default.StandingsIncludePrior);
             }
-            catch
+            catch (UnscoredException)
             {
-                // Any exception lands here, and the window stays open with an empty viewer.
                 MessageBox.Show("Unscored flights exist - correct and retry", "Cannot Print Scoring Detail Report",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
                 return;
             }
 
@@ -51,7 +51,7 @@ namespace com.ZenleTo.ESLScore
             rv.ProcessingMode = ProcessingMode.Local;
             // The resource name is namespace, folder and file, so renaming any of them makes this
             // stream null.
-            System.IO.Stream? reportDefinition = System.Reflection.Assembly.GetExecutingAssembly().
+            using System.IO.Stream? reportDefinition = System.Reflection.Assembly.GetExecutingAssembly().
                                                  GetManifestResourceStream("com.ZenleTo.ESLScore.Reports.StandingsWithRoundHistory.rdl");
             rv.LocalReport.LoadReportDefinition(reportDefinition);
             List<ReportParameter> paramList = new List<ReportParameter>();

@@ -29,15 +29,29 @@ namespace com.ZenleTo.ESLScore
         }
 
         /// <summary>
-        /// A new SolidBrush is created on every shaded draw and is never disposed.
+        /// Draws the shading, then the text, then the outline.
         /// </summary>
         public override float drawSection(Graphics graphics, float originX, float originY)
         {
-            StringFormat strFormat = new StringFormat();
+            using StringFormat strFormat = new StringFormat();
             SizeF size = new SizeF(graphics.MeasureString(text, font, new PointF(0, 0), strFormat));
             // Centres the text vertically; the value goes negative when the text is taller than
             // the bounds.
             float verticalMarginSpacing = (bounds.Height - size.Height) / 2;
+
+            // The fill is drawn first, so the text and the outline stay on top of it. It is inset
+            // by 3 on each side of the bounds.
+            switch (shading)
+            {
+                case Shading.Light:
+                    using (Brush brush = new SolidBrush(Color.FromArgb(212, 212, 212)))
+                        graphics.FillRectangle(brush, new RectangleF(originX + bounds.Left + 3, originY + bounds.Top + 3, bounds.Width - 6, bounds.Height - 6));
+                    break;
+                case Shading.Dark:
+                    using (Brush brush = new SolidBrush(Color.FromArgb(160, 160, 160)))
+                        graphics.FillRectangle(brush, new RectangleF(originX + bounds.Left + 3, originY + bounds.Top + 3, bounds.Width - 6, bounds.Height - 6));
+                    break;
+            }
 
             switch (alignment)
             {
@@ -45,12 +59,10 @@ namespace com.ZenleTo.ESLScore
                     graphics.DrawString(text, font, Brushes.Black, originX + bounds.Left, originY + verticalMarginSpacing, strFormat);
                     break;
                 case Alignment.Right:
-                    // Right and Center alignment use only the width of the bounds, so bounds.Left
-                    // has no effect with them.
-                    graphics.DrawString(text, font, Brushes.Black, originX + bounds.Width - size.Width, originY + verticalMarginSpacing, strFormat);
+                    graphics.DrawString(text, font, Brushes.Black, originX + bounds.Right - size.Width, originY + verticalMarginSpacing, strFormat);
                     break;
                 case Alignment.Center:
-                    graphics.DrawString(text, font, Brushes.Black, originX + bounds.Width / 2 - size.Width / 2, originY + verticalMarginSpacing, strFormat);
+                    graphics.DrawString(text, font, Brushes.Black, originX + bounds.Left + bounds.Width / 2 - size.Width / 2, originY + verticalMarginSpacing, strFormat);
                     break;
             }
 
@@ -61,18 +73,6 @@ namespace com.ZenleTo.ESLScore
                     break;
                 case Outline.WideBox:
                     graphics.DrawRectangle(ReportParms.wideBlackPen, originX + bounds.Left, originY + bounds.Top, bounds.Width, bounds.Height);
-                    break;
-            }
-
-            // The fill is drawn after the text and the outline, so it covers them. It is inset by
-            // 3 on each side from the origin, not from bounds.Left/Top.
-            switch (shading)
-            {
-                case Shading.Light:
-                    graphics.FillRectangle((Brush)new SolidBrush(Color.FromArgb(212, 212, 212)), new RectangleF(originX + 3, originY + 3, bounds.Width - 6, bounds.Height - 6));
-                    break;
-                case Shading.Dark:
-                    graphics.FillRectangle((Brush)new SolidBrush(Color.FromArgb(160, 160, 160)), new RectangleF(originX + 3, originY + 3, bounds.Width - 6, bounds.Height - 6));
                     break;
             }
 
