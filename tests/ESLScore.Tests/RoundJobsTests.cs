@@ -117,6 +117,38 @@ namespace ESLScore.Tests
             main.Close();
         }
 
+        // A small field over many rounds: Ames and Bell met in nine rounds, each of them in eight with Cruz. With one try a draw,
+        // a generated round never pairs Ames and Bell again, whichever pilot is drawn first; the round is deleted after each look.
+        [Fact]
+        public void GeneratedGroupsKeepApartThePilotsWhoMetMostOften()
+        {
+            ESLScoreForm main = Window.StartWithContest(Contest.Format.MOM, Contest.LandingFormat.Normalized, 2, Pilots("Ames", "Bell", "Cruz"));
+            int[] ids = main.pilotTableAdapter.GetData().OrderBy(p => p.LastName).Select(p => p.PilotID).ToArray();
+            for (int round = 1; round <= 25; round++)
+            {
+                main.roundTableAdapter.Insert(round, 10, 0, "Scored");
+                int[] order = round <= 9 ? new[] { 0, 1, 2 } : round <= 17 ? new[] { 0, 2, 1 } : new[] { 1, 2, 0 };
+                for (int i = 0; i < 3; i++)
+                    main.flightTableAdapter.InsertFlight(ids[order[i]], round, i < 2 ? "A" : "B", i % 2, "Scored");
+            }
+            int tries = com.ZenleTo.ESLScore.Properties.Settings.Default.DistributedGroupMaxIterations;
+            com.ZenleTo.ESLScore.Properties.Settings.Default.DistributedGroupMaxIterations = 1;
+            try
+            {
+                for (int look = 0; look < 6; look++)
+                {
+                    Generate(main, 1);
+                    Assert.NotEqual("Ames,Bell", string.Join(",", Group(main, 26, "A").OrderBy(n => n)));
+                    Answering(() => Window.Click(main, "deleteRoundToolStripMenuItem1"), Say(DialogResult.OK));
+                }
+            }
+            finally
+            {
+                com.ZenleTo.ESLScore.Properties.Settings.Default.DistributedGroupMaxIterations = tries;
+            }
+            main.Close();
+        }
+
         [Fact]
         public void StartsAndPreviewsSeededRoundsWithTheLeadersFlyingLast()
         {
