@@ -11,8 +11,8 @@ namespace com.ZenleTo.ESLScore {
 		DataRow[] sortedRankings;
 		DataTable rankings = new DataTable("CombinedExpertSportsmanRankings");
 		/// <summary>
-		/// Builds, sorts and prints the combined table at construction. Any exception from scoring
-		/// or printing is reported as unscored flights.
+		/// Builds, sorts and prints the combined table at construction. Unscored flights are
+		/// reported as such; any other exception goes on to the caller.
 		/// </summary>
 		public CombinedExpertSportsmanRankingsReport(Contest expertContest, Contest sportsmanContest, ESLScoreForm calriVioForm) {
 			this.calriVioForm = calriVioForm;
@@ -33,7 +33,7 @@ namespace com.ZenleTo.ESLScore {
 				Report report = new Report();
 				string content = report.GenerateReport(header, footer, getDetail, rankings.Rows.Count, linesPerPage);
 				rp.PrintReport(content, Properties.Settings.Default.CombinedExpertSportsmanCopies);
-			} catch {
+			} catch (UnscoredException) {
 				MessageBox.Show("Unscored flights exist - correct and retry", "Cannot Print Combined Rankings Report", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}

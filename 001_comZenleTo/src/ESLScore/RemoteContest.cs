@@ -66,13 +66,13 @@ namespace com.ZenleTo.ESLScore
                 {
                     try
                     {
-                        HttpClientHandler handler = new HttpClientHandler();
+                        using HttpClientHandler handler = new HttpClientHandler();
                         handler.Credentials = new NetworkCredential(mainForm.remoteLinkUserId, mainForm.remoteLinkPassword);
-                        HttpClient client = new HttpClient(handler);
+                        using HttpClient client = new HttpClient(handler);
                         client.BaseAddress = new Uri(mainForm.remoteLinkUrlRoot);
                         client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/xml"));
 
-                        var response = client.PostAsXmlAsync("DesktopModules/ESLScore/API/ESLScore/UpsertGroupScores", groupScores).Result;
+                        using var response = client.PostAsXmlAsync("DesktopModules/ESLScore/API/ESLScore/UpsertGroupScores", groupScores).Result;
                         if (response.StatusCode != HttpStatusCode.OK)
                             throw new Exception(string.Format("{0} ({1})", (int)response.StatusCode, response.ReasonPhrase));
 
