@@ -1,9 +1,9 @@
 // ContestSite: stands in for the contest web sites ESLScore talks to, which cannot be had here:
 // the ESL contest site (ContestAPI.aspx: login, contest list, contest download), the ALES home site
 // (contest list and contest creation) and the ESLScore web API of the site module (contest upload,
-// group scores, online entry flag, online score entries). It answers every request of
-// shared/gaps/web.md §2 from its own in-memory state, in the XML the program reads: the 002/003
-// wire classes written by DataContractSerializer, and ContestAPI documents with inline schemas.
+// group scores, online entry flag, online score entries). It answers every request the program
+// makes from its own in-memory state, in the XML the program reads: the ESLScoreInstance and
+// ALESHomeInstance wire classes written by DataContractSerializer, and ContestAPI documents with inline schemas.
 //
 // Build:  dotnet build stubs/ContestSite/ContestSite.csproj
 // Run:    mono stubs/ContestSite/bin/Debug/net48/ContestSite.exe [--port N] [--state FILE]
@@ -132,7 +132,7 @@ namespace ContestSite
                 Reply(c, 404, "text/plain", "Not found");
         }
 
-        // ContestAPI documents (web.md §2.3-2.4)
+        // ContestAPI documents
         static void ContestApi(HttpListenerContext c, NameValueCollection q)
         {
             StringBuilder sb = new StringBuilder();
@@ -210,7 +210,7 @@ namespace ContestSite
             return list;
         }
 
-        // ESLScore web API (web.md R6-R10)
+        // ESLScore web API
         static void EslScoreApi(HttpListenerContext c, string action, NameValueCollection q)
         {
             SiteInstance inst;

@@ -8,7 +8,7 @@ namespace ContestSite
 {
     public class SiteState
     {
-        // logins of the ContestAPI (R3-R5); while there is none, every login succeeds
+        // logins of the ContestAPI; while there is none, every login succeeds
         public List<SiteUser> Users = new List<SiteUser>();
         // pilots registered on the site, and contests with the pilots entered in them
         public List<SitePilot> Pilots = new List<SitePilot>();

@@ -295,7 +295,7 @@ namespace ESLScore.Tests
             main.Close();
         }
 
-        // scoring.md §4.2 worked examples, task 10:00: the scores of one group in each landing format, and in a raw
+        // Worked examples, task 10:00: the scores of one group in each landing format, and in a raw
         // contest, whose open-winch round has a 10:00 task and every pilot in group " " at winches 0..n-1.
         [Theory]
         [InlineData(Contest.Format.MOM, Contest.LandingFormat.Normalized, new[] { "10:00 50", "9:30 30", "10:30 50" }, new[] { 1000, 923.08, 953.85 })]
