@@ -31,9 +31,9 @@ namespace com.ZenleTo.ESLScore
                     execute(cn, "CREATE TABLE WebProvider (ProviderId COUNTER PRIMARY KEY, ProviderType LONG, ImplName TEXT(50), "
                         + "DisplayName TEXT(255), Host TEXT(255), Path1 TEXT(255), Path2 TEXT(255), Login TEXT(255), EncryptedPassword TEXT(255))");
                     // ProviderType 1 = LinkProvider.Types.SendContest, 2 = GetContest
-                    addWebProvider(cn, 1, 1, "ESLLinkProvider1", "ESL contest site", "ContestAPI.aspx", "");
-                    addWebProvider(cn, 2, 1, "ALESLinkProvider1", "ALES contest site", "/api/ales/contests", "/api/ales/createcontest");
-                    addWebProvider(cn, 3, 2, "ELRALIXWebProvider1", "Contest download site", "ContestAPI.aspx", "");
+                    addWebProvider(cn, 1, (int)ESLClasses.LinkProvider.Types.SendContest, "ESLLinkProvider1", "ESL contest site", "ContestAPI.aspx", "");
+                    addWebProvider(cn, 2, (int)ESLClasses.LinkProvider.Types.SendContest, "ALESLinkProvider1", "ALES contest site", "/api/ales/contests", "/api/ales/createcontest");
+                    addWebProvider(cn, 3, (int)ESLClasses.LinkProvider.Types.GetContest, "ELRALIXWebProvider1", "Contest download site", "ContestAPI.aspx", "");
                 }
             }
             finally
