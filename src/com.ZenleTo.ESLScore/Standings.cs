@@ -21,12 +21,12 @@ namespace com.ZenleTo.ESLScore
                 if ((includeExperts) && (!includeNonExperts))
                 {
                     flightQuery = (from f in flightQuery
-                                   where standingsDetail.pilotDictionary[f.PilotID].FlightClass == 2
+                                   where standingsDetail.pilotDictionary[f.PilotID].FlightClass == (int)FlightClass.Expert
                                    select f).ToList();
                     // Keys are copied with ToList so that entries can be removed while looping.
                     foreach (int pilotId in standingsDetail.pilotDictionary.Keys.ToList())
                     {
-                        if (standingsDetail.pilotDictionary[pilotId].FlightClass != 2)
+                        if (standingsDetail.pilotDictionary[pilotId].FlightClass != (int)FlightClass.Expert)
                         {
                             standingsDetail.pilotDictionary.Remove(pilotId);
                         }
@@ -35,11 +35,11 @@ namespace com.ZenleTo.ESLScore
                 if ((!includeExperts) && (includeNonExperts))
                 {
                     flightQuery = (from f in flightQuery
-                                   where standingsDetail.pilotDictionary[f.PilotID].FlightClass != 2
+                                   where standingsDetail.pilotDictionary[f.PilotID].FlightClass != (int)FlightClass.Expert
                                    select f).ToList();
                     foreach (int pilotId in standingsDetail.pilotDictionary.Keys.ToList())
                     {
-                        if (standingsDetail.pilotDictionary[pilotId].FlightClass == 2)
+                        if (standingsDetail.pilotDictionary[pilotId].FlightClass == (int)FlightClass.Expert)
                         {
                             standingsDetail.pilotDictionary.Remove(pilotId);
                         }
