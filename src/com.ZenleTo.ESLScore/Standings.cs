@@ -249,21 +249,21 @@ namespace com.ZenleTo.ESLScore
             var pilotQuery = from p in pilotTableAdapter.GetData().AsEnumerable()
                              where p.FirstName != "Drone>"
                              select p;
-            foreach (var projection in pilotQuery)
+            foreach (var pilot in pilotQuery)
             {
                 StandingsPilot standingsPilot = new StandingsPilot();
-                standingsPilot.PilotId = projection.PilotID;
-                standingsPilot.FirstName = projection.FirstName;
-                standingsPilot.LastName = projection.LastName;
-                standingsPilot.Name = projection.LastName + ", " + projection.FirstName;
-                standingsPilot.Channel = projection.Channel;
-                standingsPilot.ShortFlightClass = FlightClassTranslator.ToShortString(projection.FlightClass);
-                standingsPilot.StatusDropped = projection.StatusDropped;
-                standingsPilot.FlightClass = projection.FlightClass;
-                standingsPilot.AvgContestScore = projection.AvgContestScore;
-                standingsPilot.AMANumber = projection.AMANumber;
+                standingsPilot.PilotId = pilot.PilotID;
+                standingsPilot.FirstName = pilot.FirstName;
+                standingsPilot.LastName = pilot.LastName;
+                standingsPilot.Name = pilot.LastName + ", " + pilot.FirstName;
+                standingsPilot.Channel = pilot.Channel;
+                standingsPilot.ShortFlightClass = FlightClassTranslator.ToShortString(pilot.FlightClass);
+                standingsPilot.StatusDropped = pilot.StatusDropped;
+                standingsPilot.FlightClass = pilot.FlightClass;
+                standingsPilot.AvgContestScore = pilot.AvgContestScore;
+                standingsPilot.AMANumber = pilot.AMANumber;
 
-                pilotDictionary.Add(projection.PilotID, standingsPilot);
+                pilotDictionary.Add(pilot.PilotID, standingsPilot);
             }
 
             return pilotDictionary;
