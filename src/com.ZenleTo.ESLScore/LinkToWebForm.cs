@@ -110,9 +110,9 @@ namespace com.ZenleTo.ESLScore
                     providerImpl = new LinkProviderALES1();
                 }
                 showStatus("Getting contest list ...");
-                string fullErrorMessage;
+                string resultMessage;
                 List<LinkContest> eventList = new List<LinkContest>();
-                List<LinkContest> eventsFromServer = providerImpl.GetEventList(webProviderRow, ContestSitePassword.Text, out fullErrorMessage);
+                List<LinkContest> eventsFromServer = providerImpl.GetEventList(webProviderRow, ContestSitePassword.Text, out resultMessage);
                 DateTime currentDate = mainForm.currentContest.date;
                 foreach(LinkContest lc in eventsFromServer) {
                     if(lc.StartDate.Date <= currentDate && lc.EndDate.Date >= currentDate || lc.ContestId == -1) {
