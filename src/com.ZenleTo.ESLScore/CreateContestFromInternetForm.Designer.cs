@@ -16,9 +16,9 @@ namespace com.ZenleTo.ESLScore
         private void InitializeComponent()
         {
             this.StatusLabel = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.siteLabel = new System.Windows.Forms.Label();
+            this.userIdLabel = new System.Windows.Forms.Label();
+            this.passwordLabel = new System.Windows.Forms.Label();
             this.cbSite = new System.Windows.Forms.ComboBox();
             this.ContestSiteUserId = new System.Windows.Forms.TextBox();
             this.ContestSitePassword = new System.Windows.Forms.TextBox();
@@ -41,26 +41,26 @@ namespace com.ZenleTo.ESLScore
             this.StatusLabel.Size = new System.Drawing.Size(560, 23);
             this.StatusLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // label1
+            // siteLabel
             // 
-            this.label1.Location = new System.Drawing.Point(20, 44);
-            this.label1.Size = new System.Drawing.Size(90, 23);
-            this.label1.Text = "Site:";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.siteLabel.Location = new System.Drawing.Point(20, 44);
+            this.siteLabel.Size = new System.Drawing.Size(90, 23);
+            this.siteLabel.Text = "Site:";
+            this.siteLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // label2
+            // userIdLabel
             // 
-            this.label2.Location = new System.Drawing.Point(20, 74);
-            this.label2.Size = new System.Drawing.Size(90, 23);
-            this.label2.Text = "User ID:";
-            this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.userIdLabel.Location = new System.Drawing.Point(20, 74);
+            this.userIdLabel.Size = new System.Drawing.Size(90, 23);
+            this.userIdLabel.Text = "User ID:";
+            this.userIdLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
-            // label3
+            // passwordLabel
             // 
-            this.label3.Location = new System.Drawing.Point(20, 104);
-            this.label3.Size = new System.Drawing.Size(90, 23);
-            this.label3.Text = "Password:";
-            this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.passwordLabel.Location = new System.Drawing.Point(20, 104);
+            this.passwordLabel.Size = new System.Drawing.Size(90, 23);
+            this.passwordLabel.Text = "Password:";
+            this.passwordLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // cbSite
             // 
@@ -166,9 +166,9 @@ namespace com.ZenleTo.ESLScore
             this.CancelButton = this.MyCancelButton;
             this.ClientSize = new System.Drawing.Size(584, 446);
             this.Controls.Add(this.StatusLabel);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.siteLabel);
+            this.Controls.Add(this.userIdLabel);
+            this.Controls.Add(this.passwordLabel);
             this.Controls.Add(this.cbSite);
             this.Controls.Add(this.ContestSiteUserId);
             this.Controls.Add(this.ContestSitePassword);
@@ -191,9 +191,9 @@ namespace com.ZenleTo.ESLScore
         }
 
         private System.Windows.Forms.Label StatusLabel;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label siteLabel;
+        private System.Windows.Forms.Label userIdLabel;
+        private System.Windows.Forms.Label passwordLabel;
         private System.Windows.Forms.ComboBox cbSite;
         private System.Windows.Forms.TextBox ContestSiteUserId;
         private System.Windows.Forms.TextBox ContestSitePassword;
