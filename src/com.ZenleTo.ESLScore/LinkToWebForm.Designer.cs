@@ -17,9 +17,9 @@ namespace com.ZenleTo.ESLScore
             this.SavePasswordCheckBox = new System.Windows.Forms.CheckBox();
             this.ContestSitePassword = new System.Windows.Forms.TextBox();
             this.ContestSiteUserId = new System.Windows.Forms.TextBox();
-            this.label3 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.passwordLabel = new System.Windows.Forms.Label();
+            this.userIdLabel = new System.Windows.Forms.Label();
+            this.siteLabel = new System.Windows.Forms.Label();
             this.ListContests = new System.Windows.Forms.Button();
             this.StatusLabel = new System.Windows.Forms.Label();
             this.contestGridView = new System.Windows.Forms.BoundListDataGridView();
@@ -75,32 +75,32 @@ namespace com.ZenleTo.ESLScore
             this.ContestSiteUserId.Size = new System.Drawing.Size(303, 31);
             this.ContestSiteUserId.TabIndex = 12;
             // 
-            // label3
+            // passwordLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(102, 129);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(112, 25);
-            this.label3.TabIndex = 13;
-            this.label3.Text = "Password:";
+            this.passwordLabel.AutoSize = true;
+            this.passwordLabel.Location = new System.Drawing.Point(102, 129);
+            this.passwordLabel.Name = "passwordLabel";
+            this.passwordLabel.Size = new System.Drawing.Size(112, 25);
+            this.passwordLabel.TabIndex = 13;
+            this.passwordLabel.Text = "Password:";
             // 
-            // label2
+            // userIdLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(125, 92);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(89, 25);
-            this.label2.TabIndex = 11;
-            this.label2.Text = "User ID:";
+            this.userIdLabel.AutoSize = true;
+            this.userIdLabel.Location = new System.Drawing.Point(125, 92);
+            this.userIdLabel.Name = "userIdLabel";
+            this.userIdLabel.Size = new System.Drawing.Size(89, 25);
+            this.userIdLabel.TabIndex = 11;
+            this.userIdLabel.Text = "User ID:";
             // 
-            // label1
+            // siteLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(159, 55);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(55, 25);
-            this.label1.TabIndex = 9;
-            this.label1.Text = "Site:";
+            this.siteLabel.AutoSize = true;
+            this.siteLabel.Location = new System.Drawing.Point(159, 55);
+            this.siteLabel.Name = "siteLabel";
+            this.siteLabel.Size = new System.Drawing.Size(55, 25);
+            this.siteLabel.TabIndex = 9;
+            this.siteLabel.Text = "Site:";
             // 
             // ListContests
             // 
@@ -179,9 +179,9 @@ namespace com.ZenleTo.ESLScore
             this.Controls.Add(this.SavePasswordCheckBox);
             this.Controls.Add(this.ContestSitePassword);
             this.Controls.Add(this.ContestSiteUserId);
-            this.Controls.Add(this.label3);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.passwordLabel);
+            this.Controls.Add(this.userIdLabel);
+            this.Controls.Add(this.siteLabel);
             this.Controls.Add(this.MyCancelButton);
             this.Controls.Add(this.OkButton);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -204,9 +204,9 @@ namespace com.ZenleTo.ESLScore
         private System.Windows.Forms.CheckBox SavePasswordCheckBox;
         private System.Windows.Forms.TextBox ContestSitePassword;
         private System.Windows.Forms.TextBox ContestSiteUserId;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label passwordLabel;
+        private System.Windows.Forms.Label userIdLabel;
+        private System.Windows.Forms.Label siteLabel;
         private System.Windows.Forms.Button ListContests;
         private System.Windows.Forms.Label StatusLabel;
         private System.Windows.Forms.DataGridView contestGridView;
