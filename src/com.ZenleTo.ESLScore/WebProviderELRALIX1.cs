@@ -27,8 +27,7 @@ namespace com.ZenleTo.ESLScore
                 Path = provider.Path1, 
                 Query = theQuery 
             };
-            string theUri = b.ToString();
-            using XmlTextReader theReader = new XmlTextReader(theUri);
+            using XmlTextReader theReader = new XmlTextReader(b.ToString());
             theReader.XmlResolver = null;
  
             Doc.Load(theReader);
@@ -83,8 +82,7 @@ namespace com.ZenleTo.ESLScore
                 Path = provider.Path1,
                 Query = theQuery
             };
-            string theUri = b.ToString();
-            using XmlTextReader theReader = new XmlTextReader(theUri);
+            using XmlTextReader theReader = new XmlTextReader(b.ToString());
             theReader.XmlResolver = null;
 
             Doc.Load(theReader);
