@@ -340,7 +340,7 @@ namespace com.ZenleTo.ESLScore
 			ESLScoreDBTableAdapters.ContestTableAdapter contestTableAdapter = new ESLScoreDBTableAdapters.ContestTableAdapter();
 			contestTableAdapter.Connection.ConnectionString = getConnectionString();
 			//use function that has no auto-increment on primary key, so we keep the one from previous contest, allowing user to store multiple prev contests with unique primary keys.
-			contestTableAdapter.Insert1(name, (DateTime?)date, description, getFormatString(), maxGroupSize, startingGroup, minLanding, maxLanding, 
+			contestTableAdapter.Insert1(name, date, description, getFormatString(), maxGroupSize, startingGroup, minLanding, maxLanding, 
 																		Version, getLandingFormatString(), this.cDeltaMax, -1, -1, -1, ClubName, CDName);
 			}
 
