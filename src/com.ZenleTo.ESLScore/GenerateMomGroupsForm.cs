@@ -728,7 +728,7 @@ namespace com.ZenleTo.ESLScore
                     continue;
 
                 int pilotId = (int)dr["PilotID"];
-                string squawkName = (string)dr["ShortName"];
+                string shortName = (string)dr["ShortName"];
 
                 object ch = dr["Channel"];
 
@@ -739,7 +739,7 @@ namespace com.ZenleTo.ESLScore
                     channel = (string)ch;
                 }
 
-                InMemoryPilot imp = new InMemoryPilot(pilotId, squawkName, channel);
+                InMemoryPilot imp = new InMemoryPilot(pilotId, shortName, channel);
 
                 retList.Add(imp);
             }
