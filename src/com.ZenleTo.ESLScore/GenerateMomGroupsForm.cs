@@ -233,7 +233,7 @@ namespace com.ZenleTo.ESLScore
         {
             // Covers numberOfRoundsUpDown.Value rounds from startingRoundNumber. Start 4 with 3
             // rounds gives 4, 5 and 6.
-            for (int roundNumber = startingRoundNumber; roundNumber < ((decimal)startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
+            for (int roundNumber = startingRoundNumber; roundNumber < (startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
             {
                 List<InMemoryPilot> availablePilots = new List<InMemoryPilot>(pilotList);
 
@@ -394,7 +394,7 @@ namespace com.ZenleTo.ESLScore
         /// </summary>
         private void DoDistributedRandomAssignmentLogic()
         {
-            for (int roundNumber = startingRoundNumber; roundNumber < ((decimal)startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
+            for (int roundNumber = startingRoundNumber; roundNumber < (startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
             {
                 int numRounds = 0;
                 // The pairings before this round, so that a discarded attempt's pairings are not counted
