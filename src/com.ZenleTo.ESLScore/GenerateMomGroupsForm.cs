@@ -396,20 +396,20 @@ namespace com.ZenleTo.ESLScore
         {
             for (int roundNumber = startingRoundNumber; roundNumber < (startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
             {
-                int numRounds = 0;
+                int attempts = 0;
                 // The pairings before this round, so that a discarded attempt's pairings are not counted
                 Dictionary<MatchUp, int> matchUpsBeforeRound = new Dictionary<MatchUp, int>(matchUpDict, new MatchUpCompare());
 
                 do
                 {
-                    if (numRounds > 0)
+                    if (attempts > 0)
                     {
                         // Remove the last team that didn't generate the right pairings
                         roundList.Remove(roundList.Last());
                         matchUpDict = new Dictionary<MatchUp, int>(matchUpsBeforeRound, new MatchUpCompare());
                     }
 
-                    numRounds++;
+                    attempts++;
 
                     List<InMemoryPilot> availablePilots = new List<InMemoryPilot>(pilotList);
 
@@ -457,7 +457,7 @@ namespace com.ZenleTo.ESLScore
 
                     roundConflictCount(roundList.Last());
                 }
-                while ((roundConflictCount(roundList.Last()) > 0 && numRounds < Properties.Settings.Default.DistributedGroupMaxIterations));
+                while ((roundConflictCount(roundList.Last()) > 0 && attempts < Properties.Settings.Default.DistributedGroupMaxIterations));
             }
         }
 
