@@ -182,12 +182,12 @@ namespace com.ZenleTo.ESLScore
                 DoDistributedRandomAssignmentLogic();
 
 
-                int oldWeighting = weighMatches(false);
+                int pairingWeight = weighMatches(false);
                 int conflictCount = roundListConflictCount(roundList);
                 // Each conflict count adds 10000, so a trial with fewer channel conflicts sorts
                 // ahead of one with more. A trial with an equal score is dropped and the earlier
                 // one kept.
-                int matchUpWeight = oldWeighting + (10000 * conflictCount);
+                int matchUpWeight = pairingWeight + (10000 * conflictCount);
 
                 if (!bestOfNBallots.Keys.Contains(matchUpWeight))
                 {
