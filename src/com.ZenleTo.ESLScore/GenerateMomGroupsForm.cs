@@ -495,14 +495,14 @@ namespace com.ZenleTo.ESLScore
 
         private int roundListConflictCount(List<InMemoryRound> roundList)
         {
-            int roundListConflictCount = 0;
+            int conflictCount = 0;
 
             foreach (InMemoryRound round in roundList)
             {
-                roundListConflictCount += roundConflictCount(round);
+                conflictCount += roundConflictCount(round);
             }
 
-            return roundListConflictCount;
+            return conflictCount;
         }
 
         private void addMatchUp(int pilotId, int opponentId)
