@@ -739,9 +739,7 @@ namespace com.ZenleTo.ESLScore
                     channel = (string)ch;
                 }
 
-                InMemoryPilot imp = new InMemoryPilot(pilotId, shortName, channel);
-
-                retList.Add(imp);
+                retList.Add(new InMemoryPilot(pilotId, shortName, channel));
             }
 
             return retList;
@@ -767,8 +765,7 @@ namespace com.ZenleTo.ESLScore
         {
             int retCount = 0;
 
-            List<InMemoryPilot> implist = getPilotList();
-            foreach (InMemoryPilot imp in implist)
+            foreach (InMemoryPilot imp in getPilotList())
             {
                 if(imp.channel == null)
                 {
