@@ -30,10 +30,10 @@ namespace com.ZenleTo.ESLScore
         {
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.numberOfRoundsLabel = new System.Windows.Forms.Label();
             this.numberOfRoundsUpDown = new System.Windows.Forms.EditTrackingNumericUpDown();
             this.avoidLastToFirstCheckBox = new System.Windows.Forms.CheckBox();
-            this.label2 = new System.Windows.Forms.Label();
+            this.taskLabel = new System.Windows.Forms.Label();
             this.roundTaskPicker = new System.Windows.Forms.DateTimePicker();
             ((System.ComponentModel.ISupportInitialize)(this.numberOfRoundsUpDown)).BeginInit();
             this.SuspendLayout();
@@ -60,14 +60,14 @@ namespace com.ZenleTo.ESLScore
             this.cancelButton.Text = "Cancel";
             this.cancelButton.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // numberOfRoundsLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(14, 25);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(197, 25);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "Number of Rounds:";
+            this.numberOfRoundsLabel.AutoSize = true;
+            this.numberOfRoundsLabel.Location = new System.Drawing.Point(14, 25);
+            this.numberOfRoundsLabel.Name = "numberOfRoundsLabel";
+            this.numberOfRoundsLabel.Size = new System.Drawing.Size(197, 25);
+            this.numberOfRoundsLabel.TabIndex = 1;
+            this.numberOfRoundsLabel.Text = "Number of Rounds:";
             // 
             // numberOfRoundsUpDown
             // 
@@ -105,14 +105,14 @@ namespace com.ZenleTo.ESLScore
             this.avoidLastToFirstCheckBox.UseVisualStyleBackColor = true;
             this.avoidLastToFirstCheckBox.CheckedChanged += new System.EventHandler(this.avoidLastToFirstCheckBox_CheckedChanged);
             // 
-            // label2
+            // taskLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(146, 75);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(65, 25);
-            this.label2.TabIndex = 1;
-            this.label2.Text = "Task:";
+            this.taskLabel.AutoSize = true;
+            this.taskLabel.Location = new System.Drawing.Point(146, 75);
+            this.taskLabel.Name = "taskLabel";
+            this.taskLabel.Size = new System.Drawing.Size(65, 25);
+            this.taskLabel.TabIndex = 1;
+            this.taskLabel.Text = "Task:";
             // 
             // roundTaskPicker
             // 
@@ -137,8 +137,8 @@ namespace com.ZenleTo.ESLScore
             this.Controls.Add(this.roundTaskPicker);
             this.Controls.Add(this.avoidLastToFirstCheckBox);
             this.Controls.Add(this.numberOfRoundsUpDown);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.taskLabel);
+            this.Controls.Add(this.numberOfRoundsLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.okButton);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -163,10 +163,10 @@ namespace com.ZenleTo.ESLScore
 
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Button cancelButton;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label numberOfRoundsLabel;
         private System.Windows.Forms.NumericUpDown numberOfRoundsUpDown;
         private System.Windows.Forms.CheckBox avoidLastToFirstCheckBox;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label taskLabel;
         private System.Windows.Forms.DateTimePicker roundTaskPicker;
     }
 }
