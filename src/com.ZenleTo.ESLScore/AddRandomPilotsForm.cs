@@ -30,12 +30,12 @@ namespace com.ZenleTo.ESLScore
             InitializeComponent();
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void cancelButton_Click(object sender, EventArgs e)
         {
             Close();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void okButton_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
 
