@@ -23,7 +23,7 @@ namespace com.ZenleTo.ESLScore
             this.sportsmenTrackBar = new System.Windows.Forms.TrackBar();
             this.expertsLabel = new System.Windows.Forms.Label();
             this.expertsTrackBar = new System.Windows.Forms.TrackBar();
-            this.label1 = new System.Windows.Forms.Label();
+            this.instructionLabel = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.novicesTrackBar)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.sportsmenTrackBar)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.expertsTrackBar)).BeginInit();
@@ -110,21 +110,21 @@ namespace com.ZenleTo.ESLScore
             this.expertsTrackBar.TabIndex = 17;
             this.expertsTrackBar.Scroll += new System.EventHandler(this.expertsTrackBar_Scroll);
             // 
-            // label1
+            // instructionLabel
             // 
-            this.label1.Location = new System.Drawing.Point(5, 22);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(394, 31);
-            this.label1.TabIndex = 19;
-            this.label1.Text = "Select # of pilots to add by class";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.instructionLabel.Location = new System.Drawing.Point(5, 22);
+            this.instructionLabel.Name = "instructionLabel";
+            this.instructionLabel.Size = new System.Drawing.Size(394, 31);
+            this.instructionLabel.TabIndex = 19;
+            this.instructionLabel.Text = "Select # of pilots to add by class";
+            this.instructionLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // AddRandomPilotsForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(9F, 20F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(404, 321);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.instructionLabel);
             this.Controls.Add(this.expertsLabel);
             this.Controls.Add(this.expertsTrackBar);
             this.Controls.Add(this.sportsmenLabel);
@@ -154,6 +154,6 @@ namespace com.ZenleTo.ESLScore
         private System.Windows.Forms.TrackBar sportsmenTrackBar;
         private System.Windows.Forms.Label expertsLabel;
         private System.Windows.Forms.TrackBar expertsTrackBar;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label instructionLabel;
     }
 }
