@@ -112,9 +112,9 @@ namespace com.ZenleTo.ESLScore
             DataUtils.MakeContestPilotsUnavailable(ESLMasterDB.Pilot, ESLScoreDB.Pilot);
 
             // Flight classes 0, 1 and 2 match the novice, sportsman and expert controls.
-            novicePilots = (System.Collections.Generic.List<System.Data.DataRow>)ESLMasterDB.Pilot.Select("FlightClass = 0").ToList();
-            sportsmenPilots = (System.Collections.Generic.List<System.Data.DataRow>)ESLMasterDB.Pilot.Select("FlightClass = 1").ToList();
-            expertPilots = (System.Collections.Generic.List<System.Data.DataRow>)ESLMasterDB.Pilot.Select("FlightClass = 2").ToList();
+            novicePilots = ESLMasterDB.Pilot.Select("FlightClass = 0").ToList();
+            sportsmenPilots = ESLMasterDB.Pilot.Select("FlightClass = 1").ToList();
+            expertPilots = ESLMasterDB.Pilot.Select("FlightClass = 2").ToList();
 
             // The labels start at 0 to match the trackbars' starting value.
             novicesLabel.Text = "Novices: 0";
