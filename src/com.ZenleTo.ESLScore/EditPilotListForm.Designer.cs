@@ -55,7 +55,7 @@ namespace com.ZenleTo.ESLScore
             this.doneButton.TabIndex = 2;
             this.doneButton.Text = "Done";
             this.doneButton.UseVisualStyleBackColor = true;
-            this.doneButton.Click += new System.EventHandler(this.button1_Click);
+            this.doneButton.Click += new System.EventHandler(this.doneButton_Click);
             // 
             // pilotsInContestLabel
             // 

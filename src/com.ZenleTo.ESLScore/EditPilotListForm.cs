@@ -185,7 +185,7 @@ namespace com.ZenleTo.ESLScore
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void doneButton_Click(object sender, EventArgs e)
         {
             this.Close();
             this.mainForm.refreshPilotStandingsView(false);
