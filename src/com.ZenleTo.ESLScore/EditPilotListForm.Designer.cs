@@ -33,7 +33,7 @@ namespace com.ZenleTo.ESLScore
             this.contestPilotBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.ESLScoreDB = new com.ZenleTo.ESLScore.ESLScoreDB();
             this.contestPilotTableAdapter = new com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.PilotTableAdapter();
-            this.label1 = new System.Windows.Forms.Label();
+            this.instructionLabel = new System.Windows.Forms.Label();
             this.newPilotButton = new System.Windows.Forms.Button();
             this.deletePilotContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.deletePilotFromMaster = new System.Windows.Forms.ToolStripMenuItem();
@@ -199,14 +199,14 @@ namespace com.ZenleTo.ESLScore
             // 
             this.contestPilotTableAdapter.ClearBeforeFill = true;
             // 
-            // label1
+            // instructionLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(176, 434);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(460, 25);
-            this.label1.TabIndex = 8;
-            this.label1.Text = "Double-click a pilot to move them between lists";
+            this.instructionLabel.AutoSize = true;
+            this.instructionLabel.Location = new System.Drawing.Point(176, 434);
+            this.instructionLabel.Name = "instructionLabel";
+            this.instructionLabel.Size = new System.Drawing.Size(460, 25);
+            this.instructionLabel.TabIndex = 8;
+            this.instructionLabel.Text = "Double-click a pilot to move them between lists";
             // 
             // newPilotButton
             // 
@@ -240,7 +240,7 @@ namespace com.ZenleTo.ESLScore
             this.AutoScaleDimensions = new System.Drawing.SizeF(12F, 25F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(930, 484);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.instructionLabel);
             this.Controls.Add(this.contestPilotDataGridView);
             this.Controls.Add(this.pilotDataGridView);
             this.Controls.Add(this.pilotsAvailableLabel);
@@ -280,7 +280,7 @@ namespace com.ZenleTo.ESLScore
         private ESLScoreDB ESLScoreDB;
         private System.Windows.Forms.BindingSource contestPilotBindingSource;
         private com.ZenleTo.ESLScore.ESLScoreDBTableAdapters.PilotTableAdapter contestPilotTableAdapter;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label instructionLabel;
         private System.Windows.Forms.Button newPilotButton;
         private System.Windows.Forms.ContextMenuStrip deletePilotContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem deletePilotFromMaster;
