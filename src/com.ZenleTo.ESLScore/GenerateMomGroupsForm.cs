@@ -182,12 +182,12 @@ namespace com.ZenleTo.ESLScore
                 DoDistributedRandomAssignmentLogic();
 
 
-                int oldWeighting = weighMatches(false);
+                int pairingWeight = weighMatches(false);
                 int conflictCount = roundListConflictCount(roundList);
                 // Each conflict count adds 10000, so a trial with fewer channel conflicts sorts
                 // ahead of one with more. A trial with an equal score is dropped and the earlier
                 // one kept.
-                int matchUpWeight = oldWeighting + (10000 * conflictCount);
+                int matchUpWeight = pairingWeight + (10000 * conflictCount);
 
                 if (!bestOfNBallots.Keys.Contains(matchUpWeight))
                 {
@@ -233,7 +233,7 @@ namespace com.ZenleTo.ESLScore
         {
             // Covers numberOfRoundsUpDown.Value rounds from startingRoundNumber. Start 4 with 3
             // rounds gives 4, 5 and 6.
-            for (int roundNumber = startingRoundNumber; roundNumber < ((decimal)startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
+            for (int roundNumber = startingRoundNumber; roundNumber < (startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
             {
                 List<InMemoryPilot> availablePilots = new List<InMemoryPilot>(pilotList);
 
@@ -394,22 +394,22 @@ namespace com.ZenleTo.ESLScore
         /// </summary>
         private void DoDistributedRandomAssignmentLogic()
         {
-            for (int roundNumber = startingRoundNumber; roundNumber < ((decimal)startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
+            for (int roundNumber = startingRoundNumber; roundNumber < (startingRoundNumber + numberOfRoundsUpDown.Value); roundNumber++)
             {
-                int numRounds = 0;
+                int attempts = 0;
                 // The pairings before this round, so that a discarded attempt's pairings are not counted
                 Dictionary<MatchUp, int> matchUpsBeforeRound = new Dictionary<MatchUp, int>(matchUpDict, new MatchUpCompare());
 
                 do
                 {
-                    if (numRounds > 0)
+                    if (attempts > 0)
                     {
                         // Remove the last team that didn't generate the right pairings
                         roundList.Remove(roundList.Last());
                         matchUpDict = new Dictionary<MatchUp, int>(matchUpsBeforeRound, new MatchUpCompare());
                     }
 
-                    numRounds++;
+                    attempts++;
 
                     List<InMemoryPilot> availablePilots = new List<InMemoryPilot>(pilotList);
 
@@ -457,7 +457,7 @@ namespace com.ZenleTo.ESLScore
 
                     roundConflictCount(roundList.Last());
                 }
-                while ((roundConflictCount(roundList.Last()) > 0 && numRounds < Properties.Settings.Default.DistributedGroupMaxIterations));
+                while ((roundConflictCount(roundList.Last()) > 0 && attempts < Properties.Settings.Default.DistributedGroupMaxIterations));
             }
         }
 
@@ -495,14 +495,14 @@ namespace com.ZenleTo.ESLScore
 
         private int roundListConflictCount(List<InMemoryRound> roundList)
         {
-            int roundListConflictCount = 0;
+            int conflictCount = 0;
 
             foreach (InMemoryRound round in roundList)
             {
-                roundListConflictCount += roundConflictCount(round);
+                conflictCount += roundConflictCount(round);
             }
 
-            return roundListConflictCount;
+            return conflictCount;
         }
 
         private void addMatchUp(int pilotId, int opponentId)
@@ -728,7 +728,7 @@ namespace com.ZenleTo.ESLScore
                     continue;
 
                 int pilotId = (int)dr["PilotID"];
-                string squawkName = (string)dr["ShortName"];
+                string shortName = (string)dr["ShortName"];
 
                 object ch = dr["Channel"];
 
@@ -739,9 +739,7 @@ namespace com.ZenleTo.ESLScore
                     channel = (string)ch;
                 }
 
-                InMemoryPilot imp = new InMemoryPilot(pilotId, squawkName, channel);
-
-                retList.Add(imp);
+                retList.Add(new InMemoryPilot(pilotId, shortName, channel));
             }
 
             return retList;
@@ -767,8 +765,7 @@ namespace com.ZenleTo.ESLScore
         {
             int retCount = 0;
 
-            List<InMemoryPilot> implist = getPilotList();
-            foreach (InMemoryPilot imp in implist)
+            foreach (InMemoryPilot imp in getPilotList())
             {
                 if(imp.channel == null)
                 {
