@@ -294,8 +294,8 @@ namespace com.ZenleTo.ESLScore
             this.selectedPrinterComboBox = new ComboBox { Name = "selectedPrinterComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(130, 22), Width = 320 };
             this.selectedPrinterComboBox.SelectedIndexChanged += this.selectedPrinterComboBox_SelectedIndexChanged;
             this.selectedPrinterComboBox.DropDown += this.selectedPrinterComboBox_DropDown;
-            this.button1 = new Button { Name = "button1", Text = "Printer test", Location = new Point(460, 21), Width = 100 };
-            this.button1.Click += this.button1_Click;
+            this.printerTestButton = new Button { Name = "printerTestButton", Text = "Printer test", Location = new Point(460, 21), Width = 100 };
+            this.printerTestButton.Click += this.printerTestButton_Click;
             this.printPreviewOptionNever = new RadioButton { Name = "printPreviewOptionNever", Text = "Print without preview", Location = new Point(10, 20), AutoSize = true };
             this.printPreviewOptionNever.CheckedChanged += this.printPreviewOptionNever_CheckedChanged;
             this.printPreviewOptionAlways = new RadioButton { Name = "printPreviewOptionAlways", Text = "Always preview", Location = new Point(200, 20), AutoSize = true };
@@ -305,7 +305,7 @@ namespace com.ZenleTo.ESLScore
             this.printPreviewOptionsGroupBox = new GroupBox { Name = "printPreviewOptionsGroupBox", Text = "Print preview", Location = new Point(8, 54), Size = new Size(760, 48) };
             this.printPreviewOptionsGroupBox.Controls.AddRange(new Control[] { this.printPreviewOptionNever, this.printPreviewOptionAlways, this.printPreviewOptionPrompt });
             this.printerGroupBox = new GroupBox { Name = "printerGroupBox", Text = "Printing", Location = new Point(8, 124), Size = new Size(780, 112) };
-            this.printerGroupBox.Controls.AddRange(new Control[] { this.label6, this.selectedPrinterComboBox, this.button1, this.printPreviewOptionsGroupBox });
+            this.printerGroupBox.Controls.AddRange(new Control[] { this.label6, this.selectedPrinterComboBox, this.printerTestButton, this.printPreviewOptionsGroupBox });
 
             this.label11 = NewLabel("label11", "Maximum iterations for distributed groups:", 8, 26);
             this.numericUpDown1 = new EditTrackingNumericUpDown { Name = "numericUpDown1", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };

@@ -608,7 +608,7 @@ namespace com.ZenleTo.ESLScore
         }
 
         // 2/17/2014
-        private void button1_Click(object sender, EventArgs e)
+        private void printerTestButton_Click(object sender, EventArgs e)
         {
             // Have to use a fixed width font for this to look right.
             String msg =

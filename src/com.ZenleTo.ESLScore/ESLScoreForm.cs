@@ -67,7 +67,7 @@ namespace com.ZenleTo.ESLScore
                 private RadioButton printPreviewOptionNever;
                 private ComboBox selectedPrinterComboBox;
                 private Label label6;
-                private Button button1;
+                private Button printerTestButton;
                 private ToolStripMenuItem printToolStripMenuItem;
                 private ToolStripMenuItem groupAssignmentsToolStripMenuItem;
                 private ToolStripMenuItem scoringWorksheetsToolStripMenuItem;

@@ -99,7 +99,7 @@ namespace ESLScore.Tests
                 Window.Get<RadioButton>(main, radio).PerformClick();
                 Assert.Equal(option, Settings.Default.PrintPreviewOption);
             }
-            Window.Run(main, "button1_Click");
+            Window.Run(main, "printerTestButton_Click");
             Assert.Equal(("Printer Test", 1), (jobs.Single().title, jobs.Single().copies));
             Assert.Equal("Your printer is working just fine.", Lines().Last());
         }
