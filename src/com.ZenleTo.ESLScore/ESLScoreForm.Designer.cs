@@ -307,11 +307,11 @@ namespace com.ZenleTo.ESLScore
             this.printerGroupBox = new GroupBox { Name = "printerGroupBox", Text = "Printing", Location = new Point(8, 124), Size = new Size(780, 112) };
             this.printerGroupBox.Controls.AddRange(new Control[] { this.label6, this.selectedPrinterComboBox, this.printerTestButton, this.printPreviewOptionsGroupBox });
 
-            this.label11 = NewLabel("label11", "Maximum iterations for distributed groups:", 8, 26);
-            this.numericUpDown1 = new EditTrackingNumericUpDown { Name = "numericUpDown1", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
-            this.numericUpDown1.ValueChanged += this.numericUpDown1_ValueChanged;
+            this.distributedGroupMaxIterationsLabel = NewLabel("distributedGroupMaxIterationsLabel", "Maximum iterations for distributed groups:", 8, 26);
+            this.distributedGroupMaxIterationsUpDown = new EditTrackingNumericUpDown { Name = "distributedGroupMaxIterationsUpDown", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
+            this.distributedGroupMaxIterationsUpDown.ValueChanged += this.distributedGroupMaxIterationsUpDown_ValueChanged;
             this.groupBox3 = new GroupBox { Name = "groupBox3", Text = "Group generation", Location = new Point(8, 244), Size = new Size(780, 56) };
-            this.groupBox3.Controls.AddRange(new Control[] { this.label11, this.numericUpDown1 });
+            this.groupBox3.Controls.AddRange(new Control[] { this.distributedGroupMaxIterationsLabel, this.distributedGroupMaxIterationsUpDown });
             this.panel2 = new Panel { Name = "panel2", Dock = DockStyle.Fill, AutoScroll = true };
             this.panel2.Controls.AddRange(new Control[] { this.groupBox1, this.printerGroupBox, this.groupBox3 });
             this.tabTools = new TabPage("Tools") { Name = "tabTools" };

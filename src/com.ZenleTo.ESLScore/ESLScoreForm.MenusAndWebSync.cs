@@ -26,7 +26,7 @@ namespace com.ZenleTo.ESLScore
                     sizeFontToFit(programLocation, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location));
                     sizeFontToFit(masterLocation, Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\ESLScore\ESLMaster.mdb");
                     sizeFontToFit(contestLocation, Properties.Settings.Default.DefaultFileDirectory);
-                    numericUpDown1.Value = Properties.Settings.Default.DistributedGroupMaxIterations;
+                    distributedGroupMaxIterationsUpDown.Value = Properties.Settings.Default.DistributedGroupMaxIterations;
                     break;
 
                 default:

@@ -126,10 +126,10 @@ namespace com.ZenleTo.ESLScore
             }
         }
 
-		private void numericUpDown1_ValueChanged(object sender, EventArgs e)
+		private void distributedGroupMaxIterationsUpDown_ValueChanged(object sender, EventArgs e)
 		{
 			// Saved on every change, so the value survives a restart without an explicit save.
-			Properties.Settings.Default.DistributedGroupMaxIterations = Convert.ToInt32(numericUpDown1.Value);
+			Properties.Settings.Default.DistributedGroupMaxIterations = Convert.ToInt32(distributedGroupMaxIterationsUpDown.Value);
 			Properties.Settings.Default.Save();
 		}
 

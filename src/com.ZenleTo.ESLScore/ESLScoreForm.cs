@@ -223,8 +223,8 @@ namespace com.ZenleTo.ESLScore
                 private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
                 private System.Windows.Forms.ToolStripMenuItem autopilotToolStripMenuItem;
                 private GroupBox groupBox3;
-                private NumericUpDown numericUpDown1;
-                private Label label11;
+                private NumericUpDown distributedGroupMaxIterationsUpDown;
+                private Label distributedGroupMaxIterationsLabel;
                 public ToolStripSplitButton OnlineScoresSplitButton;
                 private ToolStripMenuItem deleteAllRoundsToolStripMenuItem;
                 private ToolStripMenuItem afterContestReportsToolStripMenuItem;

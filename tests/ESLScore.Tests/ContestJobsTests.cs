@@ -460,12 +460,12 @@ namespace ESLScore.Tests
             Assert.Equal(dir, Window.Get<Label>(main, "contestLocation").Text);
             Assert.EndsWith("ESLMaster.mdb", Window.Get<Label>(main, "masterLocation").Text);
             Assert.Equal(Path.GetDirectoryName(typeof(ESLScoreForm).Assembly.Location), Window.Get<Label>(main, "programLocation").Text);
-            Assert.Equal(Settings.Default.DistributedGroupMaxIterations, (int)Window.Get<NumericUpDown>(main, "numericUpDown1").Value);
+            Assert.Equal(Settings.Default.DistributedGroupMaxIterations, (int)Window.Get<NumericUpDown>(main, "distributedGroupMaxIterationsUpDown").Value);
             int iterations = Settings.Default.DistributedGroupMaxIterations;
-            Window.Get<NumericUpDown>(main, "numericUpDown1").Value = iterations + 1;
+            Window.Get<NumericUpDown>(main, "distributedGroupMaxIterationsUpDown").Value = iterations + 1;
             Settings.Default.Reload();
             Assert.Equal(iterations + 1, Settings.Default.DistributedGroupMaxIterations);
-            Window.Get<NumericUpDown>(main, "numericUpDown1").Value = iterations;
+            Window.Get<NumericUpDown>(main, "distributedGroupMaxIterationsUpDown").Value = iterations;
             // The folders go to the desktop's file manager.
             Window.Click(main, "browseMaster");
             Window.Click(main, "browseContest");
