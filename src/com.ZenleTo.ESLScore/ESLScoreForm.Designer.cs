@@ -164,15 +164,15 @@ namespace com.ZenleTo.ESLScore
 
             // Contest tab: header, standings (left), round controls and the flights grid.
             this.contestName = new Label { Name = "contestName", Location = new Point(8, 4), Size = new Size(544, 30), Font = new Font("Microsoft Sans Serif", 16F, FontStyle.Bold) };
-            this.label1 = NewLabel("label1", "Date:", 560, 8);
+            this.contestDateLabel = NewLabel("contestDateLabel", "Date:", 560, 8);
             this.contestDate = NewLabel("contestDate", "", 640, 8);
-            this.label2 = NewLabel("label2", "Format:", 560, 28);
+            this.contestFormatLabel = NewLabel("contestFormatLabel", "Format:", 560, 28);
             this.contestFormat = NewLabel("contestFormat", "", 640, 28);
-            this.label3 = NewLabel("label3", "Description:", 8, 44);
+            this.contestDescriptionLabel = NewLabel("contestDescriptionLabel", "Description:", 8, 44);
             this.contestDescription = NewLabel("contestDescription", "", 90, 44);
             this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Top, Height = 64 };
             this.panel1.Controls.AddRange(new Control[] {
-                this.contestName, this.label1, this.contestDate, this.label2, this.contestFormat, this.label3, this.contestDescription });
+                this.contestName, this.contestDateLabel, this.contestDate, this.contestFormatLabel, this.contestFormat, this.contestDescriptionLabel, this.contestDescription });
 
             this.StatusDroppedImage = Column<DataGridViewImageColumn>("StatusDroppedImage", "", width: 24);
             this.ShortName = Column<DataGridViewTextBoxColumn>("ShortName", "Pilot", "ShortName", width: 150);
@@ -206,15 +206,15 @@ namespace com.ZenleTo.ESLScore
                 this.removePilotFromContestToolStripMenuItem, this.renamePilotToolStripMenuItem, this.reprintPerforatedScorecardsToolStripMenuItem });
             this.pilotStandingsDataGridViewContextMenuStrip.Opening += this.pilotStandingsDataGridViewContextMenuStrip_Opening;
 
-            this.label4 = NewLabel("label4", "Round:", 8, 12);
+            this.roundLabel = NewLabel("roundLabel", "Round:", 8, 12);
             this.roundUpDown = new EditTrackingNumericUpDown { Name = "roundUpDown", Location = new Point(60, 8), Width = 50 };
             this.roundUpDown.ValueChanged += this.roundUpDown_ValueChanged;
-            this.label5 = NewLabel("label5", "Task time:", 124, 12);
+            this.roundTaskLabel = NewLabel("roundTaskLabel", "Task time:", 124, 12);
             this.roundTaskPicker = new UpDownDateTimePicker { Name = "roundTaskPicker", Location = new Point(192, 8), Width = 70, Format = DateTimePickerFormat.Custom, CustomFormat = "mm:ss", ShowUpDown = true };
             this.roundTaskPicker.ValueChanged += this.roundTaskPicker_ValueChanged;
             this.roundStatus = new Label { Name = "roundStatus", Location = new Point(280, 4), AutoSize = true, Font = new Font(FontFamily.GenericMonospace, 9F) };
             this.roundPanel = new Panel { Name = "roundPanel", Dock = DockStyle.Top, Height = 56 };
-            this.roundPanel.Controls.AddRange(new Control[] { this.label4, this.roundUpDown, this.label5, this.roundTaskPicker, this.roundStatus });
+            this.roundPanel.Controls.AddRange(new Control[] { this.roundLabel, this.roundUpDown, this.roundTaskLabel, this.roundTaskPicker, this.roundStatus });
 
             // Column 2 is the first time-entry cell (RowValidated moves there); validation keys on "Min", "Sec", "Lnd".
             this.GroupCode = Column<DataGridViewTextBoxColumn>("GroupCode", "Group", "GroupCode", width: 50);
@@ -277,20 +277,20 @@ namespace com.ZenleTo.ESLScore
             // Tools tab: locations, printer and group generation settings.
             this.programLabel = NewLabel("programLabel", "Program:", 8, 24);
             this.programLocation = new Label { Name = "programLocation", Location = new Point(130, 24), Size = new Size(544, 16) };
-            this.label8 = NewLabel("label8", "Master database:", 8, 52);
+            this.masterLocationLabel = NewLabel("masterLocationLabel", "Master database:", 8, 52);
             this.masterLocation = new Label { Name = "masterLocation", Location = new Point(130, 52), Size = new Size(544, 16) };
             this.browseMaster = new Button { Name = "browseMaster", Text = "Open folder", Location = new Point(680, 47), Width = 90 };
             this.browseMaster.Click += this.browseMaster_Click;
-            this.label9 = NewLabel("label9", "Contest files:", 8, 80);
+            this.contestLocationLabel = NewLabel("contestLocationLabel", "Contest files:", 8, 80);
             this.contestLocation = new Label { Name = "contestLocation", Location = new Point(130, 80), Size = new Size(544, 16) };
             this.browseContest = new Button { Name = "browseContest", Text = "Open folder", Location = new Point(680, 75), Width = 90 };
             this.browseContest.Click += this.browseContest_Click;
             this.groupBox1 = new GroupBox { Name = "groupBox1", Text = "Locations", Location = new Point(8, 8), Size = new Size(780, 108) };
             this.groupBox1.Controls.AddRange(new Control[] {
-                this.programLabel, this.programLocation, this.label8, this.masterLocation, this.browseMaster,
-                this.label9, this.contestLocation, this.browseContest });
+                this.programLabel, this.programLocation, this.masterLocationLabel, this.masterLocation, this.browseMaster,
+                this.contestLocationLabel, this.contestLocation, this.browseContest });
 
-            this.label6 = NewLabel("label6", "Printer:", 8, 26);
+            this.selectedPrinterLabel = NewLabel("selectedPrinterLabel", "Printer:", 8, 26);
             this.selectedPrinterComboBox = new ComboBox { Name = "selectedPrinterComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(130, 22), Width = 320 };
             this.selectedPrinterComboBox.SelectedIndexChanged += this.selectedPrinterComboBox_SelectedIndexChanged;
             this.selectedPrinterComboBox.DropDown += this.selectedPrinterComboBox_DropDown;
@@ -305,7 +305,7 @@ namespace com.ZenleTo.ESLScore
             this.printPreviewOptionsGroupBox = new GroupBox { Name = "printPreviewOptionsGroupBox", Text = "Print preview", Location = new Point(8, 54), Size = new Size(760, 48) };
             this.printPreviewOptionsGroupBox.Controls.AddRange(new Control[] { this.printPreviewOptionNever, this.printPreviewOptionAlways, this.printPreviewOptionPrompt });
             this.printerGroupBox = new GroupBox { Name = "printerGroupBox", Text = "Printing", Location = new Point(8, 124), Size = new Size(780, 112) };
-            this.printerGroupBox.Controls.AddRange(new Control[] { this.label6, this.selectedPrinterComboBox, this.printerTestButton, this.printPreviewOptionsGroupBox });
+            this.printerGroupBox.Controls.AddRange(new Control[] { this.selectedPrinterLabel, this.selectedPrinterComboBox, this.printerTestButton, this.printPreviewOptionsGroupBox });
 
             this.distributedGroupMaxIterationsLabel = NewLabel("distributedGroupMaxIterationsLabel", "Maximum iterations for distributed groups:", 8, 26);
             this.distributedGroupMaxIterationsUpDown = new EditTrackingNumericUpDown { Name = "distributedGroupMaxIterationsUpDown", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
@@ -357,30 +357,30 @@ namespace com.ZenleTo.ESLScore
             this.flightAuditGridView.DataBindingComplete += this.flightAuditGridView_DataBindingComplete;
             this.flightAuditGridView.SelectionChanged += this.flightAuditGridView_SelectionChanged;
 
-            this.label7 = NewLabel("label7", "Check every (seconds):", 8, 24);
+            this.onlineScoreCheckTimerLabel = NewLabel("onlineScoreCheckTimerLabel", "Check every (seconds):", 8, 24);
             this.OnlineScoreCheckTimerUpDown = new EditTrackingNumericUpDown { Name = "OnlineScoreCheckTimerUpDown", Location = new Point(160, 20), Width = 70, Minimum = 5, Maximum = 3600, Value = 30 };
             this.OnlineScoreCheckTimerUpDown.ValueChanged += this.OnlineScoreCheckTimerUpDown_ValueChanged;
             this.CheckNowButton = new Button { Name = "CheckNowButton", Text = "Check now", Location = new Point(8, 48), Width = 100 };
             this.CheckNowButton.Click += this.CheckNowButton_Click;
             this.groupBox2 = new GroupBox { Name = "groupBox2", Text = "Online scores", Location = new Point(8, 8), Size = new Size(284, 80) };
-            this.groupBox2.Controls.AddRange(new Control[] { this.label7, this.OnlineScoreCheckTimerUpDown, this.CheckNowButton });
+            this.groupBox2.Controls.AddRange(new Control[] { this.onlineScoreCheckTimerLabel, this.OnlineScoreCheckTimerUpDown, this.CheckNowButton });
             this.flightAuditRoundLabel = NewLabel("flightAuditRoundLabel", "Round:", 8, 100);
             this.flightAuditPilotLabel = NewLabel("flightAuditPilotLabel", "", 8, 120);
-            this.label10 = NewLabel("label10", "Online value:", 8, 148);
+            this.flightAuditOnlineValueLabel = NewLabel("flightAuditOnlineValueLabel", "Online value:", 8, 148);
             this.flightAuditOnlineValue = NewLabel("flightAuditOnlineValue", "", 150, 148);
-            this.label12 = NewLabel("label12", "Previous online value:", 8, 170);
+            this.flightAuditOldValueOnlineLabel = NewLabel("flightAuditOldValueOnlineLabel", "Previous online value:", 8, 170);
             this.flightAuditOldValueOnline = NewLabel("flightAuditOldValueOnline", "", 150, 170);
-            this.label13 = NewLabel("label13", "Current local value:", 8, 192);
+            this.flightAuditCurrentValueLocalLabel = NewLabel("flightAuditCurrentValueLocalLabel", "Current local value:", 8, 192);
             this.flightAuditCurrentValueLocal = NewLabel("flightAuditCurrentValueLocal", "", 150, 192);
-            this.label14 = NewLabel("label14", "Entries are accepted or deleted oldest first.", 8, 220);
+            this.flightAuditNoteLabel = NewLabel("flightAuditNoteLabel", "Entries are accepted or deleted oldest first.", 8, 220);
             this.flightAuditAcceptButton = new Button { Name = "flightAuditAcceptButton", Text = "Accept", Location = new Point(8, 244), Enabled = false };
             this.flightAuditAcceptButton.Click += this.flightAuditAcceptButton_Click;
             this.flightAuditDeleteButton = new Button { Name = "flightAuditDeleteButton", Text = "Delete", Location = new Point(100, 244), Enabled = false };
             this.flightAuditDeleteButton.Click += this.flightAuditDeleteButton_Click;
             this.flightAuditDetailPanel = new Panel { Name = "flightAuditDetailPanel", Dock = DockStyle.Right, Width = 300 };
             this.flightAuditDetailPanel.Controls.AddRange(new Control[] {
-                this.groupBox2, this.flightAuditRoundLabel, this.flightAuditPilotLabel, this.label10, this.flightAuditOnlineValue,
-                this.label12, this.flightAuditOldValueOnline, this.label13, this.flightAuditCurrentValueLocal, this.label14,
+                this.groupBox2, this.flightAuditRoundLabel, this.flightAuditPilotLabel, this.flightAuditOnlineValueLabel, this.flightAuditOnlineValue,
+                this.flightAuditOldValueOnlineLabel, this.flightAuditOldValueOnline, this.flightAuditCurrentValueLocalLabel, this.flightAuditCurrentValueLocal, this.flightAuditNoteLabel,
                 this.flightAuditAcceptButton, this.flightAuditDeleteButton });
 
             this.filterStatusLabel = new ToolStripStatusLabel { Name = "filterStatusLabel" };
