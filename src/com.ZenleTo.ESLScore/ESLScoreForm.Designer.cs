@@ -170,8 +170,8 @@ namespace com.ZenleTo.ESLScore
             this.contestFormat = NewLabel("contestFormat", "", 640, 28);
             this.contestDescriptionLabel = NewLabel("contestDescriptionLabel", "Description:", 8, 44);
             this.contestDescription = NewLabel("contestDescription", "", 90, 44);
-            this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Top, Height = 64 };
-            this.panel1.Controls.AddRange(new Control[] {
+            this.contestHeaderPanel = new Panel { Name = "contestHeaderPanel", Dock = DockStyle.Top, Height = 64 };
+            this.contestHeaderPanel.Controls.AddRange(new Control[] {
                 this.contestName, this.contestDateLabel, this.contestDate, this.contestFormatLabel, this.contestFormat, this.contestDescriptionLabel, this.contestDescription });
 
             this.StatusDroppedImage = Column<DataGridViewImageColumn>("StatusDroppedImage", "", width: 24);
@@ -248,7 +248,7 @@ namespace com.ZenleTo.ESLScore
             this.flightsByRoundDataGridViewContextMenuStrip.ItemClicked += this.flightsByRoundDataGridViewContextMenuStrip_ItemClicked;
 
             this.tabContest = new TabPage("Contest") { Name = "tabContest" };
-            this.tabContest.Controls.AddRange(new Control[] { this.flightsByRoundPanel, this.roundPanel, this.standingsPanel, this.panel1 });
+            this.tabContest.Controls.AddRange(new Control[] { this.flightsByRoundPanel, this.roundPanel, this.standingsPanel, this.contestHeaderPanel });
 
             // Pilots tab: the master pilot list.
             this.masterPilotID = Column<DataGridViewTextBoxColumn>("masterPilotID", "PilotID", "PilotID", visible: false);
@@ -271,8 +271,8 @@ namespace com.ZenleTo.ESLScore
             this.deletePilotToolStripMenuItem = MenuItem("deletePilotToolStripMenuItem", "Delete pilot", this.deletePilotToolStripMenuItem_Click);
             this.masterPilotContextMenuStrip = new ContextMenuStrip(this.components) { Name = "masterPilotContextMenuStrip" };
             this.masterPilotContextMenuStrip.Items.Add(this.deletePilotToolStripMenuItem);
-            this.tabPage1 = new TabPage("Pilots") { Name = "tabPage1" };
-            this.tabPage1.Controls.Add(this.masterPilotDataGridView);
+            this.tabPilots = new TabPage("Pilots") { Name = "tabPilots" };
+            this.tabPilots.Controls.Add(this.masterPilotDataGridView);
 
             // Tools tab: locations, printer and group generation settings.
             this.programLabel = NewLabel("programLabel", "Program:", 8, 24);
@@ -285,8 +285,8 @@ namespace com.ZenleTo.ESLScore
             this.contestLocation = new Label { Name = "contestLocation", Location = new Point(130, 80), Size = new Size(544, 16) };
             this.browseContest = new Button { Name = "browseContest", Text = "Open folder", Location = new Point(680, 75), Width = 90 };
             this.browseContest.Click += this.browseContest_Click;
-            this.groupBox1 = new GroupBox { Name = "groupBox1", Text = "Locations", Location = new Point(8, 8), Size = new Size(780, 108) };
-            this.groupBox1.Controls.AddRange(new Control[] {
+            this.locationsGroupBox = new GroupBox { Name = "locationsGroupBox", Text = "Locations", Location = new Point(8, 8), Size = new Size(780, 108) };
+            this.locationsGroupBox.Controls.AddRange(new Control[] {
                 this.programLabel, this.programLocation, this.masterLocationLabel, this.masterLocation, this.browseMaster,
                 this.contestLocationLabel, this.contestLocation, this.browseContest });
 
@@ -310,12 +310,12 @@ namespace com.ZenleTo.ESLScore
             this.distributedGroupMaxIterationsLabel = NewLabel("distributedGroupMaxIterationsLabel", "Maximum iterations for distributed groups:", 8, 26);
             this.distributedGroupMaxIterationsUpDown = new EditTrackingNumericUpDown { Name = "distributedGroupMaxIterationsUpDown", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
             this.distributedGroupMaxIterationsUpDown.ValueChanged += this.distributedGroupMaxIterationsUpDown_ValueChanged;
-            this.groupBox3 = new GroupBox { Name = "groupBox3", Text = "Group generation", Location = new Point(8, 244), Size = new Size(780, 56) };
-            this.groupBox3.Controls.AddRange(new Control[] { this.distributedGroupMaxIterationsLabel, this.distributedGroupMaxIterationsUpDown });
-            this.panel2 = new Panel { Name = "panel2", Dock = DockStyle.Fill, AutoScroll = true };
-            this.panel2.Controls.AddRange(new Control[] { this.groupBox1, this.printerGroupBox, this.groupBox3 });
+            this.groupGenerationGroupBox = new GroupBox { Name = "groupGenerationGroupBox", Text = "Group generation", Location = new Point(8, 244), Size = new Size(780, 56) };
+            this.groupGenerationGroupBox.Controls.AddRange(new Control[] { this.distributedGroupMaxIterationsLabel, this.distributedGroupMaxIterationsUpDown });
+            this.toolsPanel = new Panel { Name = "toolsPanel", Dock = DockStyle.Fill, AutoScroll = true };
+            this.toolsPanel.Controls.AddRange(new Control[] { this.locationsGroupBox, this.printerGroupBox, this.groupGenerationGroupBox });
             this.tabTools = new TabPage("Tools") { Name = "tabTools" };
-            this.tabTools.Controls.Add(this.panel2);
+            this.tabTools.Controls.Add(this.toolsPanel);
 
             // Admin tab (only with /admin): the web providers of the master database.
             this.providerIdDataGridViewTextBoxColumn = Column<DataGridViewTextBoxColumn>("providerIdDataGridViewTextBoxColumn", "ProviderId", "ProviderId");
@@ -333,10 +333,10 @@ namespace com.ZenleTo.ESLScore
                 this.path2DataGridViewTextBoxColumn, this.loginDataGridViewTextBoxColumn, this.encryptedPasswordDataGridViewTextBoxColumn);
             this.dgProvider.DataSource = this.webProviderBindingSource;
             this.dgProvider.RowValidated += this.dgProvider_RowValidated;
-            this.panel3 = new Panel { Name = "panel3", Dock = DockStyle.Fill };
-            this.panel3.Controls.Add(this.dgProvider);
+            this.adminPanel = new Panel { Name = "adminPanel", Dock = DockStyle.Fill };
+            this.adminPanel.Controls.Add(this.dgProvider);
             this.tabAdmin = new TabPage("Admin") { Name = "tabAdmin" };
-            this.tabAdmin.Controls.Add(this.panel3);
+            this.tabAdmin.Controls.Add(this.adminPanel);
 
             // Online Scores tab (added while web sync is linked): audit entries, their details and the check timer.
             this.ProcessedFlag = Column<DataGridViewCheckBoxColumn>("ProcessedFlag", "Processed", "ProcessedFlag");
@@ -362,8 +362,8 @@ namespace com.ZenleTo.ESLScore
             this.OnlineScoreCheckTimerUpDown.ValueChanged += this.OnlineScoreCheckTimerUpDown_ValueChanged;
             this.CheckNowButton = new Button { Name = "CheckNowButton", Text = "Check now", Location = new Point(8, 48), Width = 100 };
             this.CheckNowButton.Click += this.CheckNowButton_Click;
-            this.groupBox2 = new GroupBox { Name = "groupBox2", Text = "Online scores", Location = new Point(8, 8), Size = new Size(284, 80) };
-            this.groupBox2.Controls.AddRange(new Control[] { this.onlineScoreCheckTimerLabel, this.OnlineScoreCheckTimerUpDown, this.CheckNowButton });
+            this.onlineScoresGroupBox = new GroupBox { Name = "onlineScoresGroupBox", Text = "Online scores", Location = new Point(8, 8), Size = new Size(284, 80) };
+            this.onlineScoresGroupBox.Controls.AddRange(new Control[] { this.onlineScoreCheckTimerLabel, this.OnlineScoreCheckTimerUpDown, this.CheckNowButton });
             this.flightAuditRoundLabel = NewLabel("flightAuditRoundLabel", "Round:", 8, 100);
             this.flightAuditPilotLabel = NewLabel("flightAuditPilotLabel", "", 8, 120);
             this.flightAuditOnlineValueLabel = NewLabel("flightAuditOnlineValueLabel", "Online value:", 8, 148);
@@ -379,21 +379,21 @@ namespace com.ZenleTo.ESLScore
             this.flightAuditDeleteButton.Click += this.flightAuditDeleteButton_Click;
             this.flightAuditDetailPanel = new Panel { Name = "flightAuditDetailPanel", Dock = DockStyle.Right, Width = 300 };
             this.flightAuditDetailPanel.Controls.AddRange(new Control[] {
-                this.groupBox2, this.flightAuditRoundLabel, this.flightAuditPilotLabel, this.flightAuditOnlineValueLabel, this.flightAuditOnlineValue,
+                this.onlineScoresGroupBox, this.flightAuditRoundLabel, this.flightAuditPilotLabel, this.flightAuditOnlineValueLabel, this.flightAuditOnlineValue,
                 this.flightAuditOldValueOnlineLabel, this.flightAuditOldValueOnline, this.flightAuditCurrentValueLocalLabel, this.flightAuditCurrentValueLocal, this.flightAuditNoteLabel,
                 this.flightAuditAcceptButton, this.flightAuditDeleteButton });
 
             this.filterStatusLabel = new ToolStripStatusLabel { Name = "filterStatusLabel" };
             this.showAllLabel = new ToolStripStatusLabel("Show all") { Name = "showAllLabel", IsLink = true, Visible = false };
             this.showAllLabel.Click += this.showAllLabel_Click;
-            this.statusStrip2 = new StatusStrip { Name = "statusStrip2", Dock = DockStyle.Bottom, SizingGrip = false };
-            this.statusStrip2.Items.AddRange(new ToolStripItem[] { this.filterStatusLabel, this.showAllLabel });
+            this.flightAuditStatusStrip = new StatusStrip { Name = "flightAuditStatusStrip", Dock = DockStyle.Bottom, SizingGrip = false };
+            this.flightAuditStatusStrip.Items.AddRange(new ToolStripItem[] { this.filterStatusLabel, this.showAllLabel });
             this.OnlineScoresTab = new TabPage("Online Scores") { Name = "OnlineScoresTab" };
-            this.OnlineScoresTab.Controls.AddRange(new Control[] { this.flightAuditGridView, this.flightAuditDetailPanel, this.statusStrip2 });
+            this.OnlineScoresTab.Controls.AddRange(new Control[] { this.flightAuditGridView, this.flightAuditDetailPanel, this.flightAuditStatusStrip });
             this.OnlineScoresTab.Enter += this.OnlineScoresTab_Enter;
 
             this.tabControl1 = new TabControl { Name = "tabControl1", Dock = DockStyle.Fill };
-            this.tabControl1.TabPages.AddRange(new TabPage[] { this.tabContest, this.tabPage1, this.tabTools, this.tabAdmin, this.OnlineScoresTab });
+            this.tabControl1.TabPages.AddRange(new TabPage[] { this.tabContest, this.tabPilots, this.tabTools, this.tabAdmin, this.OnlineScoresTab });
             this.tabControl1.Selected += this.tabControl1_Selected;
 
             // Form

@@ -24,7 +24,7 @@ namespace com.ZenleTo.ESLScore
                 private System.Windows.Forms.TabControl tabControl1;
                 private System.Windows.Forms.TabPage tabContest;
                 private System.Windows.Forms.TabPage tabTools;
-                private System.Windows.Forms.TabPage tabPage1;
+                private System.Windows.Forms.TabPage tabPilots;
                 private System.Windows.Forms.StatusStrip statusStrip1;
                 private System.Windows.Forms.ToolStripStatusLabel Message;
                 private System.Windows.Forms.ToolStripMenuItem newContestToolStripMenuItem;
@@ -37,7 +37,7 @@ namespace com.ZenleTo.ESLScore
                 private Label contestDate;
                 private Label contestName;
                 private OpenFileDialog openFileDialog1;
-                private Panel panel1;
+                private Panel contestHeaderPanel;
                 private Panel standingsPanel;
                 private DataGridView masterPilotsDataGridView;
                 private ContextMenuStrip pilotStandingsDataGridViewContextMenuStrip;
@@ -59,7 +59,7 @@ namespace com.ZenleTo.ESLScore
                 private ToolStripMenuItem movePilotToolStripMenuItem;
                 private ToolStripMenuItem pilotStandingsDataGridViewChangeChannel;
                 public FlightsByRoundTableAdapter flightsByRoundTableAdapter;
-                private Panel panel2;
+                private Panel toolsPanel;
                 private GroupBox printerGroupBox;
                 private GroupBox printPreviewOptionsGroupBox;
                 private RadioButton printPreviewOptionPrompt;
@@ -80,7 +80,7 @@ namespace com.ZenleTo.ESLScore
                 private ToolStripMenuItem addRemovePilotsToolStripMenuItem;
                 private ToolStripSeparator toolStripSeparator2;
                 private ToolStripMenuItem generateRandomMOMGroupsToolStripMenuItem;
-                private GroupBox groupBox1;
+                private GroupBox locationsGroupBox;
                 private Label contestLocationLabel;
                 private Label masterLocationLabel;
                 private Label contestLocation;
@@ -153,7 +153,7 @@ namespace com.ZenleTo.ESLScore
                 private System.Windows.Forms.Timer onlineScoreCheckTimer;
                 private TabPage OnlineScoresTab;
                 private Panel flightAuditDetailPanel;
-                private GroupBox groupBox2;
+                private GroupBox onlineScoresGroupBox;
                 private Label onlineScoreCheckTimerLabel;
                 private NumericUpDown OnlineScoreCheckTimerUpDown;
                 private BindingSource flightAuditBindingSource;
@@ -205,7 +205,7 @@ namespace com.ZenleTo.ESLScore
                 private System.Windows.Forms.Label flightAuditOnlineValueLabel;
                 private System.Windows.Forms.Button flightAuditDeleteButton;
                 private System.Windows.Forms.Button flightAuditAcceptButton;
-                private System.Windows.Forms.StatusStrip statusStrip2;
+                private System.Windows.Forms.StatusStrip flightAuditStatusStrip;
                 private System.Windows.Forms.ToolStripStatusLabel filterStatusLabel;
                 private System.Windows.Forms.ToolStripStatusLabel showAllLabel;
                 private DataGridViewCheckBoxColumn ProcessedFlag;
@@ -222,7 +222,7 @@ namespace com.ZenleTo.ESLScore
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn6;
                 private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
                 private System.Windows.Forms.ToolStripMenuItem autopilotToolStripMenuItem;
-                private GroupBox groupBox3;
+                private GroupBox groupGenerationGroupBox;
                 private NumericUpDown distributedGroupMaxIterationsUpDown;
                 private Label distributedGroupMaxIterationsLabel;
                 public ToolStripSplitButton OnlineScoresSplitButton;
@@ -233,7 +233,7 @@ namespace com.ZenleTo.ESLScore
                 private ToolStripMenuItem combinedExpertSportsmanRankingsToolStripMenuItem1;
                 private ToolStripMenuItem removePilotFromContestToolStripMenuItem;
                 private TabPage tabAdmin;
-                private Panel panel3;
+                private Panel adminPanel;
                 private DataGridView dgProvider;
                 private ESLMasterDataSet eslMasterDataSet1;
                 private BindingSource eSLMasterDBBindingSource;
