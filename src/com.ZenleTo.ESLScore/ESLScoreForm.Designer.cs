@@ -253,14 +253,14 @@ namespace com.ZenleTo.ESLScore
             // Pilots tab: the master pilot list.
             this.masterPilotID = Column<DataGridViewTextBoxColumn>("masterPilotID", "PilotID", "PilotID", visible: false);
             this.LastName = Column<DataGridViewTextBoxColumn>("LastName", "Last name", "LastName", false, width: 140);
-            this.dataGridViewTextBoxColumn2 = Column<DataGridViewTextBoxColumn>("FirstName", "First name", "FirstName", false, width: 120);
-            this.dataGridViewTextBoxColumn3 = Column<DataGridViewTextBoxColumn>("AMANumber", "AMA number", "AMANumber", false);
+            this.FirstName = Column<DataGridViewTextBoxColumn>("FirstName", "First name", "FirstName", false, width: 120);
+            this.AMANumber = Column<DataGridViewTextBoxColumn>("AMANumber", "AMA number", "AMANumber", false);
             this.FlightClass = Column<DisplayingComboBoxColumn>("FlightClass", "Class", "FlightClass", false);
-            this.dataGridViewTextBoxColumn1 = Column<DataGridViewTextBoxColumn>("MasterChannel", "Channel", "Channel", false);
+            this.MasterChannel = Column<DataGridViewTextBoxColumn>("MasterChannel", "Channel", "Channel", false);
             this.AvgContestScore = Column<DataGridViewTextBoxColumn>("AvgContestScore", "Avg contest score", "AvgContestScore", false);
             this.masterPilotDataGridView = Grid("masterPilotDataGridView", false, true,
-                this.masterPilotID, this.LastName, this.dataGridViewTextBoxColumn2, this.dataGridViewTextBoxColumn3,
-                this.FlightClass, this.dataGridViewTextBoxColumn1, this.AvgContestScore);
+                this.masterPilotID, this.LastName, this.FirstName, this.AMANumber,
+                this.FlightClass, this.MasterChannel, this.AvgContestScore);
             this.masterPilotDataGridView.DataSource = this.ESLMasterPilotBindingSource;
             this.masterPilotDataGridView.RowValidating += this.masterPilotDataGridView_RowValidating;
             this.masterPilotDataGridView.RowValidated += this.masterPilotDataGridView_RowValidated;

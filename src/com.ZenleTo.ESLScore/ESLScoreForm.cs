@@ -160,7 +160,7 @@ namespace com.ZenleTo.ESLScore
                 private ESLScoreDB eSLScoreDB1;
                 private BindingSource flightAuditBindingSource1;
                 private FlightAuditTableAdapter flightAuditTableAdapter1;
-                private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
+                private DataGridViewTextBoxColumn MasterChannel;
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn5;
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn7;
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn8;
@@ -249,8 +249,8 @@ namespace com.ZenleTo.ESLScore
                 private DataGridViewTextBoxColumn encryptedPasswordDataGridViewTextBoxColumn;
                 public ESLMasterDataSet ESLMasterDB;
                 public WebProviderTableAdapter webProviderTableAdapter;
-                private DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
-                private DataGridViewTextBoxColumn dataGridViewTextBoxColumn3;
+                private DataGridViewTextBoxColumn FirstName;
+                private DataGridViewTextBoxColumn AMANumber;
                 private DataGridViewTextBoxColumn LastName;
                 private DataGridViewComboBoxColumn FlightClass;
                 private DataGridViewTextBoxColumn AvgContestScore;
