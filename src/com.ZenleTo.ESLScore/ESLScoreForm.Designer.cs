@@ -85,12 +85,12 @@ namespace com.ZenleTo.ESLScore
             this.startOpenWinchRoundToolStripMenuItem = MenuItem("startOpenWinchRoundToolStripMenuItem", "Start open winch round", this.startOpenWinchRoundToolStripMenuItem_Click);
             this.generateRandomMOMGroupsToolStripMenuItem = MenuItem("generateRandomMOMGroupsToolStripMenuItem", "Generate random MOM groups...", this.generateRandomMOMGroupsToolStripMenuItem_Click);
             this.toolStripSeparator2 = new ToolStripSeparator();
-            this.deleteRoundToolStripMenuItem1 = MenuItem("deleteRoundToolStripMenuItem1", "Delete round", this.deleteRoundToolStripMenuItem1_Click);
+            this.deleteRoundToolStripMenuItem = MenuItem("deleteRoundToolStripMenuItem", "Delete round", this.deleteRoundToolStripMenuItem_Click);
             this.deleteAllRoundsToolStripMenuItem = MenuItem("deleteAllRoundsToolStripMenuItem", "Delete all rounds", this.deleteAllRoundsToolStripMenuItem_Click);
             this.roundToolStripMenuItem = MenuItem("roundToolStripMenuItem", "&Round");
             this.roundToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.startNewRoundToolStripMenuItem, this.previewSeededRoundToolStripMenuItem, this.startOpenWinchRoundToolStripMenuItem,
-                this.generateRandomMOMGroupsToolStripMenuItem, this.toolStripSeparator2, this.deleteRoundToolStripMenuItem1,
+                this.generateRandomMOMGroupsToolStripMenuItem, this.toolStripSeparator2, this.deleteRoundToolStripMenuItem,
                 this.deleteAllRoundsToolStripMenuItem });
             this.roundToolStripMenuItem.DropDownOpening += this.roundToolStripMenuItem_DropDownOpening;
 
@@ -100,12 +100,12 @@ namespace com.ZenleTo.ESLScore
             this.scoringWorksheetsToolStripMenuItem = MenuItem("scoringWorksheetsToolStripMenuItem", "Scoring worksheets...", this.scoringWorksheetsToolStripMenuItem_Click);
             this.standingsToolStripMenuItem = MenuItem("standingsToolStripMenuItem", "Standings...", this.contestStandingsToolStripMenuItem_Click);
             this.scoringDetailByFlightGroupToolStripMenuItem = MenuItem("scoringDetailByFlightGroupToolStripMenuItem", "Scoring detail by flight group", this.scoringDetailByFlightGroupToolStripMenuItem_Click);
-            this.pilotReportCardsToolStripMenuItem1 = MenuItem("pilotReportCardsToolStripMenuItem1", "Pilot report cards...", this.pilotReportCardsToolStripMenuItem_Click);
-            this.twoDayGrandChampionToolStripMenuItem1 = MenuItem("twoDayGrandChampionToolStripMenuItem1", "Two day grand champion...", this.twoDayGrandChampionToolStripMenuItem_Click);
-            this.combinedExpertSportsmanRankingsToolStripMenuItem1 = MenuItem("combinedExpertSportsmanRankingsToolStripMenuItem1", "Combined expert/sportsman rankings...", this.combinedExpertSportsmanRankingsToolStripMenuItem_Click);
+            this.pilotReportCardsToolStripMenuItem = MenuItem("pilotReportCardsToolStripMenuItem", "Pilot report cards...", this.pilotReportCardsToolStripMenuItem_Click);
+            this.twoDayGrandChampionToolStripMenuItem = MenuItem("twoDayGrandChampionToolStripMenuItem", "Two day grand champion...", this.twoDayGrandChampionToolStripMenuItem_Click);
+            this.combinedExpertSportsmanRankingsToolStripMenuItem = MenuItem("combinedExpertSportsmanRankingsToolStripMenuItem", "Combined expert/sportsman rankings...", this.combinedExpertSportsmanRankingsToolStripMenuItem_Click);
             this.afterContestReportsToolStripMenuItem = MenuItem("afterContestReportsToolStripMenuItem", "After contest reports");
             this.afterContestReportsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
-                this.pilotReportCardsToolStripMenuItem1, this.twoDayGrandChampionToolStripMenuItem1, this.combinedExpertSportsmanRankingsToolStripMenuItem1 });
+                this.pilotReportCardsToolStripMenuItem, this.twoDayGrandChampionToolStripMenuItem, this.combinedExpertSportsmanRankingsToolStripMenuItem });
             this.printToolStripMenuItem = MenuItem("printToolStripMenuItem", "&Print");
             this.printToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.groupAssignmentsToolStripMenuItem, this.groupAssignmentsByRoundoldToolStripMenuItem,

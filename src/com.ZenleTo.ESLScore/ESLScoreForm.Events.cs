@@ -877,21 +877,21 @@ namespace com.ZenleTo.ESLScore
             }
 
             // generic delete round preparation
-            deleteRoundToolStripMenuItem1.Text = "Delete Round # " + roundUpDown.Maximum;
+            deleteRoundToolStripMenuItem.Text = "Delete Round # " + roundUpDown.Maximum;
             // Delete targets roundUpDown.Maximum, the last round. It is offered only when a
             // current round is set.
             if (currentRoundNumber == 0)
             {
-                deleteRoundToolStripMenuItem1.Enabled = false;
+                deleteRoundToolStripMenuItem.Enabled = false;
             }
             else
             {
-                deleteRoundToolStripMenuItem1.Enabled = true;
+                deleteRoundToolStripMenuItem.Enabled = true;
             }
         }
 
         // checked
-        private void deleteRoundToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void deleteRoundToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show("This will delete all data for round # " + roundUpDown.Maximum, "Delete Round # " + roundUpDown.Maximum, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
             {

@@ -76,7 +76,7 @@ namespace com.ZenleTo.ESLScore
                 private ToolStripMenuItem roundToolStripMenuItem;
                 private ToolStripMenuItem startNewRoundToolStripMenuItem;
                 private ToolStripMenuItem standingsToolStripMenuItem;
-                private ToolStripMenuItem deleteRoundToolStripMenuItem1;
+                private ToolStripMenuItem deleteRoundToolStripMenuItem;
                 private ToolStripMenuItem addRemovePilotsToolStripMenuItem;
                 private ToolStripSeparator toolStripSeparator2;
                 private ToolStripMenuItem generateRandomMOMGroupsToolStripMenuItem;
@@ -228,9 +228,9 @@ namespace com.ZenleTo.ESLScore
                 public ToolStripSplitButton OnlineScoresSplitButton;
                 private ToolStripMenuItem deleteAllRoundsToolStripMenuItem;
                 private ToolStripMenuItem afterContestReportsToolStripMenuItem;
-                private ToolStripMenuItem pilotReportCardsToolStripMenuItem1;
-                private ToolStripMenuItem twoDayGrandChampionToolStripMenuItem1;
-                private ToolStripMenuItem combinedExpertSportsmanRankingsToolStripMenuItem1;
+                private ToolStripMenuItem pilotReportCardsToolStripMenuItem;
+                private ToolStripMenuItem twoDayGrandChampionToolStripMenuItem;
+                private ToolStripMenuItem combinedExpertSportsmanRankingsToolStripMenuItem;
                 private ToolStripMenuItem removePilotFromContestToolStripMenuItem;
                 private TabPage tabAdmin;
                 private Panel adminPanel;

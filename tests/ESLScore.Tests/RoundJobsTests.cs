@@ -139,7 +139,7 @@ namespace ESLScore.Tests
                 {
                     Generate(main, 1);
                     Assert.NotEqual("Ames,Bell", string.Join(",", Group(main, 26, "A").OrderBy(n => n)));
-                    Answering(() => Window.Click(main, "deleteRoundToolStripMenuItem1"), Say(DialogResult.OK));
+                    Answering(() => Window.Click(main, "deleteRoundToolStripMenuItem"), Say(DialogResult.OK));
                 }
             }
             finally
@@ -192,9 +192,9 @@ namespace ESLScore.Tests
             Assert.Equal((2, "Flights for round 2 are displayed"), (main.currentRoundNumber, Message(main)));
             Assert.All(Window.Get<ESLScoreDB>(main, "ESLScoreDB").FlightsByRound.Rows.Cast<DataRow>(), f => Assert.Equal(2, f["RoundNumber"]));
 
-            Answering(() => Window.Click(main, "deleteRoundToolStripMenuItem1"), Say(DialogResult.Cancel));
+            Answering(() => Window.Click(main, "deleteRoundToolStripMenuItem"), Say(DialogResult.Cancel));
             Assert.Equal(3, main.roundTableAdapter.GetData().Count);
-            Answering(() => Window.Click(main, "deleteRoundToolStripMenuItem1"), Say(DialogResult.OK));
+            Answering(() => Window.Click(main, "deleteRoundToolStripMenuItem"), Say(DialogResult.OK));
             Assert.Equal(new[] { 1, 2 }, main.roundTableAdapter.GetData().Select(r => r.RoundNumber));
             Assert.Equal((0, 2m, 2), (Flights(main, 3).Length, spinner.Maximum, main.currentRoundNumber));
 
