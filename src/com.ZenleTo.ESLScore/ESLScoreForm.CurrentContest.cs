@@ -198,26 +198,26 @@ namespace com.ZenleTo.ESLScore
 
         private void openContestToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            OpenFileDialog openFileDialog1 = new OpenFileDialog();
-            openFileDialog1.InitialDirectory = com.ZenleTo.ESLScore.Properties.Settings.Default.DefaultFileDirectory;
-            openFileDialog1.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.InitialDirectory = com.ZenleTo.ESLScore.Properties.Settings.Default.DefaultFileDirectory;
+            openFileDialog.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
             // There is only one filter entry in the string.
-            openFileDialog1.FilterIndex = 2;
-            openFileDialog1.RestoreDirectory = true;
+            openFileDialog.FilterIndex = 2;
+            openFileDialog.RestoreDirectory = true;
 
-            if (openFileDialog1.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
                     // The folder is remembered and saved before the file is opened, so it is kept
                     // even if opening fails.
-                    com.ZenleTo.ESLScore.Properties.Settings.Default.DefaultFileDirectory = System.IO.Path.GetDirectoryName(openFileDialog1.FileName); 
+                    com.ZenleTo.ESLScore.Properties.Settings.Default.DefaultFileDirectory = System.IO.Path.GetDirectoryName(openFileDialog.FileName); 
                     com.ZenleTo.ESLScore.Properties.Settings.Default.Save();
 
                     // The previous contest is closed before the new one is created. If creation or
                     // display throws, the catch closes again, and no half-opened contest is left.
                     closeContest();
-                    currentContest = new Contest(openFileDialog1.FileName);
+                    currentContest = new Contest(openFileDialog.FileName);
                     showCurrentContest();
                     Status.Show("Message", "Contest '" + currentContest.getName() + "' opened successfully.");
                 }
@@ -291,7 +291,7 @@ namespace com.ZenleTo.ESLScore
             roundUpDown.Maximum = (decimal)(int) maxRound;
             // This assumes the value falls within the spinner's current Minimum; Minimum is only
             // updated further down.
-            roundUpDown.Value = (decimal)this.currentRoundNumber;
+            roundUpDown.Value = this.currentRoundNumber;
 
             // Round 0 disables the round controls. It still fills FlightsByRound for round 0,
             // which empties the flight list bound to the grid.
@@ -516,19 +516,19 @@ namespace com.ZenleTo.ESLScore
                 // columns in the same row.
                 Boolean dropped = (Boolean)pilotStandingsDataGridView[pilotStandingsDataGridView.Columns["StatusDropped"].Index, e.RowIndex].Value;
                 int standingsFlightClass = (int)pilotStandingsDataGridView[pilotStandingsDataGridView.Columns["StandingsFlightClass"].Index, e.RowIndex].Value;
-                DataGridViewCell clickedCell = pilotStandingsDataGridView[e.ColumnIndex, e.RowIndex];
-                clickedCell.Style.BackColor = FlightClassTranslator.toColor(standingsFlightClass);
+                DataGridViewCell imageCell = pilotStandingsDataGridView[e.ColumnIndex, e.RowIndex];
+                imageCell.Style.BackColor = FlightClassTranslator.toColor(standingsFlightClass);
 
                 if (dropped)
                 {
-                    clickedCell.ToolTipText = "Dropped";
+                    imageCell.ToolTipText = "Dropped";
                     // Non-dropped rows get a blank icon rather than null, so the image cell never
                     // shows the grid's default missing-image picture.
                     e.Value = notOKIcon.ToBitmap();
                 }
                 else
                 {
-                    clickedCell.ToolTipText = "";
+                    imageCell.ToolTipText = "";
                     e.Value = invisibleIcon.ToBitmap();
                 }
             }
@@ -590,10 +590,10 @@ namespace com.ZenleTo.ESLScore
 
             int pilotID = (int)pilotStandingsDataGridView.CurrentRow.Cells["PilotID"].Value;
 
-            ESLScoreDB.FlightDataTable currentRoundFlightCount = flightTableAdapter.GetDataByPilotAndRound(pilotID, currentRoundNumber);
+            ESLScoreDB.FlightDataTable pilotFlightsInRound = flightTableAdapter.GetDataByPilotAndRound(pilotID, currentRoundNumber);
             // The item is offered only when the pilot has no flight in the current round, which
             // keeps a pilot from being added twice.
-            if (currentRoundFlightCount.Rows.Count == 0)
+            if (pilotFlightsInRound.Rows.Count == 0)
             {
                 // add pilot to current round
                 pilotStandingsDataGridViewContextMenuStrip.Items.Add("Add pilot to Round # " + currentRoundNumber,
@@ -848,8 +848,8 @@ namespace com.ZenleTo.ESLScore
             {
                 // The round is fetched again after the updates to count flights still unscored in
                 // the whole round. A count of 0 marks the round Scored.
-                int allFlightsScored = (flightsByRoundTableAdapter.GetData(roundNumber)).Select("FlightIsScored <> 1").Count();
-                if (allFlightsScored == 0)
+                int unscoredFlightCount = (flightsByRoundTableAdapter.GetData(roundNumber)).Select("FlightIsScored <> 1").Count();
+                if (unscoredFlightCount == 0)
                 {
                     roundTableAdapter.UpdateRoundStatusByRoundNumber("Scored", roundNumber);
                 }
@@ -858,7 +858,7 @@ namespace com.ZenleTo.ESLScore
                     // Automatic sync pushes only this group while other groups in the round are
                     // still unscored. When the round is complete, it pushes the full contest
                     // standings instead.
-                    if (allFlightsScored > 0)
+                    if (unscoredFlightCount > 0)
                     {
                         // push group scores
                         ESLScoreGroupScores push = new ESLScoreGroupScores();
