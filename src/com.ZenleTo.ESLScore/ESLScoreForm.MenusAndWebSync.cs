@@ -129,7 +129,7 @@ namespace com.ZenleTo.ESLScore
             // add the new round with open sequence of 10 flights (default)
             roundTableAdapter.Insert(currentRoundNumber, 10, 0, "Ready");
 
-            int group = 0; // there will be just one group
+            int winchNumber = 0; // there will be just one group
 
             // get the current lists of pilots
             availablePilotsTableAdapter.Fill(availablePilotsDataTable);
@@ -140,7 +140,7 @@ namespace com.ZenleTo.ESLScore
                 // order the available-pilots query returns them.
                 int pilotID = (int)row["PilotID"];
                 // next add the pilot to the flight schedule
-                flightTableAdapter.InsertFlight(pilotID, currentRoundNumber, " ", group++, "Ready");
+                flightTableAdapter.InsertFlight(pilotID, currentRoundNumber, " ", winchNumber++, "Ready");
             }
             // This runs only after every flight is inserted, so the new round shows with its full
             // pilot list.
@@ -290,34 +290,34 @@ namespace com.ZenleTo.ESLScore
             Cursor.Current = Cursors.WaitCursor;
 
             // Create a schedule of faux flown task and times which averages a Task to the time provided.
-            int minuteOffset = roundTaskPicker.Value.Minute;
-            int secondOffset = roundTaskPicker.Value.Second;
+            int taskMinutes = roundTaskPicker.Value.Minute;
+            int taskSeconds = roundTaskPicker.Value.Second;
             // Only the minute and second of the picker are used, so the task time is under one
             // hour. For example, a picker showing 7:00 gives a task of seven minutes.
-            TimeSpan taskOffset = new TimeSpan(0,minuteOffset,secondOffset);
+            TimeSpan taskTime = new TimeSpan(0,taskMinutes,taskSeconds);
 
             // will be used to create a random set of times both over and under the Task.
-            Random timeArray = new Random();
+            Random timeRandom = new Random();
 
             // used to create random landing scores.
-            Random landingArray = new Random();
+            Random landingRandom = new Random();
 
             foreach (DataGridViewRow dataRow in flightsByRoundDataGridView.Rows)
             {
                 // Pick a random landing score.
-                int landingValue = landingArray.Next(0,100);
+                int landingValue = landingRandom.Next(0,100);
                 TimeSpan flownValue;
                 // Next(0,100) returns 0 to 99, so about 20 percent of rows (80 to 99) count as
                 // close landings.
                 if (landingValue >= 80)
                 {
                     // Times very close to task
-                    flownValue = taskOffset.Add(new TimeSpan(0, 0, (timeArray.Next(-15, 5))));
+                    flownValue = taskTime.Add(new TimeSpan(0, 0, (timeRandom.Next(-15, 5))));
                 }
                 else
                 {
                     // Times not close to task
-                    flownValue = taskOffset.Add(new TimeSpan(0, 0, (timeArray.Next(-120, 0))));
+                    flownValue = taskTime.Add(new TimeSpan(0, 0, (timeRandom.Next(-120, 0))));
                 }
                 // Every row shown in the grid is set to Flown with its random time and landing
                 // score, keyed by the row's FlightID.
@@ -549,15 +549,15 @@ namespace com.ZenleTo.ESLScore
             }
         }
 
-        public void updateOnlineScoreStatus(String Message)
+        public void updateOnlineScoreStatus(String message)
         {
             // regardless of disposition, see how many unexamined audit records there are
             int unexaminedEventCount = flightAuditTableAdapter.GetData().Select("ProcessedFlag = 'False'").Count();
             // A given message takes priority over the count. The count appears only when no
             // message is passed.
-            if (!String.IsNullOrEmpty(Message))
+            if (!String.IsNullOrEmpty(message))
             {
-                Status.Show("Message", Message);
+                Status.Show("Message", message);
             } 
             else if (unexaminedEventCount > 0)
             {
@@ -567,7 +567,7 @@ namespace com.ZenleTo.ESLScore
             // A running autopilot overrides the image and tooltip for every OnlineScores setting.
             if (autopilotForm != null)
             {
-                OnlineScoresSplitButton.Image = (Image)flightScored.ToBitmap();
+                OnlineScoresSplitButton.Image = flightScored.ToBitmap();
                 OnlineScoresSplitButton.ToolTipText = "Autopilot is running, online scores will be automatically processed.";
             } else if (Properties.Settings.Default.OnlineScores == "Automatic")
             {
@@ -647,14 +647,14 @@ namespace com.ZenleTo.ESLScore
 
             // Apply the Edit behavior for the first column only, 
             // filtered on the value False.
-            DataGridViewColumn column1 =
+            DataGridViewColumn firstColumn =
                 flightAuditGridView.Columns[0];
             
             // Change the HeaderCell type to the custom DataGridViewAutoFilterColumnHeaderCell class.
-            column1.HeaderCell = new DataGridViewAutoFilter.DataGridViewAutoFilterColumnHeaderCell(column1.HeaderCell);
+            firstColumn.HeaderCell = new DataGridViewAutoFilter.DataGridViewAutoFilterColumnHeaderCell(firstColumn.HeaderCell);
 
             // Apply the initial column filter.
-            var filteringHeader = ((DataGridViewAutoFilter.DataGridViewAutoFilterColumnHeaderCell)column1.HeaderCell);
+            var filteringHeader = ((DataGridViewAutoFilter.DataGridViewAutoFilterColumnHeaderCell)firstColumn.HeaderCell);
             // The initial filter shows only rows whose first column is False, which hides audit
             // entries already processed.
             filteringHeader.UpdateFilter("False");
