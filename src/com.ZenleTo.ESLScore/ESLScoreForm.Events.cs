@@ -379,8 +379,7 @@ namespace com.ZenleTo.ESLScore
                                 if (!flightGroup.Equals(moveToGroup))
                                 {
                                     menuitem = flightsByRoundDataGridViewContextMenuStrip.Items.Add("Move to " + moveToGroup);
-                                    var tagstring = new string[] { flightGroup, moveToGroup };
-                                    menuitem.Tag = tagstring;
+                                    menuitem.Tag = new string[] { flightGroup, moveToGroup };
                                 }
                             }
 
@@ -395,14 +394,12 @@ namespace com.ZenleTo.ESLScore
                             // character makes Substring throw.
                             string newFlightGroup = groupCodeList.Substring(thisRoundGroupsList.Count + startingIndex, 1);
                             menuitem = flightsByRoundDataGridViewContextMenuStrip.Items.Add("Create group " + newFlightGroup);
-                            var tagstring2 = new string[] { flightGroup, newFlightGroup };
-                            menuitem.Tag = tagstring2;
+                            menuitem.Tag = new string[] { flightGroup, newFlightGroup };
 
                             // presumably the next available group might be available for reflights also, so let user specify that option
                             flightsByRoundDataGridViewContextMenuStrip.Items.Add("-");
                             menuitem = flightsByRoundDataGridViewContextMenuStrip.Items.Add("Create reflight group");
-                            var reflightstring = new string[] { flightGroup, newFlightGroup };
-                            menuitem.Tag = reflightstring;
+                            menuitem.Tag = new string[] { flightGroup, newFlightGroup };
                         }
 
                         // regardless of flight or placeholder, separate regularly listed options above "remove" option below
@@ -617,8 +614,7 @@ namespace com.ZenleTo.ESLScore
           "Congratulations!\n" +
           "Your printer is working just fine.";
 
-            string titleText = "Printer Test";
-            ReportPrinter reportPrinter = new ReportPrinter(this, "Lucida Console", 24, true, titleText);
+            ReportPrinter reportPrinter = new ReportPrinter(this, "Lucida Console", 24, true, "Printer Test");
             reportPrinter.PrintReport(msg, 1); // first param is report file content
 
         }
@@ -628,13 +624,13 @@ namespace com.ZenleTo.ESLScore
         private void pilotStandingsDataGridViewChangeChannel_Click(object sender, EventArgs e)
         {
             int pilotID = (int)pilotStandingsDataGridView.Rows[pilotStandingsDataGridView.CurrentCell.RowIndex].Cells["PilotID"].Value;
-            object _channel = pilotStandingsDataGridView.Rows[pilotStandingsDataGridView.CurrentCell.RowIndex].Cells["Channel"].Value;
-            string _pilotShortName = (string)pilotStandingsDataGridView.Rows[pilotStandingsDataGridView.CurrentCell.RowIndex].Cells["ShortName"].Value;
-            if (_channel == null || _channel == DBNull.Value)
+            object channel = pilotStandingsDataGridView.Rows[pilotStandingsDataGridView.CurrentCell.RowIndex].Cells["Channel"].Value;
+            string pilotShortName = (string)pilotStandingsDataGridView.Rows[pilotStandingsDataGridView.CurrentCell.RowIndex].Cells["ShortName"].Value;
+            if (channel == null || channel == DBNull.Value)
             {
-                _channel = "";
+                channel = "";
             }
-            ChangePilotChannel changePilotChannel = new ChangePilotChannel(this, _pilotShortName, (string)_channel, pilotID, pilotTableAdapter);
+            ChangePilotChannel changePilotChannel = new ChangePilotChannel(this, pilotShortName, (string)channel, pilotID, pilotTableAdapter);
             changePilotChannel.Show();
         }
         #endregion
@@ -833,13 +829,13 @@ namespace com.ZenleTo.ESLScore
                         }
                         var flights = new ESLScoreDB.FlightsByRoundDataTable();
                         flightsByRoundTableAdapter.Fill(flights, maxRoundNumber);
-                        // The name is misleading: these are the flights not yet scored. Zero of
-                        // them means the last round is complete, so a new seeded round may start.
-                        var scoredFlights = flights.Select("FlightStatus <> 'Scored'");
+                        // These are the flights not yet scored. Zero of them means the last round
+                        // is complete, so a new seeded round may start.
+                        var unscoredFlights = flights.Select("FlightStatus <> 'Scored'");
 
                         startNewRoundToolStripMenuItem.Text = "Start Seeded Round # " + (maxRoundNumber + 1);
                         previewSeededRoundToolStripMenuItem.Text = "Preview Seeded Round # " + (maxRoundNumber + 1);
-                        if (scoredFlights.Count() == 0)
+                        if (unscoredFlights.Count() == 0)
                         {
                             startNewRoundToolStripMenuItem.Enabled = true;
                             previewSeededRoundToolStripMenuItem.Enabled = false;
