@@ -409,10 +409,10 @@ namespace com.ZenleTo.ESLScore
                         {
                                 MasterTableVersionUpdater.UpdateToCurrentVersion(new OleDbConnection(builder.ConnectionString));
                         }
-                        catch (Exception df)
+                        catch (Exception ex)
                         {
-                                MessageBox.Show("Master database: " + builder["Data Source"] + "\n\n" + df.Message, "Unable to upgrade Master Database", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                throw df;
+                                MessageBox.Show("Master database: " + builder["Data Source"] + "\n\n" + ex.Message, "Unable to upgrade Master Database", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                throw ex;
                         }
                         // The FlightClass combo column binds to Name and Value pairs from
                         // FlightClassTranslator. Cells hold the Value, and the grid shows the
