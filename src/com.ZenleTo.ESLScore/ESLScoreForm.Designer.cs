@@ -85,12 +85,12 @@ namespace com.ZenleTo.ESLScore
             this.startOpenWinchRoundToolStripMenuItem = MenuItem("startOpenWinchRoundToolStripMenuItem", "Start open winch round", this.startOpenWinchRoundToolStripMenuItem_Click);
             this.generateRandomMOMGroupsToolStripMenuItem = MenuItem("generateRandomMOMGroupsToolStripMenuItem", "Generate random MOM groups...", this.generateRandomMOMGroupsToolStripMenuItem_Click);
             this.toolStripSeparator2 = new ToolStripSeparator();
-            this.deleteRoundToolStripMenuItem1 = MenuItem("deleteRoundToolStripMenuItem1", "Delete round", this.deleteRoundToolStripMenuItem1_Click);
+            this.deleteRoundToolStripMenuItem = MenuItem("deleteRoundToolStripMenuItem", "Delete round", this.deleteRoundToolStripMenuItem_Click);
             this.deleteAllRoundsToolStripMenuItem = MenuItem("deleteAllRoundsToolStripMenuItem", "Delete all rounds", this.deleteAllRoundsToolStripMenuItem_Click);
             this.roundToolStripMenuItem = MenuItem("roundToolStripMenuItem", "&Round");
             this.roundToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.startNewRoundToolStripMenuItem, this.previewSeededRoundToolStripMenuItem, this.startOpenWinchRoundToolStripMenuItem,
-                this.generateRandomMOMGroupsToolStripMenuItem, this.toolStripSeparator2, this.deleteRoundToolStripMenuItem1,
+                this.generateRandomMOMGroupsToolStripMenuItem, this.toolStripSeparator2, this.deleteRoundToolStripMenuItem,
                 this.deleteAllRoundsToolStripMenuItem });
             this.roundToolStripMenuItem.DropDownOpening += this.roundToolStripMenuItem_DropDownOpening;
 
@@ -100,12 +100,12 @@ namespace com.ZenleTo.ESLScore
             this.scoringWorksheetsToolStripMenuItem = MenuItem("scoringWorksheetsToolStripMenuItem", "Scoring worksheets...", this.scoringWorksheetsToolStripMenuItem_Click);
             this.standingsToolStripMenuItem = MenuItem("standingsToolStripMenuItem", "Standings...", this.contestStandingsToolStripMenuItem_Click);
             this.scoringDetailByFlightGroupToolStripMenuItem = MenuItem("scoringDetailByFlightGroupToolStripMenuItem", "Scoring detail by flight group", this.scoringDetailByFlightGroupToolStripMenuItem_Click);
-            this.pilotReportCardsToolStripMenuItem1 = MenuItem("pilotReportCardsToolStripMenuItem1", "Pilot report cards...", this.pilotReportCardsToolStripMenuItem_Click);
-            this.twoDayGrandChampionToolStripMenuItem1 = MenuItem("twoDayGrandChampionToolStripMenuItem1", "Two day grand champion...", this.twoDayGrandChampionToolStripMenuItem_Click);
-            this.combinedExpertSportsmanRankingsToolStripMenuItem1 = MenuItem("combinedExpertSportsmanRankingsToolStripMenuItem1", "Combined expert/sportsman rankings...", this.combinedExpertSportsmanRankingsToolStripMenuItem_Click);
+            this.pilotReportCardsToolStripMenuItem = MenuItem("pilotReportCardsToolStripMenuItem", "Pilot report cards...", this.pilotReportCardsToolStripMenuItem_Click);
+            this.twoDayGrandChampionToolStripMenuItem = MenuItem("twoDayGrandChampionToolStripMenuItem", "Two day grand champion...", this.twoDayGrandChampionToolStripMenuItem_Click);
+            this.combinedExpertSportsmanRankingsToolStripMenuItem = MenuItem("combinedExpertSportsmanRankingsToolStripMenuItem", "Combined expert/sportsman rankings...", this.combinedExpertSportsmanRankingsToolStripMenuItem_Click);
             this.afterContestReportsToolStripMenuItem = MenuItem("afterContestReportsToolStripMenuItem", "After contest reports");
             this.afterContestReportsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
-                this.pilotReportCardsToolStripMenuItem1, this.twoDayGrandChampionToolStripMenuItem1, this.combinedExpertSportsmanRankingsToolStripMenuItem1 });
+                this.pilotReportCardsToolStripMenuItem, this.twoDayGrandChampionToolStripMenuItem, this.combinedExpertSportsmanRankingsToolStripMenuItem });
             this.printToolStripMenuItem = MenuItem("printToolStripMenuItem", "&Print");
             this.printToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.groupAssignmentsToolStripMenuItem, this.groupAssignmentsByRoundoldToolStripMenuItem,
@@ -164,15 +164,15 @@ namespace com.ZenleTo.ESLScore
 
             // Contest tab: header, standings (left), round controls and the flights grid.
             this.contestName = new Label { Name = "contestName", Location = new Point(8, 4), Size = new Size(544, 30), Font = new Font("Microsoft Sans Serif", 16F, FontStyle.Bold) };
-            this.label1 = NewLabel("label1", "Date:", 560, 8);
+            this.contestDateLabel = NewLabel("contestDateLabel", "Date:", 560, 8);
             this.contestDate = NewLabel("contestDate", "", 640, 8);
-            this.label2 = NewLabel("label2", "Format:", 560, 28);
+            this.contestFormatLabel = NewLabel("contestFormatLabel", "Format:", 560, 28);
             this.contestFormat = NewLabel("contestFormat", "", 640, 28);
-            this.label3 = NewLabel("label3", "Description:", 8, 44);
+            this.contestDescriptionLabel = NewLabel("contestDescriptionLabel", "Description:", 8, 44);
             this.contestDescription = NewLabel("contestDescription", "", 90, 44);
-            this.panel1 = new Panel { Name = "panel1", Dock = DockStyle.Top, Height = 64 };
-            this.panel1.Controls.AddRange(new Control[] {
-                this.contestName, this.label1, this.contestDate, this.label2, this.contestFormat, this.label3, this.contestDescription });
+            this.contestHeaderPanel = new Panel { Name = "contestHeaderPanel", Dock = DockStyle.Top, Height = 64 };
+            this.contestHeaderPanel.Controls.AddRange(new Control[] {
+                this.contestName, this.contestDateLabel, this.contestDate, this.contestFormatLabel, this.contestFormat, this.contestDescriptionLabel, this.contestDescription });
 
             this.StatusDroppedImage = Column<DataGridViewImageColumn>("StatusDroppedImage", "", width: 24);
             this.ShortName = Column<DataGridViewTextBoxColumn>("ShortName", "Pilot", "ShortName", width: 150);
@@ -206,15 +206,15 @@ namespace com.ZenleTo.ESLScore
                 this.removePilotFromContestToolStripMenuItem, this.renamePilotToolStripMenuItem, this.reprintPerforatedScorecardsToolStripMenuItem });
             this.pilotStandingsDataGridViewContextMenuStrip.Opening += this.pilotStandingsDataGridViewContextMenuStrip_Opening;
 
-            this.label4 = NewLabel("label4", "Round:", 8, 12);
+            this.roundLabel = NewLabel("roundLabel", "Round:", 8, 12);
             this.roundUpDown = new EditTrackingNumericUpDown { Name = "roundUpDown", Location = new Point(60, 8), Width = 50 };
             this.roundUpDown.ValueChanged += this.roundUpDown_ValueChanged;
-            this.label5 = NewLabel("label5", "Task time:", 124, 12);
+            this.roundTaskLabel = NewLabel("roundTaskLabel", "Task time:", 124, 12);
             this.roundTaskPicker = new UpDownDateTimePicker { Name = "roundTaskPicker", Location = new Point(192, 8), Width = 70, Format = DateTimePickerFormat.Custom, CustomFormat = "mm:ss", ShowUpDown = true };
             this.roundTaskPicker.ValueChanged += this.roundTaskPicker_ValueChanged;
             this.roundStatus = new Label { Name = "roundStatus", Location = new Point(280, 4), AutoSize = true, Font = new Font(FontFamily.GenericMonospace, 9F) };
             this.roundPanel = new Panel { Name = "roundPanel", Dock = DockStyle.Top, Height = 56 };
-            this.roundPanel.Controls.AddRange(new Control[] { this.label4, this.roundUpDown, this.label5, this.roundTaskPicker, this.roundStatus });
+            this.roundPanel.Controls.AddRange(new Control[] { this.roundLabel, this.roundUpDown, this.roundTaskLabel, this.roundTaskPicker, this.roundStatus });
 
             // Column 2 is the first time-entry cell (RowValidated moves there); validation keys on "Min", "Sec", "Lnd".
             this.GroupCode = Column<DataGridViewTextBoxColumn>("GroupCode", "Group", "GroupCode", width: 50);
@@ -248,19 +248,19 @@ namespace com.ZenleTo.ESLScore
             this.flightsByRoundDataGridViewContextMenuStrip.ItemClicked += this.flightsByRoundDataGridViewContextMenuStrip_ItemClicked;
 
             this.tabContest = new TabPage("Contest") { Name = "tabContest" };
-            this.tabContest.Controls.AddRange(new Control[] { this.flightsByRoundPanel, this.roundPanel, this.standingsPanel, this.panel1 });
+            this.tabContest.Controls.AddRange(new Control[] { this.flightsByRoundPanel, this.roundPanel, this.standingsPanel, this.contestHeaderPanel });
 
             // Pilots tab: the master pilot list.
             this.masterPilotID = Column<DataGridViewTextBoxColumn>("masterPilotID", "PilotID", "PilotID", visible: false);
             this.LastName = Column<DataGridViewTextBoxColumn>("LastName", "Last name", "LastName", false, width: 140);
-            this.dataGridViewTextBoxColumn2 = Column<DataGridViewTextBoxColumn>("FirstName", "First name", "FirstName", false, width: 120);
-            this.dataGridViewTextBoxColumn3 = Column<DataGridViewTextBoxColumn>("AMANumber", "AMA number", "AMANumber", false);
+            this.FirstName = Column<DataGridViewTextBoxColumn>("FirstName", "First name", "FirstName", false, width: 120);
+            this.AMANumber = Column<DataGridViewTextBoxColumn>("AMANumber", "AMA number", "AMANumber", false);
             this.FlightClass = Column<DisplayingComboBoxColumn>("FlightClass", "Class", "FlightClass", false);
-            this.dataGridViewTextBoxColumn1 = Column<DataGridViewTextBoxColumn>("MasterChannel", "Channel", "Channel", false);
+            this.MasterChannel = Column<DataGridViewTextBoxColumn>("MasterChannel", "Channel", "Channel", false);
             this.AvgContestScore = Column<DataGridViewTextBoxColumn>("AvgContestScore", "Avg contest score", "AvgContestScore", false);
             this.masterPilotDataGridView = Grid("masterPilotDataGridView", false, true,
-                this.masterPilotID, this.LastName, this.dataGridViewTextBoxColumn2, this.dataGridViewTextBoxColumn3,
-                this.FlightClass, this.dataGridViewTextBoxColumn1, this.AvgContestScore);
+                this.masterPilotID, this.LastName, this.FirstName, this.AMANumber,
+                this.FlightClass, this.MasterChannel, this.AvgContestScore);
             this.masterPilotDataGridView.DataSource = this.ESLMasterPilotBindingSource;
             this.masterPilotDataGridView.RowValidating += this.masterPilotDataGridView_RowValidating;
             this.masterPilotDataGridView.RowValidated += this.masterPilotDataGridView_RowValidated;
@@ -271,31 +271,31 @@ namespace com.ZenleTo.ESLScore
             this.deletePilotToolStripMenuItem = MenuItem("deletePilotToolStripMenuItem", "Delete pilot", this.deletePilotToolStripMenuItem_Click);
             this.masterPilotContextMenuStrip = new ContextMenuStrip(this.components) { Name = "masterPilotContextMenuStrip" };
             this.masterPilotContextMenuStrip.Items.Add(this.deletePilotToolStripMenuItem);
-            this.tabPage1 = new TabPage("Pilots") { Name = "tabPage1" };
-            this.tabPage1.Controls.Add(this.masterPilotDataGridView);
+            this.tabPilots = new TabPage("Pilots") { Name = "tabPilots" };
+            this.tabPilots.Controls.Add(this.masterPilotDataGridView);
 
             // Tools tab: locations, printer and group generation settings.
             this.programLabel = NewLabel("programLabel", "Program:", 8, 24);
             this.programLocation = new Label { Name = "programLocation", Location = new Point(130, 24), Size = new Size(544, 16) };
-            this.label8 = NewLabel("label8", "Master database:", 8, 52);
+            this.masterLocationLabel = NewLabel("masterLocationLabel", "Master database:", 8, 52);
             this.masterLocation = new Label { Name = "masterLocation", Location = new Point(130, 52), Size = new Size(544, 16) };
             this.browseMaster = new Button { Name = "browseMaster", Text = "Open folder", Location = new Point(680, 47), Width = 90 };
             this.browseMaster.Click += this.browseMaster_Click;
-            this.label9 = NewLabel("label9", "Contest files:", 8, 80);
+            this.contestLocationLabel = NewLabel("contestLocationLabel", "Contest files:", 8, 80);
             this.contestLocation = new Label { Name = "contestLocation", Location = new Point(130, 80), Size = new Size(544, 16) };
             this.browseContest = new Button { Name = "browseContest", Text = "Open folder", Location = new Point(680, 75), Width = 90 };
             this.browseContest.Click += this.browseContest_Click;
-            this.groupBox1 = new GroupBox { Name = "groupBox1", Text = "Locations", Location = new Point(8, 8), Size = new Size(780, 108) };
-            this.groupBox1.Controls.AddRange(new Control[] {
-                this.programLabel, this.programLocation, this.label8, this.masterLocation, this.browseMaster,
-                this.label9, this.contestLocation, this.browseContest });
+            this.locationsGroupBox = new GroupBox { Name = "locationsGroupBox", Text = "Locations", Location = new Point(8, 8), Size = new Size(780, 108) };
+            this.locationsGroupBox.Controls.AddRange(new Control[] {
+                this.programLabel, this.programLocation, this.masterLocationLabel, this.masterLocation, this.browseMaster,
+                this.contestLocationLabel, this.contestLocation, this.browseContest });
 
-            this.label6 = NewLabel("label6", "Printer:", 8, 26);
+            this.selectedPrinterLabel = NewLabel("selectedPrinterLabel", "Printer:", 8, 26);
             this.selectedPrinterComboBox = new ComboBox { Name = "selectedPrinterComboBox", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(130, 22), Width = 320 };
             this.selectedPrinterComboBox.SelectedIndexChanged += this.selectedPrinterComboBox_SelectedIndexChanged;
             this.selectedPrinterComboBox.DropDown += this.selectedPrinterComboBox_DropDown;
-            this.button1 = new Button { Name = "button1", Text = "Printer test", Location = new Point(460, 21), Width = 100 };
-            this.button1.Click += this.button1_Click;
+            this.printerTestButton = new Button { Name = "printerTestButton", Text = "Printer test", Location = new Point(460, 21), Width = 100 };
+            this.printerTestButton.Click += this.printerTestButton_Click;
             this.printPreviewOptionNever = new RadioButton { Name = "printPreviewOptionNever", Text = "Print without preview", Location = new Point(10, 20), AutoSize = true };
             this.printPreviewOptionNever.CheckedChanged += this.printPreviewOptionNever_CheckedChanged;
             this.printPreviewOptionAlways = new RadioButton { Name = "printPreviewOptionAlways", Text = "Always preview", Location = new Point(200, 20), AutoSize = true };
@@ -305,17 +305,17 @@ namespace com.ZenleTo.ESLScore
             this.printPreviewOptionsGroupBox = new GroupBox { Name = "printPreviewOptionsGroupBox", Text = "Print preview", Location = new Point(8, 54), Size = new Size(760, 48) };
             this.printPreviewOptionsGroupBox.Controls.AddRange(new Control[] { this.printPreviewOptionNever, this.printPreviewOptionAlways, this.printPreviewOptionPrompt });
             this.printerGroupBox = new GroupBox { Name = "printerGroupBox", Text = "Printing", Location = new Point(8, 124), Size = new Size(780, 112) };
-            this.printerGroupBox.Controls.AddRange(new Control[] { this.label6, this.selectedPrinterComboBox, this.button1, this.printPreviewOptionsGroupBox });
+            this.printerGroupBox.Controls.AddRange(new Control[] { this.selectedPrinterLabel, this.selectedPrinterComboBox, this.printerTestButton, this.printPreviewOptionsGroupBox });
 
-            this.label11 = NewLabel("label11", "Maximum iterations for distributed groups:", 8, 26);
-            this.numericUpDown1 = new EditTrackingNumericUpDown { Name = "numericUpDown1", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
-            this.numericUpDown1.ValueChanged += this.numericUpDown1_ValueChanged;
-            this.groupBox3 = new GroupBox { Name = "groupBox3", Text = "Group generation", Location = new Point(8, 244), Size = new Size(780, 56) };
-            this.groupBox3.Controls.AddRange(new Control[] { this.label11, this.numericUpDown1 });
-            this.panel2 = new Panel { Name = "panel2", Dock = DockStyle.Fill, AutoScroll = true };
-            this.panel2.Controls.AddRange(new Control[] { this.groupBox1, this.printerGroupBox, this.groupBox3 });
+            this.distributedGroupMaxIterationsLabel = NewLabel("distributedGroupMaxIterationsLabel", "Maximum iterations for distributed groups:", 8, 26);
+            this.distributedGroupMaxIterationsUpDown = new EditTrackingNumericUpDown { Name = "distributedGroupMaxIterationsUpDown", Location = new Point(280, 22), Width = 80, Minimum = 1, Maximum = 100000, Value = 10 };
+            this.distributedGroupMaxIterationsUpDown.ValueChanged += this.distributedGroupMaxIterationsUpDown_ValueChanged;
+            this.groupGenerationGroupBox = new GroupBox { Name = "groupGenerationGroupBox", Text = "Group generation", Location = new Point(8, 244), Size = new Size(780, 56) };
+            this.groupGenerationGroupBox.Controls.AddRange(new Control[] { this.distributedGroupMaxIterationsLabel, this.distributedGroupMaxIterationsUpDown });
+            this.toolsPanel = new Panel { Name = "toolsPanel", Dock = DockStyle.Fill, AutoScroll = true };
+            this.toolsPanel.Controls.AddRange(new Control[] { this.locationsGroupBox, this.printerGroupBox, this.groupGenerationGroupBox });
             this.tabTools = new TabPage("Tools") { Name = "tabTools" };
-            this.tabTools.Controls.Add(this.panel2);
+            this.tabTools.Controls.Add(this.toolsPanel);
 
             // Admin tab (only with /admin): the web providers of the master database.
             this.providerIdDataGridViewTextBoxColumn = Column<DataGridViewTextBoxColumn>("providerIdDataGridViewTextBoxColumn", "ProviderId", "ProviderId");
@@ -333,10 +333,10 @@ namespace com.ZenleTo.ESLScore
                 this.path2DataGridViewTextBoxColumn, this.loginDataGridViewTextBoxColumn, this.encryptedPasswordDataGridViewTextBoxColumn);
             this.dgProvider.DataSource = this.webProviderBindingSource;
             this.dgProvider.RowValidated += this.dgProvider_RowValidated;
-            this.panel3 = new Panel { Name = "panel3", Dock = DockStyle.Fill };
-            this.panel3.Controls.Add(this.dgProvider);
+            this.adminPanel = new Panel { Name = "adminPanel", Dock = DockStyle.Fill };
+            this.adminPanel.Controls.Add(this.dgProvider);
             this.tabAdmin = new TabPage("Admin") { Name = "tabAdmin" };
-            this.tabAdmin.Controls.Add(this.panel3);
+            this.tabAdmin.Controls.Add(this.adminPanel);
 
             // Online Scores tab (added while web sync is linked): audit entries, their details and the check timer.
             this.ProcessedFlag = Column<DataGridViewCheckBoxColumn>("ProcessedFlag", "Processed", "ProcessedFlag");
@@ -357,43 +357,43 @@ namespace com.ZenleTo.ESLScore
             this.flightAuditGridView.DataBindingComplete += this.flightAuditGridView_DataBindingComplete;
             this.flightAuditGridView.SelectionChanged += this.flightAuditGridView_SelectionChanged;
 
-            this.label7 = NewLabel("label7", "Check every (seconds):", 8, 24);
+            this.onlineScoreCheckTimerLabel = NewLabel("onlineScoreCheckTimerLabel", "Check every (seconds):", 8, 24);
             this.OnlineScoreCheckTimerUpDown = new EditTrackingNumericUpDown { Name = "OnlineScoreCheckTimerUpDown", Location = new Point(160, 20), Width = 70, Minimum = 5, Maximum = 3600, Value = 30 };
             this.OnlineScoreCheckTimerUpDown.ValueChanged += this.OnlineScoreCheckTimerUpDown_ValueChanged;
             this.CheckNowButton = new Button { Name = "CheckNowButton", Text = "Check now", Location = new Point(8, 48), Width = 100 };
             this.CheckNowButton.Click += this.CheckNowButton_Click;
-            this.groupBox2 = new GroupBox { Name = "groupBox2", Text = "Online scores", Location = new Point(8, 8), Size = new Size(284, 80) };
-            this.groupBox2.Controls.AddRange(new Control[] { this.label7, this.OnlineScoreCheckTimerUpDown, this.CheckNowButton });
+            this.onlineScoresGroupBox = new GroupBox { Name = "onlineScoresGroupBox", Text = "Online scores", Location = new Point(8, 8), Size = new Size(284, 80) };
+            this.onlineScoresGroupBox.Controls.AddRange(new Control[] { this.onlineScoreCheckTimerLabel, this.OnlineScoreCheckTimerUpDown, this.CheckNowButton });
             this.flightAuditRoundLabel = NewLabel("flightAuditRoundLabel", "Round:", 8, 100);
             this.flightAuditPilotLabel = NewLabel("flightAuditPilotLabel", "", 8, 120);
-            this.label10 = NewLabel("label10", "Online value:", 8, 148);
+            this.flightAuditOnlineValueLabel = NewLabel("flightAuditOnlineValueLabel", "Online value:", 8, 148);
             this.flightAuditOnlineValue = NewLabel("flightAuditOnlineValue", "", 150, 148);
-            this.label12 = NewLabel("label12", "Previous online value:", 8, 170);
+            this.flightAuditOldValueOnlineLabel = NewLabel("flightAuditOldValueOnlineLabel", "Previous online value:", 8, 170);
             this.flightAuditOldValueOnline = NewLabel("flightAuditOldValueOnline", "", 150, 170);
-            this.label13 = NewLabel("label13", "Current local value:", 8, 192);
+            this.flightAuditCurrentValueLocalLabel = NewLabel("flightAuditCurrentValueLocalLabel", "Current local value:", 8, 192);
             this.flightAuditCurrentValueLocal = NewLabel("flightAuditCurrentValueLocal", "", 150, 192);
-            this.label14 = NewLabel("label14", "Entries are accepted or deleted oldest first.", 8, 220);
+            this.flightAuditNoteLabel = NewLabel("flightAuditNoteLabel", "Entries are accepted or deleted oldest first.", 8, 220);
             this.flightAuditAcceptButton = new Button { Name = "flightAuditAcceptButton", Text = "Accept", Location = new Point(8, 244), Enabled = false };
             this.flightAuditAcceptButton.Click += this.flightAuditAcceptButton_Click;
             this.flightAuditDeleteButton = new Button { Name = "flightAuditDeleteButton", Text = "Delete", Location = new Point(100, 244), Enabled = false };
             this.flightAuditDeleteButton.Click += this.flightAuditDeleteButton_Click;
             this.flightAuditDetailPanel = new Panel { Name = "flightAuditDetailPanel", Dock = DockStyle.Right, Width = 300 };
             this.flightAuditDetailPanel.Controls.AddRange(new Control[] {
-                this.groupBox2, this.flightAuditRoundLabel, this.flightAuditPilotLabel, this.label10, this.flightAuditOnlineValue,
-                this.label12, this.flightAuditOldValueOnline, this.label13, this.flightAuditCurrentValueLocal, this.label14,
+                this.onlineScoresGroupBox, this.flightAuditRoundLabel, this.flightAuditPilotLabel, this.flightAuditOnlineValueLabel, this.flightAuditOnlineValue,
+                this.flightAuditOldValueOnlineLabel, this.flightAuditOldValueOnline, this.flightAuditCurrentValueLocalLabel, this.flightAuditCurrentValueLocal, this.flightAuditNoteLabel,
                 this.flightAuditAcceptButton, this.flightAuditDeleteButton });
 
             this.filterStatusLabel = new ToolStripStatusLabel { Name = "filterStatusLabel" };
             this.showAllLabel = new ToolStripStatusLabel("Show all") { Name = "showAllLabel", IsLink = true, Visible = false };
             this.showAllLabel.Click += this.showAllLabel_Click;
-            this.statusStrip2 = new StatusStrip { Name = "statusStrip2", Dock = DockStyle.Bottom, SizingGrip = false };
-            this.statusStrip2.Items.AddRange(new ToolStripItem[] { this.filterStatusLabel, this.showAllLabel });
+            this.flightAuditStatusStrip = new StatusStrip { Name = "flightAuditStatusStrip", Dock = DockStyle.Bottom, SizingGrip = false };
+            this.flightAuditStatusStrip.Items.AddRange(new ToolStripItem[] { this.filterStatusLabel, this.showAllLabel });
             this.OnlineScoresTab = new TabPage("Online Scores") { Name = "OnlineScoresTab" };
-            this.OnlineScoresTab.Controls.AddRange(new Control[] { this.flightAuditGridView, this.flightAuditDetailPanel, this.statusStrip2 });
+            this.OnlineScoresTab.Controls.AddRange(new Control[] { this.flightAuditGridView, this.flightAuditDetailPanel, this.flightAuditStatusStrip });
             this.OnlineScoresTab.Enter += this.OnlineScoresTab_Enter;
 
             this.tabControl1 = new TabControl { Name = "tabControl1", Dock = DockStyle.Fill };
-            this.tabControl1.TabPages.AddRange(new TabPage[] { this.tabContest, this.tabPage1, this.tabTools, this.tabAdmin, this.OnlineScoresTab });
+            this.tabControl1.TabPages.AddRange(new TabPage[] { this.tabContest, this.tabPilots, this.tabTools, this.tabAdmin, this.OnlineScoresTab });
             this.tabControl1.Selected += this.tabControl1_Selected;
 
             // Form

@@ -24,28 +24,28 @@ namespace com.ZenleTo.ESLScore
                 private System.Windows.Forms.TabControl tabControl1;
                 private System.Windows.Forms.TabPage tabContest;
                 private System.Windows.Forms.TabPage tabTools;
-                private System.Windows.Forms.TabPage tabPage1;
+                private System.Windows.Forms.TabPage tabPilots;
                 private System.Windows.Forms.StatusStrip statusStrip1;
                 private System.Windows.Forms.ToolStripStatusLabel Message;
                 private System.Windows.Forms.ToolStripMenuItem newContestToolStripMenuItem;
                 private System.Windows.Forms.ToolStripMenuItem openContestToolStripMenuItem;
-                private Label label2;
-                private Label label1;
-                private Label label3;
+                private Label contestFormatLabel;
+                private Label contestDateLabel;
+                private Label contestDescriptionLabel;
                 private Label contestDescription;
                 private Label contestFormat;
                 private Label contestDate;
                 private Label contestName;
                 private OpenFileDialog openFileDialog1;
-                private Panel panel1;
+                private Panel contestHeaderPanel;
                 private Panel standingsPanel;
                 private DataGridView masterPilotsDataGridView;
                 private ContextMenuStrip pilotStandingsDataGridViewContextMenuStrip;
                 private ToolStripMenuItem pilotStandingsDataGridViewStatusToggle;
                 private Panel roundPanel;
-                private Label label4;
+                private Label roundLabel;
                 private NumericUpDown roundUpDown;
-                private Label label5;
+                private Label roundTaskLabel;
                 private DateTimePicker roundTaskPicker;
                 private Label roundStatus;
                 private DataGridView pilotStandingsDataGridView;
@@ -59,15 +59,15 @@ namespace com.ZenleTo.ESLScore
                 private ToolStripMenuItem movePilotToolStripMenuItem;
                 private ToolStripMenuItem pilotStandingsDataGridViewChangeChannel;
                 public FlightsByRoundTableAdapter flightsByRoundTableAdapter;
-                private Panel panel2;
+                private Panel toolsPanel;
                 private GroupBox printerGroupBox;
                 private GroupBox printPreviewOptionsGroupBox;
                 private RadioButton printPreviewOptionPrompt;
                 private RadioButton printPreviewOptionAlways;
                 private RadioButton printPreviewOptionNever;
                 private ComboBox selectedPrinterComboBox;
-                private Label label6;
-                private Button button1;
+                private Label selectedPrinterLabel;
+                private Button printerTestButton;
                 private ToolStripMenuItem printToolStripMenuItem;
                 private ToolStripMenuItem groupAssignmentsToolStripMenuItem;
                 private ToolStripMenuItem scoringWorksheetsToolStripMenuItem;
@@ -76,13 +76,13 @@ namespace com.ZenleTo.ESLScore
                 private ToolStripMenuItem roundToolStripMenuItem;
                 private ToolStripMenuItem startNewRoundToolStripMenuItem;
                 private ToolStripMenuItem standingsToolStripMenuItem;
-                private ToolStripMenuItem deleteRoundToolStripMenuItem1;
+                private ToolStripMenuItem deleteRoundToolStripMenuItem;
                 private ToolStripMenuItem addRemovePilotsToolStripMenuItem;
                 private ToolStripSeparator toolStripSeparator2;
                 private ToolStripMenuItem generateRandomMOMGroupsToolStripMenuItem;
-                private GroupBox groupBox1;
-                private Label label9;
-                private Label label8;
+                private GroupBox locationsGroupBox;
+                private Label contestLocationLabel;
+                private Label masterLocationLabel;
                 private Label contestLocation;
                 private Label masterLocation;
                 private Label programLocation;
@@ -153,14 +153,14 @@ namespace com.ZenleTo.ESLScore
                 private System.Windows.Forms.Timer onlineScoreCheckTimer;
                 private TabPage OnlineScoresTab;
                 private Panel flightAuditDetailPanel;
-                private GroupBox groupBox2;
-                private Label label7;
+                private GroupBox onlineScoresGroupBox;
+                private Label onlineScoreCheckTimerLabel;
                 private NumericUpDown OnlineScoreCheckTimerUpDown;
                 private BindingSource flightAuditBindingSource;
                 private ESLScoreDB eSLScoreDB1;
                 private BindingSource flightAuditBindingSource1;
                 private FlightAuditTableAdapter flightAuditTableAdapter1;
-                private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
+                private DataGridViewTextBoxColumn MasterChannel;
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn5;
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn7;
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn8;
@@ -198,14 +198,14 @@ namespace com.ZenleTo.ESLScore
                 private System.Windows.Forms.Label flightAuditOldValueOnline;
                 private System.Windows.Forms.Label flightAuditOnlineValue;
                 private System.Windows.Forms.Label flightAuditPilotLabel;
-                private System.Windows.Forms.Label label14;
-                private System.Windows.Forms.Label label13;
-                private System.Windows.Forms.Label label12;
+                private System.Windows.Forms.Label flightAuditNoteLabel;
+                private System.Windows.Forms.Label flightAuditCurrentValueLocalLabel;
+                private System.Windows.Forms.Label flightAuditOldValueOnlineLabel;
                 private System.Windows.Forms.Label flightAuditRoundLabel;
-                private System.Windows.Forms.Label label10;
+                private System.Windows.Forms.Label flightAuditOnlineValueLabel;
                 private System.Windows.Forms.Button flightAuditDeleteButton;
                 private System.Windows.Forms.Button flightAuditAcceptButton;
-                private System.Windows.Forms.StatusStrip statusStrip2;
+                private System.Windows.Forms.StatusStrip flightAuditStatusStrip;
                 private System.Windows.Forms.ToolStripStatusLabel filterStatusLabel;
                 private System.Windows.Forms.ToolStripStatusLabel showAllLabel;
                 private DataGridViewCheckBoxColumn ProcessedFlag;
@@ -222,18 +222,18 @@ namespace com.ZenleTo.ESLScore
                 private DataGridViewTextBoxColumn dataGridViewTextBoxColumn6;
                 private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
                 private System.Windows.Forms.ToolStripMenuItem autopilotToolStripMenuItem;
-                private GroupBox groupBox3;
-                private NumericUpDown numericUpDown1;
-                private Label label11;
+                private GroupBox groupGenerationGroupBox;
+                private NumericUpDown distributedGroupMaxIterationsUpDown;
+                private Label distributedGroupMaxIterationsLabel;
                 public ToolStripSplitButton OnlineScoresSplitButton;
                 private ToolStripMenuItem deleteAllRoundsToolStripMenuItem;
                 private ToolStripMenuItem afterContestReportsToolStripMenuItem;
-                private ToolStripMenuItem pilotReportCardsToolStripMenuItem1;
-                private ToolStripMenuItem twoDayGrandChampionToolStripMenuItem1;
-                private ToolStripMenuItem combinedExpertSportsmanRankingsToolStripMenuItem1;
+                private ToolStripMenuItem pilotReportCardsToolStripMenuItem;
+                private ToolStripMenuItem twoDayGrandChampionToolStripMenuItem;
+                private ToolStripMenuItem combinedExpertSportsmanRankingsToolStripMenuItem;
                 private ToolStripMenuItem removePilotFromContestToolStripMenuItem;
                 private TabPage tabAdmin;
-                private Panel panel3;
+                private Panel adminPanel;
                 private DataGridView dgProvider;
                 private ESLMasterDataSet eslMasterDataSet1;
                 private BindingSource eSLMasterDBBindingSource;
@@ -249,8 +249,8 @@ namespace com.ZenleTo.ESLScore
                 private DataGridViewTextBoxColumn encryptedPasswordDataGridViewTextBoxColumn;
                 public ESLMasterDataSet ESLMasterDB;
                 public WebProviderTableAdapter webProviderTableAdapter;
-                private DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
-                private DataGridViewTextBoxColumn dataGridViewTextBoxColumn3;
+                private DataGridViewTextBoxColumn FirstName;
+                private DataGridViewTextBoxColumn AMANumber;
                 private DataGridViewTextBoxColumn LastName;
                 private DataGridViewComboBoxColumn FlightClass;
                 private DataGridViewTextBoxColumn AvgContestScore;
@@ -409,10 +409,10 @@ namespace com.ZenleTo.ESLScore
                         {
                                 MasterTableVersionUpdater.UpdateToCurrentVersion(new OleDbConnection(builder.ConnectionString));
                         }
-                        catch (Exception df)
+                        catch (Exception ex)
                         {
-                                MessageBox.Show("Master database: " + builder["Data Source"] + "\n\n" + df.Message, "Unable to upgrade Master Database", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                throw df;
+                                MessageBox.Show("Master database: " + builder["Data Source"] + "\n\n" + ex.Message, "Unable to upgrade Master Database", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                throw ex;
                         }
                         // The FlightClass combo column binds to Name and Value pairs from
                         // FlightClassTranslator. Cells hold the Value, and the grid shows the
