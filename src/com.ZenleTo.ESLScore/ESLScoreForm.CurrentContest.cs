@@ -603,8 +603,8 @@ namespace com.ZenleTo.ESLScore
 
         private void addPilotToRound_Click(object sender, EventArgs e)
         {
-            // The pilot joins the group whose code is highest in the round, with a zero landing
-            // score and a Ready status.
+            // The pilot joins the group whose code is highest in the round, at winch 0 (the group's
+            // winches are then numbered again from 1) and with a Ready status.
             string groupCode = flightTableAdapter.GetMaxGroupCodeForRound(currentRoundNumber);
             int pilotID = (int)pilotStandingsDataGridView.CurrentRow.Cells["PilotID"].Value;
             flightTableAdapter.InsertFlight(pilotID, currentRoundNumber, groupCode, 0, "Ready");

@@ -126,7 +126,7 @@ namespace com.ZenleTo.ESLScore
 
             currentRoundNumber = newMaxRound + 1;
 
-            // add the new round with open sequence of 10 flights (default)
+            // add the new round with a 10 minute task (default)
             roundTableAdapter.Insert(currentRoundNumber, 10, 0, "Ready");
 
             int winchNumber = 0; // there will be just one group
