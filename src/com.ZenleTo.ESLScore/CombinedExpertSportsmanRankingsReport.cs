@@ -100,11 +100,11 @@ namespace com.ZenleTo.ESLScore {
 				row["ShortName"] = name;
 				// Overall score is the cumulative normalized score times the factor. With factor
 				// 0.8, 1000 becomes 800. Expert rows pass 1.0.
-				row["OverallScore"] = (double)flight.CumNormalizedScore * sportsmanFactor;
-				row["SumOfNormalizedScore"] = (double)flight.CumNormalizedScore;
+				row["OverallScore"] = flight.CumNormalizedScore * sportsmanFactor;
+				row["SumOfNormalizedScore"] = flight.CumNormalizedScore;
 				// Truncated toward zero before being stored in the double column, so 812.7 becomes
 				// 812.
-				row["SumOfRawCombinedScore"] = (int)(double)flight.CumRawScore;
+				row["SumOfRawCombinedScore"] = (int)flight.CumRawScore;
 				table.Rows.Add(row);
 			}
 		}
@@ -122,8 +122,7 @@ namespace com.ZenleTo.ESLScore {
 		private double getBestSumOfRawCombinedScore(Contest contest) {
 			// Takes the best cumulative raw score of the last round. Max throws on an empty
 			// round.
-			double sumOfRawCombinedScoreA = Standings.getStandingsDetail(contest, allowUnscoredFlights: false, asOfRound: -1, includeExperts: true, includeNonExperts: true).roundDictionary.Last().Value.Max((StandingsFlight f) => (double)f.CumRawScore);
-			return sumOfRawCombinedScoreA;
+			return Standings.getStandingsDetail(contest, allowUnscoredFlights: false, asOfRound: -1, includeExperts: true, includeNonExperts: true).roundDictionary.Last().Value.Max((StandingsFlight f) => f.CumRawScore);
 		}
 	}
 }
