@@ -346,22 +346,22 @@ namespace com.ZenleTo.ESLScore
                         foreach (DataRow rowData in dataSet.Tables[0].Rows)
                         {
                             // has MAAC - trim it off and push memberID numbers into the next column
-                            String aa = rowData["AMA Number"].ToString();
-                            String bb = "";
+                            String amaNumber = rowData["AMA Number"].ToString();
+                            String maacNumber = "";
                             // The check ignores case. "MAAC 12345" becomes an empty column C and
                             // "12345" in column D, and Substring(5) drops exactly the five
                             // characters "MAAC ". Any other member number goes to column C with D
                             // left empty.
-                            if (aa.ToUpper().StartsWith("MAAC "))
+                            if (amaNumber.ToUpper().StartsWith("MAAC "))
                             {
-                                bb = aa.Substring(5);
-                                aa = "";
+                                maacNumber = amaNumber.Substring(5);
+                                amaNumber = "";
                             }
 
                             SetCellValue("A", currentRow, sheetData, sharedStringTablePart, rowData["Last Name"].ToString()); // "LastName"
                             SetCellValue("B", currentRow, sheetData, sharedStringTablePart, rowData["First Name"].ToString()); // "FirstName"
-                            SetCellValue("C", currentRow, sheetData, sharedStringTablePart, aa); // "AMANumber"
-                            SetCellValue("D", currentRow, sheetData, sharedStringTablePart, bb);
+                            SetCellValue("C", currentRow, sheetData, sharedStringTablePart, amaNumber); // "AMANumber"
+                            SetCellValue("D", currentRow, sheetData, sharedStringTablePart, maacNumber);
                             SetCellValue("E", currentRow, sheetData, sharedStringTablePart, (Double)rowData["Contest Score"]); // "Total"
                             ++currentRow;
                         }
