@@ -220,7 +220,7 @@ namespace com.ZenleTo.ESLScore
 
                 using (MemoryStream mem = new MemoryStream())
                 {
-                    mem.Write(bytes, 0, (int)bytes.Length);
+                    mem.Write(bytes, 0, bytes.Length);
                     using (SpreadsheetDocument document = SpreadsheetDocument.Open(mem, true))
                     {
                         WorkbookPart workbookPart = document.WorkbookPart;
@@ -312,7 +312,7 @@ namespace com.ZenleTo.ESLScore
  
                 using (MemoryStream mem = new MemoryStream())
                 {
-                    mem.Write(bytes, 0, (int)bytes.Length);
+                    mem.Write(bytes, 0, bytes.Length);
                     using (SpreadsheetDocument document = SpreadsheetDocument.Open(mem, true))
                     {
                         WorkbookPart workbookPart = document.WorkbookPart;
