@@ -30,16 +30,16 @@ namespace com.ZenleTo.ESLScore
         {
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
-            this.label2 = new System.Windows.Forms.Label();
+            this.directoryLabel = new System.Windows.Forms.Label();
+            this.filenameLabel = new System.Windows.Forms.Label();
             this.exportDirectory = new System.Windows.Forms.TextBox();
             this.exportFilename = new System.Windows.Forms.TextBox();
             this.BrowseButton = new System.Windows.Forms.Button();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.spreadsheetFormatGroupBox = new System.Windows.Forms.GroupBox();
             this.cbESL = new System.Windows.Forms.CheckBox();
             this.cbALES = new System.Windows.Forms.CheckBox();
             this.cbAMA = new System.Windows.Forms.CheckBox();
-            this.groupBox1.SuspendLayout();
+            this.spreadsheetFormatGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // okButton
@@ -62,23 +62,23 @@ namespace com.ZenleTo.ESLScore
             this.cancelButton.Text = "Cancel";
             this.cancelButton.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // directoryLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(34, 128);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(104, 25);
-            this.label1.TabIndex = 2;
-            this.label1.Text = "Directory:";
+            this.directoryLabel.AutoSize = true;
+            this.directoryLabel.Location = new System.Drawing.Point(34, 128);
+            this.directoryLabel.Name = "directoryLabel";
+            this.directoryLabel.Size = new System.Drawing.Size(104, 25);
+            this.directoryLabel.TabIndex = 2;
+            this.directoryLabel.Text = "Directory:";
             // 
-            // label2
+            // filenameLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(34, 177);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(74, 25);
-            this.label2.TabIndex = 3;
-            this.label2.Text = "Name:";
+            this.filenameLabel.AutoSize = true;
+            this.filenameLabel.Location = new System.Drawing.Point(34, 177);
+            this.filenameLabel.Name = "filenameLabel";
+            this.filenameLabel.Size = new System.Drawing.Size(74, 25);
+            this.filenameLabel.TabIndex = 3;
+            this.filenameLabel.Text = "Name:";
             // 
             // exportDirectory
             // 
@@ -104,17 +104,17 @@ namespace com.ZenleTo.ESLScore
             this.BrowseButton.UseVisualStyleBackColor = true;
             this.BrowseButton.Click += new System.EventHandler(this.browseButton_Click);
             // 
-            // groupBox1
+            // spreadsheetFormatGroupBox
             // 
-            this.groupBox1.Controls.Add(this.cbAMA);
-            this.groupBox1.Controls.Add(this.cbESL);
-            this.groupBox1.Controls.Add(this.cbALES);
-            this.groupBox1.Location = new System.Drawing.Point(49, 22);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(616, 79);
-            this.groupBox1.TabIndex = 9;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Spreadsheet Format";
+            this.spreadsheetFormatGroupBox.Controls.Add(this.cbAMA);
+            this.spreadsheetFormatGroupBox.Controls.Add(this.cbESL);
+            this.spreadsheetFormatGroupBox.Controls.Add(this.cbALES);
+            this.spreadsheetFormatGroupBox.Location = new System.Drawing.Point(49, 22);
+            this.spreadsheetFormatGroupBox.Name = "spreadsheetFormatGroupBox";
+            this.spreadsheetFormatGroupBox.Size = new System.Drawing.Size(616, 79);
+            this.spreadsheetFormatGroupBox.TabIndex = 9;
+            this.spreadsheetFormatGroupBox.TabStop = false;
+            this.spreadsheetFormatGroupBox.Text = "Spreadsheet Format";
             // 
             // cbESL
             // 
@@ -156,12 +156,12 @@ namespace com.ZenleTo.ESLScore
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(797, 255);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.spreadsheetFormatGroupBox);
             this.Controls.Add(this.BrowseButton);
             this.Controls.Add(this.exportFilename);
             this.Controls.Add(this.exportDirectory);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.filenameLabel);
+            this.Controls.Add(this.directoryLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.okButton);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -174,8 +174,8 @@ namespace com.ZenleTo.ESLScore
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Export Standings To Spreadsheet";
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
+            this.spreadsheetFormatGroupBox.ResumeLayout(false);
+            this.spreadsheetFormatGroupBox.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -185,12 +185,12 @@ namespace com.ZenleTo.ESLScore
 
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Button cancelButton;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label directoryLabel;
+        private System.Windows.Forms.Label filenameLabel;
         private System.Windows.Forms.TextBox exportDirectory;
         private System.Windows.Forms.TextBox exportFilename;
         private System.Windows.Forms.Button BrowseButton;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox spreadsheetFormatGroupBox;
         private System.Windows.Forms.CheckBox cbESL;
         private System.Windows.Forms.CheckBox cbALES;
         private System.Windows.Forms.CheckBox cbAMA;
