@@ -51,10 +51,10 @@ namespace com.ZenleTo.ESLScore
                 // Rows are drawn in reverse insertion order, and the winch label is flipped to
                 // match. For example, with 3 assignments, the top row shows the last pilot added,
                 // labelled 3 - 3 + 1 = 1.
-                int winch = assignments.Count - i - 1; // Backwards
-                ts = new TextSection(ReportParms.defaultFont, (assignments.Count - assignments[winch].winch + 1).ToString(), TextSection.Alignment.Center, new RectangleF(0f, 0f, ReportParms.winchWidth, ReportParms.rowHeight), TextSection.Shading.None, TextSection.Outline.None);
+                int assignmentIndex = assignments.Count - i - 1; // Backwards
+                ts = new TextSection(ReportParms.defaultFont, (assignments.Count - assignments[assignmentIndex].winch + 1).ToString(), TextSection.Alignment.Center, new RectangleF(0f, 0f, ReportParms.winchWidth, ReportParms.rowHeight), TextSection.Shading.None, TextSection.Outline.None);
                 ts.drawSection(graphics, originX + ReportParms.groupWidth, originY + ReportParms.rowHeight * i);
-                ts = new TextSection(ReportParms.defaultFont, assignments[winch].shortName, TextSection.Alignment.Left, new RectangleF(0f, 0f, ReportParms.pilotWidth, ReportParms.rowHeight), TextSection.Shading.None, TextSection.Outline.None);
+                ts = new TextSection(ReportParms.defaultFont, assignments[assignmentIndex].shortName, TextSection.Alignment.Left, new RectangleF(0f, 0f, ReportParms.pilotWidth, ReportParms.rowHeight), TextSection.Shading.None, TextSection.Outline.None);
                 ts.drawSection(graphics, originX + ReportParms.groupWidth + ReportParms.winchWidth + 10, originY + ReportParms.rowHeight * i);
             }
             ts = new TextSection(ReportParms.bigFont, groupCode, TextSection.Alignment.Center, new RectangleF(0f, 0f, ReportParms.groupWidth, height), TextSection.Shading.None, TextSection.Outline.None);
