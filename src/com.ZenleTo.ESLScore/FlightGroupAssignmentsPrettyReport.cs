@@ -78,28 +78,28 @@ namespace com.ZenleTo.ESLScore
             List<GraphicsPage> masterPageList = new List<GraphicsPage>();
             GraphicsPage gpPage = null;
 
-            float pageHeightRemaining = gp.height - 2 * gp.topMargin;
+            float printableHeight = gp.height - 2 * gp.topMargin;
             // Starting at -1 makes the first group always open a new page.
-            float lengthRequired = -1;
+            float lengthRemaining = -1;
 
             foreach(FlightGroup fg in groupList)
             {
                 // A group is never split; if it does not fit in the space left, a new page starts.
-                if(lengthRequired < fg.length)
+                if(lengthRemaining < fg.length)
                 {
                     gpPage = new GraphicsPage(gp.topMargin);
                     masterPageList.Add(gpPage);
-                    lengthRequired = pageHeightRemaining;
+                    lengthRemaining = printableHeight;
                 }
                 // A freshly opened page still has its full height, so it gets the header first.
-                if (lengthRequired == pageHeightRemaining)
+                if (lengthRemaining == printableHeight)
                 {
                     FlightGroupHeader header = new FlightGroupHeader(this.currentRoundNumber, task, gp.width - 2 * gp.leftMargin, gp.measurementGraphics, previewMode);
                     gpPage.addSection(header);
-                    lengthRequired -= header.length;
+                    lengthRemaining -= header.length;
                 }
                 gpPage.addSection(fg);
-                lengthRequired -= fg.length;
+                lengthRemaining -= fg.length;
             }
 
             gp.DrawReport(masterPageList, Properties.Settings.Default.GroupAssignmentsForRoundCopies);
