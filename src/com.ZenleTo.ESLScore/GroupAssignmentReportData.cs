@@ -27,12 +27,12 @@ namespace com.ZenleTo.ESLScore
 			roundNumbersToDo.Add(startingRound);
 			if (includeLaterRounds)
 				{
-				foreach(int possibleRoundNumber in (from ESLScoreDB.RoundRow r in parent.roundTableAdapter.GetData().Cast<ESLScoreDB.RoundRow>()
+				foreach(int possibleRoundNumber in (from ESLScoreDB.RoundRow r in parent.roundTableAdapter.GetData()
 																						where r.RoundNumber > startingRound
 																						select r.RoundNumber).ToList())
 					{
 					// A later round is included only if none of its flights has been scored yet.
-					if ((from ESLScoreDB.FlightRow r in parent.flightTableAdapter.GetData().Cast<ESLScoreDB.FlightRow>()
+					if ((from ESLScoreDB.FlightRow r in parent.flightTableAdapter.GetData()
 							 where r.RoundNumber == possibleRoundNumber && r.FlightIsScored == 1
 							 select r.FlightIsScored).ToList().Count == 0)
 						roundNumbersToDo.Add(possibleRoundNumber);
@@ -41,9 +41,9 @@ namespace com.ZenleTo.ESLScore
 
 			// consider all true assignments for each round being done
 			foreach (int roundNumber in roundNumbersToDo)
-				results.AddRange((from flight in parent.flightTableAdapter.GetData().Cast<ESLScoreDB.FlightRow>()
-													join round in parent.roundTableAdapter.GetData().Cast<ESLScoreDB.RoundRow>() on flight.RoundNumber equals round.RoundNumber
-													join pilot in parent.pilotTableAdapter.GetData().Cast<ESLScoreDB.PilotRow>() on flight.PilotID equals pilot.PilotID
+				results.AddRange((from flight in parent.flightTableAdapter.GetData()
+													join round in parent.roundTableAdapter.GetData() on flight.RoundNumber equals round.RoundNumber
+													join pilot in parent.pilotTableAdapter.GetData() on flight.PilotID equals pilot.PilotID
 													where round.RoundNumber == flight.RoundNumber && round.RoundNumber == roundNumber && flight.FlightStatus != "Unlocked"
 													select new GroupAssignmentReportData() 
 														{ 

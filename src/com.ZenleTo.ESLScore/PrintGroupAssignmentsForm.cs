@@ -103,7 +103,7 @@ namespace com.ZenleTo.ESLScore
             // Rounds in Preview status are excluded, and sorting lets First and Last give the
             // lowest and highest round. With no such round, First throws
             // InvalidOperationException.
-            List<Int32> roundsList = parent.roundTableAdapter.GetData().Where(round => round.RoundStatus != "Preview").Cast<ESLScoreDB.RoundRow>().OrderBy(row => row.RoundNumber).Select(row => row.RoundNumber).ToList();
+            List<Int32> roundsList = parent.roundTableAdapter.GetData().Where(round => round.RoundStatus != "Preview").OrderBy(row => row.RoundNumber).Select(row => row.RoundNumber).ToList();
             // Setting the limits clamps the current value into range.
             startingRoundUpDown.Minimum = roundsList.First();
             startingRoundUpDown.Maximum = roundsList.Last();
