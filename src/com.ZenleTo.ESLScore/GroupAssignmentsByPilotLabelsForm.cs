@@ -94,19 +94,19 @@ namespace com.ZenleTo.ESLScore
             var copies = Settings.Default.GroupAssignmentCopies;
             switch (Settings.Default.PrintPreviewOption)
             {
-                case 0:
+                case (int)PrintPreviewOption.AUTO_PRINT:
                     {
                         LocalReportPrinter printer = new LocalReportPrinter();
                         printer.PrintIt(rv.LocalReport, copies);
                         Close();
                         break;
                     }
-                case 1:
+                case (int)PrintPreviewOption.ALWAYS_PREVIEW:
                     {
                         // do nothing, report is currently displayed
                         break;
                     }
-                case 2:
+                case (int)PrintPreviewOption.PREVIEW:
                     {
                         // Only a No answer prints. Yes leaves the report on screen.
                         if (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No)

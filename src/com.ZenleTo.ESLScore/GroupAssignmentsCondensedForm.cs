@@ -62,17 +62,17 @@ namespace com.ZenleTo.ESLScore
             // and leaves the preview open.
             var copies = Settings.Default.GroupAssignmentCopies;
             switch(Settings.Default.PrintPreviewOption) {
-                case 0: {
+                case (int)PrintPreviewOption.AUTO_PRINT: {
                         LocalReportPrinter printer = new LocalReportPrinter();
                         printer.PrintIt(rv.LocalReport, copies);
                         Close();
                         break;
                     }
-                case 1: {
+                case (int)PrintPreviewOption.ALWAYS_PREVIEW: {
                         // do nothing, report is currently displayed
                         break;
                     }
-                case 2: {
+                case (int)PrintPreviewOption.PREVIEW: {
                         // Only a No answer prints. Yes leaves the report on screen.
                         if(MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No) {
                             LocalReportPrinter printer = new LocalReportPrinter();

@@ -61,17 +61,17 @@ namespace com.ZenleTo.ESLScore
             // 0 prints at once, 1 only previews, and 2 asks first. Any other value matches no case
             // and leaves the preview open.
             switch (Properties.Settings.Default.PrintPreviewOption) {
-                case 0: {
+                case (int)PrintPreviewOption.AUTO_PRINT: {
                         LocalReportPrinter printer = new LocalReportPrinter();
                         printer.PrintIt(rv.LocalReport, copies);
                         Close();
                         break;
                     }
-                case 1: {
+                case (int)PrintPreviewOption.ALWAYS_PREVIEW: {
                         // do nothing, report is currently displayed
                         break;
                     }
-                case 2: {
+                case (int)PrintPreviewOption.PREVIEW: {
                         // Only a No answer prints. Yes leaves the worksheets on screen.
                         if (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No) {
                             LocalReportPrinter printer = new LocalReportPrinter();

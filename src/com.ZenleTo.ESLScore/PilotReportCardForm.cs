@@ -80,7 +80,7 @@ namespace com.ZenleTo.ESLScore
             // Any other value leaves the preview open.
             switch (Properties.Settings.Default.PrintPreviewOption)
             {
-                case 2: // ask always
+                case (int)PrintPreviewOption.PREVIEW: // ask always
                     if (MessageBox.Show("Do you want to preview the report?", "Preview report?",
                         MessageBoxButtons.YesNo) == DialogResult.No)
                     {
@@ -89,9 +89,9 @@ namespace com.ZenleTo.ESLScore
                         Close();
                     }
                     break;
-                case 1: // always preview it
+                case (int)PrintPreviewOption.ALWAYS_PREVIEW: // always preview it
                     break;
-                case 0: // Don't preview it - just default print
+                case (int)PrintPreviewOption.AUTO_PRINT: // Don't preview it - just default print
                     LocalReportPrinter localReportPrinter2 = new LocalReportPrinter();
                     localReportPrinter2.PrintIt(rv.LocalReport, copies);
                     Close();

@@ -109,8 +109,8 @@ namespace com.ZenleTo.ESLScore
                     }
                     document.Print();
                 };
-                int option = usePreviewOption ? Properties.Settings.Default.PrintPreviewOption : 0;
-                if ((option == 1) || ((option == 2) && (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.Yes)))
+                int option = usePreviewOption ? Properties.Settings.Default.PrintPreviewOption : (int)PrintPreviewOption.AUTO_PRINT;
+                if ((option == (int)PrintPreviewOption.ALWAYS_PREVIEW) || ((option == (int)PrintPreviewOption.PREVIEW) && (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.Yes)))
                 {
                     using (PrintPreviewDialog dialog = new PrintPreviewDialog())
                     {
