@@ -31,11 +31,11 @@ namespace com.ZenleTo.ESLScore
             this.rv = new Microsoft.Reporting.WinForms.ReportViewer();
             this.SuspendLayout();
             // 
-            // reportViewer1
+            // rv
             // 
             this.rv.Dock = System.Windows.Forms.DockStyle.Fill;
             this.rv.Location = new System.Drawing.Point(0, 0);
-            this.rv.Name = "reportViewer1";
+            this.rv.Name = "rv";
             this.rv.Size = new System.Drawing.Size(1028, 560);
             this.rv.TabIndex = 0;
             // 
