@@ -40,14 +40,14 @@ namespace com.ZenleTo.ESLScore
             InitializeComponent();
             expertName.Text = "";
             sportsmanName.Text = "";
-            Contest alpha = new Contest(day1FullyQualifiedName);
+            Contest day1Contest = new Contest(day1FullyQualifiedName);
             // A contest counts as expert only when every pilot is in one flight class. Anything
             // else, including no pilots at all, goes to the sportsman slot.
-            if (ContestIsAllExpert(alpha)) 
+            if (ContestIsAllExpert(day1Contest)) 
             {
-                setExpertContest(alpha);
+                setExpertContest(day1Contest);
             } else {
-                setSportsmanContest(alpha);
+                setSportsmanContest(day1Contest);
             }
             this.parent = parent;
         }
@@ -75,18 +75,18 @@ namespace com.ZenleTo.ESLScore
 
         private void expertBrowseButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog selectPractice = new OpenFileDialog();
-            selectPractice.InitialDirectory = Settings.Default.DefaultFileDirectory;
-            selectPractice.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
-            selectPractice.FilterIndex = 2;
-            selectPractice.RestoreDirectory = true;
-            if (selectPractice.ShowDialog() == DialogResult.OK)
+            OpenFileDialog selectExpert = new OpenFileDialog();
+            selectExpert.InitialDirectory = Settings.Default.DefaultFileDirectory;
+            selectExpert.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
+            selectExpert.FilterIndex = 2;
+            selectExpert.RestoreDirectory = true;
+            if (selectExpert.ShowDialog() == DialogResult.OK)
             {
                 // If the Contest constructor throws, the field and label keep the earlier
                 // selection.
                 try
                 {
-                    expertContest = new Contest(selectPractice.FileName);
+                    expertContest = new Contest(selectExpert.FileName);
                     expertName.Text = expertContest.getDate() + " - " + expertContest.getName();
                     okButton.Enabled = true;
                 }
@@ -105,16 +105,16 @@ namespace com.ZenleTo.ESLScore
 
         private void sportsmanBrowseButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog selectPractice = new OpenFileDialog();
-            selectPractice.InitialDirectory = Settings.Default.DefaultFileDirectory;
-            selectPractice.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
-            selectPractice.FilterIndex = 2;
-            selectPractice.RestoreDirectory = true;
-            if (selectPractice.ShowDialog() == DialogResult.OK)
+            OpenFileDialog selectSportsman = new OpenFileDialog();
+            selectSportsman.InitialDirectory = Settings.Default.DefaultFileDirectory;
+            selectSportsman.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
+            selectSportsman.FilterIndex = 2;
+            selectSportsman.RestoreDirectory = true;
+            if (selectSportsman.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
-                    sportsmanContest = new Contest(selectPractice.FileName);
+                    sportsmanContest = new Contest(selectSportsman.FileName);
                     sportsmanName.Text = sportsmanContest.getDate() + " - " + sportsmanContest.getName();
                     okButton.Enabled = true;
                 }
