@@ -23,7 +23,7 @@ namespace com.ZenleTo.ESLScore
         private Label expertName;
         private Label sportsmanName;
         private Button expertButton;
-        private Label label1;
+        private Label copiesLabel;
         private Button sportsmanButton;
 
         public PrintCombinedRankingForm()
@@ -179,7 +179,7 @@ namespace com.ZenleTo.ESLScore
             this.expertName = new Label();
             this.sportsmanName = new Label();
             this.expertButton = new Button();
-            this.label1 = new Label();
+            this.copiesLabel = new Label();
             this.sportsmanButton = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.numCopies)).BeginInit();
             this.SuspendLayout();
@@ -243,14 +243,14 @@ namespace com.ZenleTo.ESLScore
             this.expertButton.UseVisualStyleBackColor = true;
             this.expertButton.Click += new EventHandler(this.expertBrowseButton_Click);
             // 
-            // label1
+            // copiesLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(109, 40);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(127, 25);
-            this.label1.TabIndex = 7;
-            this.label1.Text = "# of Copies:";
+            this.copiesLabel.AutoSize = true;
+            this.copiesLabel.Location = new Point(109, 40);
+            this.copiesLabel.Name = "copiesLabel";
+            this.copiesLabel.Size = new Size(127, 25);
+            this.copiesLabel.TabIndex = 7;
+            this.copiesLabel.Text = "# of Copies:";
             // 
             // sportsmanButton
             // 
@@ -269,7 +269,7 @@ namespace com.ZenleTo.ESLScore
             this.Controls.Add(this.numCopies);
             this.Controls.Add(this.sportsmanName);
             this.Controls.Add(this.expertName);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.copiesLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.sportsmanButton);
             this.Controls.Add(this.expertButton);

@@ -6,9 +6,9 @@ namespace com.ZenleTo.ESLScore
     partial class PrintGroupAssignmentsByPilotForm
     {
         private System.ComponentModel.IContainer components = null;
-        private Label label1;
+        private Label startingRoundLabel;
         private NumericUpDown startingRoundUpDown;
-        private Label label2;
+        private Label copiesLabel;
         private NumericUpDown numCopies;
         private Button okButton;
         private Button cancelButton;
@@ -24,9 +24,9 @@ namespace com.ZenleTo.ESLScore
 
         private void InitializeComponent()
         {
-            this.label1 = new Label();
+            this.startingRoundLabel = new Label();
             this.startingRoundUpDown = new EditTrackingNumericUpDown();
-            this.label2 = new Label();
+            this.copiesLabel = new Label();
             this.numCopies = new EditTrackingNumericUpDown();
             this.okButton = new Button();
             this.cancelButton = new Button();
@@ -34,12 +34,12 @@ namespace com.ZenleTo.ESLScore
             ((System.ComponentModel.ISupportInitialize)(this.numCopies)).BeginInit();
             this.SuspendLayout();
             // 
-            // label1
+            // startingRoundLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(12, 18);
-            this.label1.Name = "label1";
-            this.label1.Text = "Starting round #";
+            this.startingRoundLabel.AutoSize = true;
+            this.startingRoundLabel.Location = new Point(12, 18);
+            this.startingRoundLabel.Name = "startingRoundLabel";
+            this.startingRoundLabel.Text = "Starting round #";
             // 
             // startingRoundUpDown
             // 
@@ -48,12 +48,12 @@ namespace com.ZenleTo.ESLScore
             this.startingRoundUpDown.Size = new Size(120, 31);
             this.startingRoundUpDown.TabIndex = 0;
             // 
-            // label2
+            // copiesLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new Point(12, 72);
-            this.label2.Name = "label2";
-            this.label2.Text = "# of copies";
+            this.copiesLabel.AutoSize = true;
+            this.copiesLabel.Location = new Point(12, 72);
+            this.copiesLabel.Name = "copiesLabel";
+            this.copiesLabel.Text = "# of copies";
             // 
             // numCopies
             // 
@@ -91,9 +91,9 @@ namespace com.ZenleTo.ESLScore
             this.AutoScaleMode = AutoScaleMode.None;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new Size(515, 115);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.startingRoundLabel);
             this.Controls.Add(this.startingRoundUpDown);
-            this.Controls.Add(this.label2);
+            this.Controls.Add(this.copiesLabel);
             this.Controls.Add(this.numCopies);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);

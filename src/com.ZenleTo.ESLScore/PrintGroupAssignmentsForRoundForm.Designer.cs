@@ -9,7 +9,7 @@ namespace com.ZenleTo.ESLScore
         private Label roundLabel;
         private RadioButton boxedRadioButton;
         private RadioButton textRadioButton;
-        private Label label1;
+        private Label copiesLabel;
         private NumericUpDown numCopies;
         private Button okButton;
         private Button cancelButton;
@@ -28,7 +28,7 @@ namespace com.ZenleTo.ESLScore
             this.roundLabel = new Label();
             this.boxedRadioButton = new RadioButton();
             this.textRadioButton = new RadioButton();
-            this.label1 = new Label();
+            this.copiesLabel = new Label();
             this.numCopies = new EditTrackingNumericUpDown();
             this.okButton = new Button();
             this.cancelButton = new Button();
@@ -62,12 +62,12 @@ namespace com.ZenleTo.ESLScore
             this.textRadioButton.Text = "List with class and channel";
             this.textRadioButton.UseVisualStyleBackColor = true;
             // 
-            // label1
+            // copiesLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(30, 142);
-            this.label1.Name = "label1";
-            this.label1.Text = "# of copies";
+            this.copiesLabel.AutoSize = true;
+            this.copiesLabel.Location = new Point(30, 142);
+            this.copiesLabel.Name = "copiesLabel";
+            this.copiesLabel.Text = "# of copies";
             // 
             // numCopies
             // 
@@ -108,7 +108,7 @@ namespace com.ZenleTo.ESLScore
             this.Controls.Add(this.roundLabel);
             this.Controls.Add(this.boxedRadioButton);
             this.Controls.Add(this.textRadioButton);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.copiesLabel);
             this.Controls.Add(this.numCopies);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);

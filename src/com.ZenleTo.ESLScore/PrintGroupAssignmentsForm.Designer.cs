@@ -31,8 +31,8 @@ namespace com.ZenleTo.ESLScore
             this.cancelButton = new System.Windows.Forms.Button();
             this.okButton = new System.Windows.Forms.Button();
             this.numCopies = new System.Windows.Forms.EditTrackingNumericUpDown();
-            this.label3 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.copiesLabel = new System.Windows.Forms.Label();
+            this.startingRoundLabel = new System.Windows.Forms.Label();
             this.startingRoundUpDown = new System.Windows.Forms.EditTrackingNumericUpDown();
             this.includeLaterRoundsCheckBox = new System.Windows.Forms.CheckBox();
             this.printAssignmentsByGroupCheckBox = new System.Windows.Forms.CheckBox();
@@ -83,23 +83,23 @@ namespace com.ZenleTo.ESLScore
             0});
             this.numCopies.ValueChanged += new System.EventHandler(this.numCopies_ValueChanged);
             // 
-            // label3
+            // copiesLabel
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(38, 84);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(127, 25);
-            this.label3.TabIndex = 5;
-            this.label3.Text = "# of Copies:";
+            this.copiesLabel.AutoSize = true;
+            this.copiesLabel.Location = new System.Drawing.Point(38, 84);
+            this.copiesLabel.Name = "copiesLabel";
+            this.copiesLabel.Size = new System.Drawing.Size(127, 25);
+            this.copiesLabel.TabIndex = 5;
+            this.copiesLabel.Text = "# of Copies:";
             // 
-            // label1
+            // startingRoundLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 33);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(153, 25);
-            this.label1.TabIndex = 5;
-            this.label1.Text = "Starting round:";
+            this.startingRoundLabel.AutoSize = true;
+            this.startingRoundLabel.Location = new System.Drawing.Point(12, 33);
+            this.startingRoundLabel.Name = "startingRoundLabel";
+            this.startingRoundLabel.Size = new System.Drawing.Size(153, 25);
+            this.startingRoundLabel.TabIndex = 5;
+            this.startingRoundLabel.Text = "Starting round:";
             // 
             // startingRoundUpDown
             // 
@@ -208,8 +208,8 @@ namespace com.ZenleTo.ESLScore
             this.Controls.Add(this.includeLaterRoundsCheckBox);
             this.Controls.Add(this.startingRoundUpDown);
             this.Controls.Add(this.numCopies);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.label3);
+            this.Controls.Add(this.startingRoundLabel);
+            this.Controls.Add(this.copiesLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.okButton);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -236,8 +236,8 @@ namespace com.ZenleTo.ESLScore
         private System.Windows.Forms.Button cancelButton;
         private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.NumericUpDown numCopies;
-        private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label copiesLabel;
+        private System.Windows.Forms.Label startingRoundLabel;
         private System.Windows.Forms.NumericUpDown startingRoundUpDown;
         private System.Windows.Forms.CheckBox includeLaterRoundsCheckBox;
         private System.Windows.Forms.CheckBox printAssignmentsByGroupCheckBox;

@@ -6,7 +6,7 @@ namespace com.ZenleTo.ESLScore
     partial class PrintScoringWorksheetsForm
     {
         private System.ComponentModel.IContainer components = null;
-        private Label label1;
+        private Label roundLabel;
         private NumericUpDown roundUpDown;
         private Button okButton;
         private Button cancelButton;
@@ -22,19 +22,19 @@ namespace com.ZenleTo.ESLScore
 
         private void InitializeComponent()
         {
-            this.label1 = new Label();
+            this.roundLabel = new Label();
             this.roundUpDown = new EditTrackingNumericUpDown();
             this.okButton = new Button();
             this.cancelButton = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.roundUpDown)).BeginInit();
             this.SuspendLayout();
             // 
-            // label1
+            // roundLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(12, 18);
-            this.label1.Name = "label1";
-            this.label1.Text = "Worksheets for Round #";
+            this.roundLabel.AutoSize = true;
+            this.roundLabel.Location = new Point(12, 18);
+            this.roundLabel.Name = "roundLabel";
+            this.roundLabel.Text = "Worksheets for Round #";
             // 
             // roundUpDown
             // 
@@ -69,7 +69,7 @@ namespace com.ZenleTo.ESLScore
             this.AutoScaleMode = AutoScaleMode.None;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new Size(515, 100);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.roundLabel);
             this.Controls.Add(this.roundUpDown);
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.cancelButton);

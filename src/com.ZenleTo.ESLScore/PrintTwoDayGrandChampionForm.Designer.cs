@@ -6,7 +6,7 @@ namespace com.ZenleTo.ESLScore
     partial class PrintTwoDayGrandChampionForm
     {
         private System.ComponentModel.IContainer components = null;
-        private Label label1;
+        private Label copiesLabel;
         private NumericUpDown numCopies;
         private Label day1Label;
         private Label day1Name;
@@ -26,7 +26,7 @@ namespace com.ZenleTo.ESLScore
 
         private void InitializeComponent()
         {
-            this.label1 = new Label();
+            this.copiesLabel = new Label();
             this.numCopies = new EditTrackingNumericUpDown();
             this.day1Label = new Label();
             this.day1Name = new Label();
@@ -37,12 +37,12 @@ namespace com.ZenleTo.ESLScore
             ((System.ComponentModel.ISupportInitialize)(this.numCopies)).BeginInit();
             this.SuspendLayout();
             // 
-            // label1
+            // copiesLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(109, 40);
-            this.label1.Name = "label1";
-            this.label1.Text = "# of Copies:";
+            this.copiesLabel.AutoSize = true;
+            this.copiesLabel.Location = new Point(109, 40);
+            this.copiesLabel.Name = "copiesLabel";
+            this.copiesLabel.Text = "# of Copies:";
             // 
             // numCopies
             // 
@@ -110,7 +110,7 @@ namespace com.ZenleTo.ESLScore
             this.AutoScaleMode = AutoScaleMode.None;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new Size(771, 204);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.copiesLabel);
             this.Controls.Add(this.numCopies);
             this.Controls.Add(this.day1Label);
             this.Controls.Add(this.day1Name);
