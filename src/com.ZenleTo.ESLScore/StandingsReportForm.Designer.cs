@@ -11,16 +11,16 @@ namespace com.ZenleTo.ESLScore
 
         private System.Windows.Forms.Button? okButton;
         private System.Windows.Forms.Button? cancelButton;
-        private System.Windows.Forms.Label? label1;
+        private System.Windows.Forms.Label? roundLabel;
         private System.Windows.Forms.NumericUpDown? roundUpDown;
-        private System.Windows.Forms.Label? label2;
+        private System.Windows.Forms.Label? copiesLabel;
         private System.Windows.Forms.NumericUpDown? standingsReportCopies;
-        private System.Windows.Forms.GroupBox? groupBox1;
+        private System.Windows.Forms.GroupBox? printOptionsGroupBox;
         private System.Windows.Forms.CheckBox? SeparateClassesCheckbox;
         private System.Windows.Forms.CheckBox? CombinedClassesCheckbox;
         private System.Windows.Forms.CheckBox? StandingsIncludePriorCheckBox;
-        private System.Windows.Forms.Label? label3;
-        private System.Windows.Forms.GroupBox? groupBox2;
+        private System.Windows.Forms.Label? separatorLabel;
+        private System.Windows.Forms.GroupBox? reportsGroupBox;
         private System.Windows.Forms.CheckBox? StandingsGroupOrderCheckBox;
         private System.Windows.Forms.CheckBox? StandingsLast8CheckBox;
         private System.Windows.Forms.CheckBox? StandingsPlaceOrderCheckBox;
@@ -46,23 +46,23 @@ namespace com.ZenleTo.ESLScore
         {
             this.okButton = new System.Windows.Forms.Button();
             this.cancelButton = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.roundLabel = new System.Windows.Forms.Label();
             this.roundUpDown = new System.Windows.Forms.EditTrackingNumericUpDown();
-            this.label2 = new System.Windows.Forms.Label();
+            this.copiesLabel = new System.Windows.Forms.Label();
             this.standingsReportCopies = new System.Windows.Forms.EditTrackingNumericUpDown();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.printOptionsGroupBox = new System.Windows.Forms.GroupBox();
             this.StandingsIncludePriorCheckBox = new System.Windows.Forms.CheckBox();
-            this.label3 = new System.Windows.Forms.Label();
+            this.separatorLabel = new System.Windows.Forms.Label();
             this.SeparateClassesCheckbox = new System.Windows.Forms.CheckBox();
             this.CombinedClassesCheckbox = new System.Windows.Forms.CheckBox();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.reportsGroupBox = new System.Windows.Forms.GroupBox();
             this.StandingsGroupOrderCheckBox = new System.Windows.Forms.CheckBox();
             this.StandingsLast8CheckBox = new System.Windows.Forms.CheckBox();
             this.StandingsPlaceOrderCheckBox = new System.Windows.Forms.CheckBox();
             ((System.ComponentModel.ISupportInitialize)(this.roundUpDown)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.standingsReportCopies)).BeginInit();
-            this.groupBox1.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.printOptionsGroupBox.SuspendLayout();
+            this.reportsGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // okButton
@@ -86,14 +86,14 @@ namespace com.ZenleTo.ESLScore
             this.cancelButton.UseVisualStyleBackColor = true;
             this.cancelButton.Click += new System.EventHandler(this.cancelButton_Click);
             // 
-            // label1
+            // roundLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 18);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(248, 25);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "Standings as of Round #";
+            this.roundLabel.AutoSize = true;
+            this.roundLabel.Location = new System.Drawing.Point(12, 18);
+            this.roundLabel.Name = "roundLabel";
+            this.roundLabel.Size = new System.Drawing.Size(248, 25);
+            this.roundLabel.TabIndex = 1;
+            this.roundLabel.Text = "Standings as of Round #";
             // 
             // roundUpDown
             // 
@@ -102,14 +102,14 @@ namespace com.ZenleTo.ESLScore
             this.roundUpDown.Size = new System.Drawing.Size(120, 31);
             this.roundUpDown.TabIndex = 1;
             // 
-            // label2
+            // copiesLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(143, 72);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(117, 25);
-            this.label2.TabIndex = 1;
-            this.label2.Text = "# of copies";
+            this.copiesLabel.AutoSize = true;
+            this.copiesLabel.Location = new System.Drawing.Point(143, 72);
+            this.copiesLabel.Name = "copiesLabel";
+            this.copiesLabel.Size = new System.Drawing.Size(117, 25);
+            this.copiesLabel.TabIndex = 1;
+            this.copiesLabel.Text = "# of copies";
             // 
             // standingsReportCopies
             // 
@@ -121,18 +121,18 @@ namespace com.ZenleTo.ESLScore
             this.standingsReportCopies.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.standingsReportCopies.ValueChanged += new System.EventHandler(this.standingsReportCopies_ValueChanged);
             // 
-            // groupBox1
+            // printOptionsGroupBox
             // 
-            this.groupBox1.Controls.Add(this.StandingsIncludePriorCheckBox);
-            this.groupBox1.Controls.Add(this.label3);
-            this.groupBox1.Controls.Add(this.SeparateClassesCheckbox);
-            this.groupBox1.Controls.Add(this.CombinedClassesCheckbox);
-            this.groupBox1.Location = new System.Drawing.Point(17, 280);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(480, 193);
-            this.groupBox1.TabIndex = 4;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Print options";
+            this.printOptionsGroupBox.Controls.Add(this.StandingsIncludePriorCheckBox);
+            this.printOptionsGroupBox.Controls.Add(this.separatorLabel);
+            this.printOptionsGroupBox.Controls.Add(this.SeparateClassesCheckbox);
+            this.printOptionsGroupBox.Controls.Add(this.CombinedClassesCheckbox);
+            this.printOptionsGroupBox.Location = new System.Drawing.Point(17, 280);
+            this.printOptionsGroupBox.Name = "printOptionsGroupBox";
+            this.printOptionsGroupBox.Size = new System.Drawing.Size(480, 193);
+            this.printOptionsGroupBox.TabIndex = 4;
+            this.printOptionsGroupBox.TabStop = false;
+            this.printOptionsGroupBox.Text = "Print options";
             // 
             // StandingsIncludePriorCheckBox
             // 
@@ -145,13 +145,13 @@ namespace com.ZenleTo.ESLScore
             this.StandingsIncludePriorCheckBox.UseVisualStyleBackColor = true;
             this.StandingsIncludePriorCheckBox.CheckedChanged += new System.EventHandler(this.StandingsIncludePriorCheckBox_CheckedChanged);
             // 
-            // label3
+            // separatorLabel
             // 
-            this.label3.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
-            this.label3.Location = new System.Drawing.Point(29, 115);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(432, 2);
-            this.label3.TabIndex = 2;
+            this.separatorLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.separatorLabel.Location = new System.Drawing.Point(29, 115);
+            this.separatorLabel.Name = "separatorLabel";
+            this.separatorLabel.Size = new System.Drawing.Size(432, 2);
+            this.separatorLabel.TabIndex = 2;
             // 
             // SeparateClassesCheckbox
             // 
@@ -175,17 +175,17 @@ namespace com.ZenleTo.ESLScore
             this.CombinedClassesCheckbox.UseVisualStyleBackColor = true;
             this.CombinedClassesCheckbox.CheckedChanged += new System.EventHandler(this.CombinedClassesCheckbox_CheckedChanged);
             // 
-            // groupBox2
+            // reportsGroupBox
             // 
-            this.groupBox2.Controls.Add(this.StandingsGroupOrderCheckBox);
-            this.groupBox2.Controls.Add(this.StandingsLast8CheckBox);
-            this.groupBox2.Controls.Add(this.StandingsPlaceOrderCheckBox);
-            this.groupBox2.Location = new System.Drawing.Point(17, 113);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(480, 167);
-            this.groupBox2.TabIndex = 5;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Select Reports";
+            this.reportsGroupBox.Controls.Add(this.StandingsGroupOrderCheckBox);
+            this.reportsGroupBox.Controls.Add(this.StandingsLast8CheckBox);
+            this.reportsGroupBox.Controls.Add(this.StandingsPlaceOrderCheckBox);
+            this.reportsGroupBox.Location = new System.Drawing.Point(17, 113);
+            this.reportsGroupBox.Name = "reportsGroupBox";
+            this.reportsGroupBox.Size = new System.Drawing.Size(480, 167);
+            this.reportsGroupBox.TabIndex = 5;
+            this.reportsGroupBox.TabStop = false;
+            this.reportsGroupBox.Text = "Select Reports";
             // 
             // StandingsGroupOrderCheckBox
             // 
@@ -227,12 +227,12 @@ namespace com.ZenleTo.ESLScore
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.cancelButton;
             this.ClientSize = new System.Drawing.Size(515, 501);
-            this.Controls.Add(this.groupBox2);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.reportsGroupBox);
+            this.Controls.Add(this.printOptionsGroupBox);
             this.Controls.Add(this.standingsReportCopies);
             this.Controls.Add(this.roundUpDown);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.copiesLabel);
+            this.Controls.Add(this.roundLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.okButton);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -248,10 +248,10 @@ namespace com.ZenleTo.ESLScore
             this.Load += new System.EventHandler(this.StandingsReportForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.roundUpDown)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.standingsReportCopies)).EndInit();
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
+            this.printOptionsGroupBox.ResumeLayout(false);
+            this.printOptionsGroupBox.PerformLayout();
+            this.reportsGroupBox.ResumeLayout(false);
+            this.reportsGroupBox.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
