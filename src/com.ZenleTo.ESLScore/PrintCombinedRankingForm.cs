@@ -155,7 +155,7 @@ namespace com.ZenleTo.ESLScore
             pilotCountByFlightClassTableAdapter.Connection = contest.getConnection();
             pilotCountByFlightClassTableAdapter.Fill(table);
             // True only for exactly one row whose FlightClass is 2.
-            if (table.Rows.Count == 1 && 2 == (int)table.Rows[0]["FlightClass"])
+            if (table.Rows.Count == 1 && (int)FlightClass.Expert == (int)table.Rows[0]["FlightClass"])
             {
                 result = true;
             }

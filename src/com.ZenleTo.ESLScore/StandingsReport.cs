@@ -64,7 +64,7 @@ namespace com.ZenleTo.ESLScore
                     topCombinedCumNormalizedScore = standingsFlight.CumNormalizedScore;
                 // Sportsman and expert leaders and counts are tracked separately so each class's
                 // percent and league points are relative to its own field.
-                if (standingsDetail.pilotDictionary[standingsFlight.PilotId].FlightClass < 2)
+                if (standingsDetail.pilotDictionary[standingsFlight.PilotId].FlightClass < (int)FlightClass.Expert)
                 {
                     if (!classes.Contains("Sportsman"))
                         classes.Add("Sportsman");
@@ -123,8 +123,8 @@ namespace com.ZenleTo.ESLScore
                     // Combined takes every pilot. Otherwise FlightClass below 2 (codes 0 and 1)
                     // counts as Sportsman and 2 as Expert, matching the counting loop above.
                     if (flightClass.Equals("Combined") ||
-                        (!(standingsDetail.pilotDictionary[standingsFlight.PilotId].FlightClass < 2 && flightClass.Equals("Expert")) &&
-                         !(standingsDetail.pilotDictionary[standingsFlight.PilotId].FlightClass == 2 && flightClass.Equals("Sportsman"))))
+                        (!(standingsDetail.pilotDictionary[standingsFlight.PilotId].FlightClass < (int)FlightClass.Expert && flightClass.Equals("Expert")) &&
+                         !(standingsDetail.pilotDictionary[standingsFlight.PilotId].FlightClass == (int)FlightClass.Expert && flightClass.Equals("Sportsman"))))
                     {
                         DataRow resultRow = standings.NewRow();
                         // Combined keeps the contest place. Per-class places are renumbered from 1
@@ -137,9 +137,9 @@ namespace com.ZenleTo.ESLScore
                         resultRow["ShortName"] = standingsDetail.pilotDictionary[standingsFlight.PilotId].Name;
                         switch (standingsDetail.pilotDictionary[standingsFlight.PilotId].FlightClass)
                         {
-                            case 0: resultRow["FlightClassAbbr"] = "N"; break;
-                            case 1: resultRow["FlightClassAbbr"] = "SP"; break;
-                            case 2: resultRow["FlightClassAbbr"] = "EX"; break;
+                            case (int)FlightClass.Novice: resultRow["FlightClassAbbr"] = "N"; break;
+                            case (int)FlightClass.Sportsman: resultRow["FlightClassAbbr"] = "SP"; break;
+                            case (int)FlightClass.Expert: resultRow["FlightClassAbbr"] = "EX"; break;
                         }
                         resultRow["GroupCode"] = standingsFlight.GroupCode;
                         // Seconds are zero-padded to two digits, so 5 minutes 7 seconds shows as
