@@ -52,7 +52,7 @@ namespace com.ZenleTo.ESLScore
             this.parent = parent;
         }
 
-        private void CombinedExpertSportsmanRankingsForm_Load(object sender, EventArgs e)
+        private void PrintCombinedRankingForm_Load(object sender, EventArgs e)
         {
             // Assigning Value fires ValueChanged, which saves the same number again. A stored
             // count outside 1 to 100 (the control's default Maximum) makes this assignment throw.
@@ -278,12 +278,12 @@ namespace com.ZenleTo.ESLScore
             this.FormBorderStyle = FormBorderStyle.Fixed3D;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "CombinedExpertSportsmanRankingsForm";
+            this.Name = "PrintCombinedRankingForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Combined Expert / Sportsman Ranking Report";
-            this.Load += new EventHandler(this.CombinedExpertSportsmanRankingsForm_Load);
+            this.Load += new EventHandler(this.PrintCombinedRankingForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numCopies)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
