@@ -113,8 +113,8 @@ namespace com.ZenleTo.ESLScore
                 // This defaults to the lowest round that still has an unscored flight. When every
                 // flight is scored, Min throws on the empty sequence, and a round outside the
                 // limits makes the assignment throw. Either way the value set above is kept.
-                Int32 firstUnflownFlight = parent.flightTableAdapter.GetData().Where(f => f.FlightIsScored != 1).Select(f => f.RoundNumber).Min();
-                startingRoundUpDown.Value = firstUnflownFlight;
+                Int32 firstUnflownRound = parent.flightTableAdapter.GetData().Where(f => f.FlightIsScored != 1).Select(f => f.RoundNumber).Min();
+                startingRoundUpDown.Value = firstUnflownRound;
             }
             catch
             {
