@@ -16,7 +16,7 @@ namespace com.ZenleTo.ESLScore {
 		/// </summary>
 		public CombinedExpertSportsmanRankingsReport(Contest expertContest, Contest sportsmanContest, ESLScoreForm calriVioForm) {
 			this.calriVioForm = calriVioForm;
-			rp = new ReportPrinter(calriVioForm, "Lucida Console", 12, rankingOrientation: false, title: "Combined Rankings from Separate Contests");
+			rp = new ReportPrinter(calriVioForm, "Lucida Console", 12, landscape: false, title: "Combined Rankings from Separate Contests");
 			int linesPerPage = rp.getLinesPerPage();
 			ReportSection header = buildHeader(expertContest, sportsmanContest);
 			ReportSection footer = buildFooter();

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace com.ZenleTo.ESLScore
 {
     /// <summary>
-    /// Prints plain text reports in a monospaced font, landscape when rankingOrientation is set.
+    /// Prints plain text reports in a monospaced font, landscape when landscape is set.
     /// Pages are split on the form feeds Report puts between pages, and wherever a page holds
     /// more lines than fit.
     /// </summary>
@@ -16,24 +16,24 @@ namespace com.ZenleTo.ESLScore
     {
         private Form owner;
         private Font font;
-        private bool rankingOrientation;
+        private bool landscape;
         private string title;
         private int linesPerPage;
         private int charsPerLine;
 
-        public ReportPrinter(Form owner, string font, int size, bool rankingOrientation, string title)
+        public ReportPrinter(Form owner, string fontName, int size, bool landscape, string title)
         {
             this.owner = owner;
-            this.rankingOrientation = rankingOrientation;
+            this.landscape = landscape;
             this.title = title;
-            this.font = new Font(font, size);
+            this.font = new Font(fontName, size);
             // Where the named font is missing (Lucida Console under Mono) a monospaced one stands
             // in, so the columns still line up.
-            if (this.font.Name != font)
+            if (this.font.Name != fontName)
             {
                 this.font = new Font(FontFamily.GenericMonospace, size);
             }
-            using (PrintDocument document = PrintJob.CreateDocument(title, rankingOrientation, 1))
+            using (PrintDocument document = PrintJob.CreateDocument(title, landscape, 1))
             {
                 PageSettings page = document.DefaultPageSettings;
                 SizeF pageSize = PrintJob.PageSize(page);
@@ -103,7 +103,7 @@ namespace com.ZenleTo.ESLScore
                 }
             }
             float lineHeight = font.GetHeight(100);
-            PrintJob.Print(owner, title, rankingOrientation, copies, pages.Count, (graphics, bounds, pageIndex) =>
+            PrintJob.Print(owner, title, landscape, copies, pages.Count, (graphics, bounds, pageIndex) =>
             {
                 float y = bounds.Top;
                 foreach (string line in pages[pageIndex])
