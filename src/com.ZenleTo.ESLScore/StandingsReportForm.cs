@@ -28,16 +28,16 @@ namespace com.ZenleTo.ESLScore
             FormHelpers.CenterFormUsingScreenCoordinates(this, eslScoreForm!);
             // A null result means no round is scored yet, which leaves the range at 0..0.
             object? result = eslScoreForm!.roundTableAdapter.GetMaxScoredRoundNumber();
-            int maxRow = 0;
+            int maxRound = 0;
             if (result != null)
             {
-                maxRow = (int)result;
+                maxRound = (int)result;
             }
             // Maximum is set before Value because NumericUpDown rejects a Value outside
             // Minimum..Maximum.
-            roundUpDown!.Maximum = maxRow;
+            roundUpDown!.Maximum = maxRound;
             roundUpDown.Minimum = 0;
-            roundUpDown.Value = maxRow;
+            roundUpDown.Value = maxRound;
 
             // This fires ValueChanged, which saves the same value back. A stored count below 1 or
             // above the default maximum of 100 would throw here.
