@@ -61,8 +61,8 @@ namespace com.ZenleTo.ESLScore
             paramList.Add(new ReportParameter("Date", eslScoreForm!.currentContest!.getDate()!));
             rv.LocalReport.SetParameters(paramList);
             rv.LocalReport.DisplayName = "Standings with Round History";
-            ReportDataSource scheduleDataSource = new ReportDataSource("ScoringDetail", report);
-            rv.LocalReport.DataSources.Add(scheduleDataSource);
+            ReportDataSource scoringDetailDataSource = new ReportDataSource("ScoringDetail", report);
+            rv.LocalReport.DataSources.Add(scoringDetailDataSource);
             rv.SetDisplayMode(DisplayMode.PrintLayout);
             rv.RefreshReport();
             int copies = Properties.Settings.Default.StandingsReportCopies;
@@ -71,8 +71,8 @@ namespace com.ZenleTo.ESLScore
             switch (Properties.Settings.Default.PrintPreviewOption)
             {
                 case (int)EPrintPreviewOption.DontAsk:
-                    LocalReportPrinter localTwoDeepReportPrinter = new LocalReportPrinter();
-                    localTwoDeepReportPrinter.PrintIt(rv!.LocalReport, copies);
+                    LocalReportPrinter printer = new LocalReportPrinter();
+                    printer.PrintIt(rv!.LocalReport, copies);
                     Close();
                     break;
 
