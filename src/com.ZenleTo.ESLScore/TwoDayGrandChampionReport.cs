@@ -122,7 +122,7 @@ namespace com.ZenleTo.ESLScore
                     }
                     if (rowsfound[0]["SumOfRawCombinedScore"] == DBNull.Value)
                     {
-                        rowsfound[0]["SumOfRawCombinedScore"] = (double)0.0;
+                        rowsfound[0]["SumOfRawCombinedScore"] = 0.0;
                     }
                     rowsfound[0]["SumOfNormalizedScore"] = (double)rowsfound[0]["SumOfNormalizedScore"] + sf.CumNormalizedScore;
                     rowsfound[0]["SumOfRawCombinedScore"] = (double)rowsfound[0]["SumOfRawCombinedScore"] + sf.CumRawScore;
