@@ -23,7 +23,7 @@ namespace com.ZenleTo.ESLScore
         private Label expertName;
         private Label sportsmanName;
         private Button expertButton;
-        private Label label1;
+        private Label copiesLabel;
         private Button sportsmanButton;
 
         public PrintCombinedRankingForm()
@@ -40,19 +40,19 @@ namespace com.ZenleTo.ESLScore
             InitializeComponent();
             expertName.Text = "";
             sportsmanName.Text = "";
-            Contest alpha = new Contest(day1FullyQualifiedName);
+            Contest day1Contest = new Contest(day1FullyQualifiedName);
             // A contest counts as expert only when every pilot is in one flight class. Anything
             // else, including no pilots at all, goes to the sportsman slot.
-            if (ContestIsAllExpert(alpha)) 
+            if (ContestIsAllExpert(day1Contest)) 
             {
-                setExpertContest(alpha);
+                setExpertContest(day1Contest);
             } else {
-                setSportsmanContest(alpha);
+                setSportsmanContest(day1Contest);
             }
             this.parent = parent;
         }
 
-        private void CombinedExpertSportsmanRankingsForm_Load(object sender, EventArgs e)
+        private void PrintCombinedRankingForm_Load(object sender, EventArgs e)
         {
             // Assigning Value fires ValueChanged, which saves the same number again. A stored
             // count outside 1 to 100 (the control's default Maximum) makes this assignment throw.
@@ -75,18 +75,18 @@ namespace com.ZenleTo.ESLScore
 
         private void expertBrowseButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog selectPractice = new OpenFileDialog();
-            selectPractice.InitialDirectory = Settings.Default.DefaultFileDirectory;
-            selectPractice.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
-            selectPractice.FilterIndex = 2;
-            selectPractice.RestoreDirectory = true;
-            if (selectPractice.ShowDialog() == DialogResult.OK)
+            OpenFileDialog selectExpert = new OpenFileDialog();
+            selectExpert.InitialDirectory = Settings.Default.DefaultFileDirectory;
+            selectExpert.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
+            selectExpert.FilterIndex = 2;
+            selectExpert.RestoreDirectory = true;
+            if (selectExpert.ShowDialog() == DialogResult.OK)
             {
                 // If the Contest constructor throws, the field and label keep the earlier
                 // selection.
                 try
                 {
-                    expertContest = new Contest(selectPractice.FileName);
+                    expertContest = new Contest(selectExpert.FileName);
                     expertName.Text = expertContest.getDate() + " - " + expertContest.getName();
                     okButton.Enabled = true;
                 }
@@ -105,16 +105,16 @@ namespace com.ZenleTo.ESLScore
 
         private void sportsmanBrowseButton_Click(object sender, EventArgs e)
         {
-            OpenFileDialog selectPractice = new OpenFileDialog();
-            selectPractice.InitialDirectory = Settings.Default.DefaultFileDirectory;
-            selectPractice.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
-            selectPractice.FilterIndex = 2;
-            selectPractice.RestoreDirectory = true;
-            if (selectPractice.ShowDialog() == DialogResult.OK)
+            OpenFileDialog selectSportsman = new OpenFileDialog();
+            selectSportsman.InitialDirectory = Settings.Default.DefaultFileDirectory;
+            selectSportsman.Filter = "ESLScore files (*.ESLScore)|*.ESLScore";
+            selectSportsman.FilterIndex = 2;
+            selectSportsman.RestoreDirectory = true;
+            if (selectSportsman.ShowDialog() == DialogResult.OK)
             {
                 try
                 {
-                    sportsmanContest = new Contest(selectPractice.FileName);
+                    sportsmanContest = new Contest(selectSportsman.FileName);
                     sportsmanName.Text = sportsmanContest.getDate() + " - " + sportsmanContest.getName();
                     okButton.Enabled = true;
                 }
@@ -155,7 +155,7 @@ namespace com.ZenleTo.ESLScore
             pilotCountByFlightClassTableAdapter.Connection = contest.getConnection();
             pilotCountByFlightClassTableAdapter.Fill(table);
             // True only for exactly one row whose FlightClass is 2.
-            if (table.Rows.Count == 1 && 2 == (int)table.Rows[0]["FlightClass"])
+            if (table.Rows.Count == 1 && (int)FlightClass.Expert == (int)table.Rows[0]["FlightClass"])
             {
                 result = true;
             }
@@ -179,7 +179,7 @@ namespace com.ZenleTo.ESLScore
             this.expertName = new Label();
             this.sportsmanName = new Label();
             this.expertButton = new Button();
-            this.label1 = new Label();
+            this.copiesLabel = new Label();
             this.sportsmanButton = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.numCopies)).BeginInit();
             this.SuspendLayout();
@@ -243,14 +243,14 @@ namespace com.ZenleTo.ESLScore
             this.expertButton.UseVisualStyleBackColor = true;
             this.expertButton.Click += new EventHandler(this.expertBrowseButton_Click);
             // 
-            // label1
+            // copiesLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new Point(109, 40);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(127, 25);
-            this.label1.TabIndex = 7;
-            this.label1.Text = "# of Copies:";
+            this.copiesLabel.AutoSize = true;
+            this.copiesLabel.Location = new Point(109, 40);
+            this.copiesLabel.Name = "copiesLabel";
+            this.copiesLabel.Size = new Size(127, 25);
+            this.copiesLabel.TabIndex = 7;
+            this.copiesLabel.Text = "# of Copies:";
             // 
             // sportsmanButton
             // 
@@ -269,7 +269,7 @@ namespace com.ZenleTo.ESLScore
             this.Controls.Add(this.numCopies);
             this.Controls.Add(this.sportsmanName);
             this.Controls.Add(this.expertName);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.copiesLabel);
             this.Controls.Add(this.cancelButton);
             this.Controls.Add(this.sportsmanButton);
             this.Controls.Add(this.expertButton);
@@ -278,12 +278,12 @@ namespace com.ZenleTo.ESLScore
             this.FormBorderStyle = FormBorderStyle.Fixed3D;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "CombinedExpertSportsmanRankingsForm";
+            this.Name = "PrintCombinedRankingForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Combined Expert / Sportsman Ranking Report";
-            this.Load += new EventHandler(this.CombinedExpertSportsmanRankingsForm_Load);
+            this.Load += new EventHandler(this.PrintCombinedRankingForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numCopies)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

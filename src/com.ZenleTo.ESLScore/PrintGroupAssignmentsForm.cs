@@ -103,7 +103,7 @@ namespace com.ZenleTo.ESLScore
             // Rounds in Preview status are excluded, and sorting lets First and Last give the
             // lowest and highest round. With no such round, First throws
             // InvalidOperationException.
-            List<Int32> roundsList = parent.roundTableAdapter.GetData().Where(round => round.RoundStatus != "Preview").Cast<ESLScoreDB.RoundRow>().OrderBy(row => row.RoundNumber).Select(row => row.RoundNumber).ToList();
+            List<Int32> roundsList = parent.roundTableAdapter.GetData().Where(round => round.RoundStatus != "Preview").OrderBy(row => row.RoundNumber).Select(row => row.RoundNumber).ToList();
             // Setting the limits clamps the current value into range.
             startingRoundUpDown.Minimum = roundsList.First();
             startingRoundUpDown.Maximum = roundsList.Last();
@@ -113,8 +113,8 @@ namespace com.ZenleTo.ESLScore
                 // This defaults to the lowest round that still has an unscored flight. When every
                 // flight is scored, Min throws on the empty sequence, and a round outside the
                 // limits makes the assignment throw. Either way the value set above is kept.
-                Int32 firstUnflownFlight = parent.flightTableAdapter.GetData().Where(f => f.FlightIsScored != 1).Select(f => f.RoundNumber).Min();
-                startingRoundUpDown.Value = firstUnflownFlight;
+                Int32 firstUnflownRound = parent.flightTableAdapter.GetData().Where(f => f.FlightIsScored != 1).Select(f => f.RoundNumber).Min();
+                startingRoundUpDown.Value = firstUnflownRound;
             }
             catch
             {
