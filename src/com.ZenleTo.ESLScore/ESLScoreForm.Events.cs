@@ -582,19 +582,19 @@ namespace com.ZenleTo.ESLScore
         #region printing and filing
         private void printPreviewOptionNever_CheckedChanged(object sender, EventArgs e)
         {
-            com.ZenleTo.ESLScore.Properties.Settings.Default.PrintPreviewOption = 0;
+            com.ZenleTo.ESLScore.Properties.Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.AUTO_PRINT;
             Properties.Settings.Default.Save();
         }
 
         private void printPreviewOptionAlways_CheckedChanged(object sender, EventArgs e)
         {
-            com.ZenleTo.ESLScore.Properties.Settings.Default.PrintPreviewOption = 1;
+            com.ZenleTo.ESLScore.Properties.Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.ALWAYS_PREVIEW;
             Properties.Settings.Default.Save();
         }
 
         private void printPreviewOptionPrompt_CheckedChanged(object sender, EventArgs e)
         {
-            com.ZenleTo.ESLScore.Properties.Settings.Default.PrintPreviewOption = 2;
+            com.ZenleTo.ESLScore.Properties.Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.PREVIEW;
             Properties.Settings.Default.Save();
         }
 

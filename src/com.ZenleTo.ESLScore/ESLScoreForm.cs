@@ -351,13 +351,13 @@ namespace com.ZenleTo.ESLScore
                         SyncSplitButton.ToolTipText = "Configure Web Sync";
                         OnlineScoresSplitButton.ToolTipText = "Online score entry is disabled";
 
-                        // Only 0, 1 and 2 are recognised, meaning never, always and prompt. Any
-                        // other stored value leaves all three preview radio buttons unchecked.
+                        // Only the three PrintPreviewOption values are recognised. Any other
+                        // stored value leaves all three preview radio buttons unchecked.
                         switch (Settings.Default.PrintPreviewOption)
                         {
-                                case 0: printPreviewOptionNever.Checked = true; break;
-                                case 1: printPreviewOptionAlways.Checked = true; break;
-                                case 2: printPreviewOptionPrompt.Checked = true; break;
+                                case (int)PrintPreviewOption.AUTO_PRINT: printPreviewOptionNever.Checked = true; break;
+                                case (int)PrintPreviewOption.ALWAYS_PREVIEW: printPreviewOptionAlways.Checked = true; break;
+                                case (int)PrintPreviewOption.PREVIEW: printPreviewOptionPrompt.Checked = true; break;
                         }
 
                         PrintDocument pd = new PrintDocument();

@@ -11,18 +11,7 @@ namespace com.ZenleTo.ESLScore
     }
 
     /// <summary>
-    /// Values of Settings.PrintPreviewOption as StandingsWithRoundHistoryForm reads them:
-    /// 0 prints at once, 1 always previews, 2 asks whether to preview.
-    /// </summary>
-    public enum EPrintPreviewOption
-    {
-        DontAsk = 0,
-        Never = 1,
-        AlwaysAsk = 2
-    }
-
-    /// <summary>
-    /// The same setting as the group assignment forms read it: AUTO_PRINT prints at once,
+    /// Values of Settings.PrintPreviewOption: AUTO_PRINT prints at once,
     /// ALWAYS_PREVIEW leaves the preview open, PREVIEW asks whether to preview.
     /// </summary>
     public enum PrintPreviewOption

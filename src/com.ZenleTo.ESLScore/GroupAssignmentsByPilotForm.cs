@@ -63,14 +63,14 @@ namespace com.ZenleTo.ESLScore
             // asking. Any other setting leaves the viewer open.
             switch (Properties.Settings.Default.PrintPreviewOption)
             {
-                case (int)ESLScore.PrintPreviewOption.PREVIEW:
+                case (int)PrintPreviewOption.PREVIEW:
                     if (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No)
                     {
                         new LocalReportPrinter().PrintIt(rv.LocalReport, copies);
                         this.Close();
                     }
                     break;
-                case (int)ESLScore.PrintPreviewOption.AUTO_PRINT:
+                case (int)PrintPreviewOption.AUTO_PRINT:
                     new LocalReportPrinter().PrintIt(rv.LocalReport, copies);
                     this.Close();
                     break;

@@ -66,20 +66,20 @@ namespace com.ZenleTo.ESLScore
             rv.SetDisplayMode(DisplayMode.PrintLayout);
             rv.RefreshReport();
             int copies = Properties.Settings.Default.StandingsReportCopies;
-            // DontAsk prints and closes without a preview, and Never leaves the preview open. On
-            // AlwaysAsk, Yes previews and No prints. Any other value also leaves the preview open.
+            // AUTO_PRINT prints and closes without a preview, and ALWAYS_PREVIEW leaves the preview
+            // open. On PREVIEW, Yes previews and No prints. Any other value also leaves the preview open.
             switch (Properties.Settings.Default.PrintPreviewOption)
             {
-                case (int)EPrintPreviewOption.DontAsk:
+                case (int)PrintPreviewOption.AUTO_PRINT:
                     LocalReportPrinter printer = new LocalReportPrinter();
                     printer.PrintIt(rv!.LocalReport, copies);
                     Close();
                     break;
 
-                case (int)EPrintPreviewOption.Never:
+                case (int)PrintPreviewOption.ALWAYS_PREVIEW:
                     break;
 
-                case (int)EPrintPreviewOption.AlwaysAsk:
+                case (int)PrintPreviewOption.PREVIEW:
                     if (MessageBox.Show("Do you want to preview the report?", "Preview report?", MessageBoxButtons.YesNo) == DialogResult.No)
                     {
                         LocalReportPrinter localReportPrinter = new LocalReportPrinter();
