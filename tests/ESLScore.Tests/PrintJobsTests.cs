@@ -25,7 +25,7 @@ namespace ESLScore.Tests
         public PrintJobsTests()
         {
             PrintJob.divert = (title, copies, pages) => jobs.Add((title, copies, pages));
-            Settings.Default.PrintPreviewOption = 0;
+            Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.AUTO_PRINT;
         }
 
         public void Dispose()
@@ -94,7 +94,7 @@ namespace ESLScore.Tests
             Assert.Equal(PrinterSettings.InstalledPrinters.Cast<string>(), printers.Items.Cast<string>());
             printers.SelectedIndex = 0;
             Assert.Equal(printers.Items[0], Settings.Default.PrinterSelected);
-            foreach (var (radio, option) in new[] { ("printPreviewOptionAlways", 1), ("printPreviewOptionPrompt", 2), ("printPreviewOptionNever", 0) })
+            foreach (var (radio, option) in new[] { ("printPreviewOptionAlways", (int)PrintPreviewOption.ALWAYS_PREVIEW), ("printPreviewOptionPrompt", (int)PrintPreviewOption.PREVIEW), ("printPreviewOptionNever", (int)PrintPreviewOption.AUTO_PRINT) })
             {
                 Window.Get<RadioButton>(main, radio).PerformClick();
                 Assert.Equal(option, Settings.Default.PrintPreviewOption);
@@ -117,7 +117,7 @@ namespace ESLScore.Tests
         public void GroupAssignmentsInEachLayoutShowTheStartingRound(int layout, string reportName, int rows)
         {
             ESLScoreForm main = Scored(3);
-            Settings.Default.PrintPreviewOption = 1;
+            Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.ALWAYS_PREVIEW;
             var dialog = new PrintGroupAssignmentsForm(main.currentContest, 3, null, main);
             Window.Run(dialog, "PrintGroupAssignmentsForm_Load");
             for (int i = 0; i < layouts.Length; i++)
@@ -165,7 +165,7 @@ namespace ESLScore.Tests
         public void ReprintPerforatedScorecardsForTheSelectedPilot()
         {
             ESLScoreForm main = Scored(2);
-            Settings.Default.PrintPreviewOption = 1;
+            Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.ALWAYS_PREVIEW;
             DataGridView grid = Window.Get<DataGridView>(main, "pilotStandingsDataGridView");
             grid.CurrentCell = grid.Rows[2].Cells["ShortName"];
             Window.Run(main, "reprintPerforatedScorecardsToolStripMenuItem_Click");
@@ -271,7 +271,7 @@ namespace ESLScore.Tests
         [Fact]
         public void StandingsWithRoundHistoryShowOnScreenWhenPreviewIsAlways()
         {
-            Settings.Default.PrintPreviewOption = 1;
+            Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.ALWAYS_PREVIEW;
             ESLScoreForm main = Standings("StandingsLast8CheckBox");
             List<ScoringDetail> rows = Rows(Viewed(main.OwnedForms.OfType<StandingsWithRoundHistoryForm>().Single())).Cast<ScoringDetail>().ToList();
             Assert.Equal(16, rows.Count);
@@ -284,7 +284,7 @@ namespace ESLScore.Tests
         public void PilotReportCardsForTheChosenPilots()
         {
             ESLScoreForm main = Scored(3);
-            Settings.Default.PrintPreviewOption = 1;
+            Settings.Default.PrintPreviewOption = (int)PrintPreviewOption.ALWAYS_PREVIEW;
             var dialog = new PrintPilotReportCardsForm(main.currentContest, main);
             Window.Run(dialog, "PrintPilotReportCardsForm_Load");
             CheckedListBox pilots = Window.Get<CheckedListBox>(dialog, "pilotsListBox");
